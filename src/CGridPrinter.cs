@@ -1,0 +1,939 @@
+namespace CYBEMEX
+{
+    using C1.Win.C1FlexGrid;
+    using System;
+    using System.Data;
+    using System.Drawing;
+    using System.Drawing.Printing;
+
+    /// <summary>
+    /// Prints the billing reports. Each Print* method attaches a PrintPage handler and prints, and
+    /// multi-page reports keep their position in RowCount and isNewPage between PrintPage calls.
+    /// </summary>
+    public class CGridPrinter
+    {
+        private Font m_NormorFont = new Font("宋体", 7.5f);
+        private int m_PageHeight;
+        private Font m_CaptionFont;
+        private DataTable m_DataTable;
+        private C1FlexGrid c1FlexGrid;
+        private PrintDocument pd;
+        private Pen m_BlackPen = new Pen(Color.Black, 1f);
+        private int RowCount = 0;
+        private string m_StatTime;
+        private bool isNewPage = true;
+        public bool containRecv = false;
+        public int startRow = -2;
+        public int endRow = -2;
+        private Font m_Song9Font = new Font("宋体", 9.5f);
+        private const int c_TopMargin = 50;
+        private decimal detotalfee = 0;
+        private const int c_BottomMargin = 50;
+        private const int c_LeftMargin = 50;
+        private const int c_RightMargin = 50;
+        private const int c_VerticalCellLeeway = 10;
+
+        /// <summary>
+        /// DataTable source for the summary, settlement table and slip reports.
+        /// </summary>
+        public CGridPrinter(DataTable dt, string statTime)
+        {
+            this.m_CaptionFont = new Font("宋体", 14f);
+            // Replaces the 7.5-point size set in the field initializer.
+            this.m_NormorFont = new Font("宋体", 8f);
+            this.m_DataTable = dt;
+            this.m_StatTime = statTime;
+            this.pd = new PrintDocument();
+            this.pd.DefaultPageSettings.Landscape = false;
+            // Margins are zeroed, and all placement comes from the fixed offsets in the drawing
+            // methods.
+            this.pd.DefaultPageSettings.Margins = new Margins(0, 0, 0, 0);
+            // Page height is read once from the portrait default paper size, and every paging
+            // check compares against it.
+            this.m_PageHeight = this.pd.DefaultPageSettings.PaperSize.Height;
+        }
+
+        /// <summary>
+        /// Grid source for the outgoing and incoming call lists, which read rows startRow through
+        /// endRow.
+        /// </summary>
+        public CGridPrinter(C1FlexGrid c1FlexGrid1, string statTime)
+        {
+            this.m_CaptionFont = new Font("宋体", 14f);
+            this.m_NormorFont = new Font("宋体", 8f);
+            this.c1FlexGrid = c1FlexGrid1;
+            this.m_StatTime = statTime;
+            this.pd = new PrintDocument();
+            this.pd.DefaultPageSettings.Landscape = false;
+            this.pd.DefaultPageSettings.Margins = new Margins(0, 0, 0, 0);
+            this.m_PageHeight = this.pd.DefaultPageSettings.PaperSize.Height;
+        }
+
+        public void PrintBillSend()
+        {
+            // Printing starts at startRow, and RowCount then carries the next row across PrintPage
+            // calls.
+            this.RowCount = this.startRow;
+            this.pd.PrintPage += new PrintPageEventHandler(this.DrawBillSend);
+            this.isNewPage = true;
+            this.pd.Print();
+        }
+
+        private void DrawBillSend(object sender, PrintPageEventArgs ev)
+        {
+            // Continuation pages start the table at y 50 with no title block.
+            float num = 50f;
+            if (this.isNewPage)
+            {
+                num = this.DrawReportHeader(ev, "话费清单", 300);
+                RectangleF bounds = new RectangleF(300f, num, 400f, this.m_NormorFont.SizeInPoints + 10f);
+                // The query-time line is drawn only when statTime is non-empty; the print-time
+                // line is always drawn.
+                if (this.m_StatTime != "")
+                {
+                    this.DrawText(ev, "查询时间: " + this.m_StatTime, bounds);
+                }
+                num = (bounds.Y + bounds.Height) + 20f;
+                bounds = new RectangleF(500f, num, 200f, this.m_NormorFont.SizeInPoints + 10f);
+                this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH;mm:ss"), bounds);
+                num = (bounds.Y + bounds.Height) + 20f;
+            }
+            // The hotel layout is chosen on every page, including continuation pages.
+            if (CStaticManager.isHotel)
+            {
+                this.DrawBillSendTableHotel(ev, num);
+            }
+            else
+            {
+                this.DrawBillSendTable(ev, num);
+            }
+        }
+
+        private void DrawBillSendTableHotel(PrintPageEventArgs ev, float startY)
+        {
+            string[] strArray = new string[] { "房间号", "主叫", "被叫", "开始时间", "时长(秒)", "话费" };
+            string[] strArray2 = new string[] { "", "", "", "yyyy-MM-dd HH:mm:ss", "n", "#####0.00" };
+            string[] strArray3 = new string[] { "user_name", "send_code", "recv_code", "send_date", "time_long", "total_fee" };
+            int[] numArray = new int[] { 80, 70, 130, 160, 58, 0x41 };
+            int num = 0x10;
+            int[] numArray2 = new int[6];
+            numArray2[0] = num;
+            // Column x positions are the running sum of widths starting at 16: here 16, 96, 166,
+            // 296, 456 and 514, so the table ends at 579.
+            for (int m = 1; m < numArray2.Length; m++)
+            {
+                numArray2[m] = numArray2[m - 1] + numArray[m - 1];
+            }
+            int num3 = 20;
+            for (int n = 0; n < 6; n++)
+            {
+                RectangleF bounds = new RectangleF((float) numArray2[n], startY, (float) numArray[n], (float) num3);
+                this.DrawText(ev, strArray[n], bounds);
+            }
+            startY += num3;
+            // Page subtotal; it starts at zero on every page.
+            double num5 = 0.0;
+            // endRow is inclusive. startRow and endRow are grid row indexes that the caller sets
+            // before printing.
+            for (int i = this.RowCount; i <= this.endRow; i++)
+            {
+                for (int num7 = 0; num7 < 6; num7++)
+                {
+                    RectangleF bounds = new RectangleF((float) numArray2[num7], startY, (float) numArray[num7], (float) num3);
+                    this.DrawText(ev, this.c1FlexGrid[i, strArray3[num7]], bounds, strArray2[num7]);
+                }
+                // The fee cell is read again here for the sum. An empty cell counts as 0, while a
+                // non-numeric one makes double.Parse throw.
+                object obj2 = this.c1FlexGrid[i, strArray3[5]];
+                string text = "0";
+                if (obj2 != null)
+                {
+                    text = obj2.ToString();
+                }
+                num5 += double.Parse(text);
+                startY += num3;
+                // This is the 50-unit bottom margin; PaperSize heights are in hundredths of an
+                // inch, the printer's default drawing unit. The check runs after a row is drawn,
+                // so the last row may end up to 20 below the line.
+                if (startY > (this.m_PageHeight - 50))
+                {
+                    // This page's subtotal is rounded up on its own and added before the page
+                    // break. The printed total is therefore a sum of per-page ceilings: pages of
+                    // 10.20 and 5.30 give 11 + 6 = 17.
+                    this.detotalfee += this.GetTotalFee((decimal) num5);
+                    ev.HasMorePages = true;
+                    // Sets the resume point for the next PrintPage call. Clearing isNewPage makes
+                    // later pages skip the title block and start the column headers at y 50.
+                    this.RowCount = i + 1;
+                    this.isNewPage = false;
+                    return;
+                }
+            }
+            this.detotalfee += this.GetTotalFee((decimal) num5);
+            startY += num3;
+            RectangleF tf2 = new RectangleF((float) numArray2[0], startY, (float) numArray[0], (float) num3);
+            this.DrawText(ev, "合计:", tf2, "");
+            tf2 = new RectangleF((float) numArray2[1], startY, (float) numArray[1], (float) num3);
+            this.DrawText(ev, "￥: " + this.detotalfee.ToString() + " 元", tf2, "");
+            ev.HasMorePages = false;
+        }
+
+        /// <summary>
+        /// Rounds up to the next whole number: 12.01 gives 13, 12.00 stays 12, and -2.5 gives -2
+        /// because the cast truncates toward zero. Values outside the int range throw
+        /// OverflowException.
+        /// </summary>
+        public decimal GetTotalFee(decimal tfee)
+        {
+            int num = (int) tfee;
+            if (num < tfee)
+            {
+                num++;
+            }
+            return num;
+        }
+
+        private void DrawBillSendTable(PrintPageEventArgs ev, float startY)
+        {
+            string[] strArray = new string[] { "部门", "用户", "主叫", "被叫", "地名", "开始时间", "时长(秒)", "话费", "通话费", "手续费", "附加费" };
+            string[] strArray2 = new string[] { "", "", "", "", "", "yyyy-MM-dd HH:mm:ss", "n", "#####0.00", "#####0.00", "#####0.00", "#####0.00" };
+            string[] strArray3 = new string[] { "dept_name", "user_name", "send_code", "recv_code", "area_name", "send_date", "time_long", "total_fee", "tel_fee", "poundage_fee", "extra_fee" };
+            int[] numArray = new int[] { 70, 70, 60, 120, 80, 120, 58, 0x37, 50, 0x2d, 0x2d };
+            int num = 0x10;
+            int[] numArray2 = new int[11];
+            numArray2[0] = num;
+            // The running sum puts the 11 columns at x 16 through 744, and the last one ends at
+            // 789.
+            for (int m = 1; m < numArray2.Length; m++)
+            {
+                numArray2[m] = numArray2[m - 1] + numArray[m - 1];
+            }
+            int num3 = 20;
+            for (int n = 0; n < 11; n++)
+            {
+                RectangleF bounds = new RectangleF((float) numArray2[n], startY, (float) numArray[n], (float) num3);
+                this.DrawText(ev, strArray[n], bounds);
+            }
+            startY += num3;
+            for (int i = this.RowCount; i <= this.endRow; i++)
+            {
+                for (int num7 = 0; num7 < 11; num7++)
+                {
+                    RectangleF bounds = new RectangleF((float) numArray2[num7], startY, (float) numArray[num7], (float) num3);
+                    this.DrawText(ev, this.c1FlexGrid[i, strArray3[num7]], bounds, strArray2[num7]);
+                }
+                startY += num3;
+                if (startY > (this.m_PageHeight - 50))
+                {
+                    ev.HasMorePages = true;
+                    this.RowCount = i + 1;
+                    this.isNewPage = false;
+                    return;
+                }
+            }
+            ev.HasMorePages = false;
+        }
+
+        public void PrintBillSum()
+        {
+            this.pd.PrintPage += new PrintPageEventHandler(this.DrawBillSum);
+            this.isNewPage = true;
+            this.pd.Print();
+        }
+
+        private void DrawBillSum(object sender, PrintPageEventArgs ev)
+        {
+            float num = 50f;
+            if (this.isNewPage)
+            {
+                num = this.DrawReportHeader(ev, "话费汇总", 300);
+                RectangleF bounds = new RectangleF(300f, num, 400f, this.m_NormorFont.SizeInPoints + 10f);
+                this.DrawText(ev, "查询时间: " + this.m_StatTime, bounds);
+                num = (bounds.Y + bounds.Height) + 20f;
+                bounds = new RectangleF(500f, num, 200f, this.m_NormorFont.SizeInPoints + 10f);
+                this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH;mm:ss"), bounds);
+                num = (bounds.Y + bounds.Height) + 20f;
+            }
+            this.DrawBillSumTable(ev, num);
+        }
+
+        private void DrawBillSumTable(PrintPageEventArgs ev, float startY)
+        {
+            string[] strArray = new string[] { "国际", "国内", "市话", "郊县", "信息台", "移动", "IP", "通话费", "手续费", "附加费", "合计" };
+            string[] strArray2 = new string[] { "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00" };
+            string[] strArray3 = new string[] { "GJ", "GN", "SH", "JX", "XX", "YD", "IP", "tel_fee", "poundage_fee", "extra_fee", "total_fee" };
+            // Eleven equal 60-wide columns start at x 16 and end at 676, with each header and
+            // value cell boxed.
+            int[] numArray = new int[] { 60, 60, 60, 60, 60, 60, 60, 60, 60, 60, 60 };
+            int num = 0x10;
+            int[] numArray2 = new int[11];
+            numArray2[0] = num;
+            for (int m = 1; m < numArray2.Length; m++)
+            {
+                numArray2[m] = numArray2[m - 1] + numArray[m - 1];
+            }
+            int num3 = 20;
+            for (int n = 0; n < 11; n++)
+            {
+                RectangleF rectangle = new RectangleF((float) numArray2[n], startY, (float) numArray[n], (float) num3);
+                this.DrawText(ev, strArray[n], rectangle);
+                this.DrawRectangle(ev, rectangle);
+            }
+            startY += num3;
+            for (int i = this.RowCount; i < this.m_DataTable.Rows.Count; i++)
+            {
+                for (int num7 = 0; num7 < 11; num7++)
+                {
+                    RectangleF rectangle = new RectangleF((float) numArray2[num7], startY, (float) numArray[num7], (float) num3);
+                    this.DrawText(ev, this.m_DataTable.Rows[i][strArray3[num7]], rectangle, strArray2[num7]);
+                    this.DrawRectangle(ev, rectangle);
+                }
+            }
+            ev.HasMorePages = false;
+        }
+
+        public void PrintBillRecv()
+        {
+            this.RowCount = this.startRow;
+            this.pd.PrintPage += new PrintPageEventHandler(this.DrawBillRecv);
+            this.isNewPage = true;
+            this.pd.Print();
+        }
+
+        private void DrawBillRecv(object sender, PrintPageEventArgs ev)
+        {
+            float num = 50f;
+            if (this.isNewPage)
+            {
+                num = this.DrawReportHeader(ev, "呼入清单", 300);
+                RectangleF bounds = new RectangleF(300f, num, 400f, this.m_NormorFont.SizeInPoints + 10f);
+                this.DrawText(ev, "查询时间: " + this.m_StatTime, bounds);
+                num = (bounds.Y + bounds.Height) + 20f;
+                bounds = new RectangleF(500f, num, 200f, this.m_NormorFont.SizeInPoints + 10f);
+                this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH;mm:ss"), bounds);
+                num = (bounds.Y + bounds.Height) + 20f;
+            }
+            this.DrawBillRecvTable(ev, num);
+        }
+
+        private void DrawBillRecvTable(PrintPageEventArgs ev, float startY)
+        {
+            string[] strArray = new string[] { "部门", "用户", "来电号码", "被叫号码", "地名", "开始时间", "时长(秒)", "话费", "通话费", "手续费", "附加费", "服务评价" };
+            string[] strArray2 = new string[] { "", "", "", "", "", "yyyy-MM-dd HH:mm:ss", "n", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "" };
+            string[] strArray3 = new string[] { "dept_name", "user_name", "send_code", "recv_code", "area_name", "send_date", "time_long", "total_fee", "tel_fee", "poundage_fee", "extra_fee", "fwpj" };
+            // Same layout as the outgoing list plus a 50-wide rating column, so the right edge is
+            // at 839.
+            int[] numArray = new int[] { 70, 70, 60, 120, 80, 120, 58, 0x37, 50, 0x2d, 0x2d, 50 };
+            int num = 0x10;
+            int[] numArray2 = new int[12];
+            numArray2[0] = num;
+            for (int m = 1; m < numArray2.Length; m++)
+            {
+                numArray2[m] = numArray2[m - 1] + numArray[m - 1];
+            }
+            int num3 = 20;
+            for (int n = 0; n < 12; n++)
+            {
+                RectangleF bounds = new RectangleF((float) numArray2[n], startY, (float) numArray[n], (float) num3);
+                this.DrawText(ev, strArray[n], bounds);
+            }
+            startY += num3;
+            for (int i = this.RowCount; i <= this.endRow; i++)
+            {
+                for (int num7 = 0; num7 < 12; num7++)
+                {
+                    RectangleF bounds = new RectangleF((float) numArray2[num7], startY, (float) numArray[num7], (float) num3);
+                    this.DrawText(ev, this.c1FlexGrid[i, strArray3[num7]], bounds, strArray2[num7]);
+                }
+                startY += num3;
+                if (startY > (this.m_PageHeight - 50))
+                {
+                    ev.HasMorePages = true;
+                    this.RowCount = i + 1;
+                    this.isNewPage = false;
+                    return;
+                }
+            }
+            ev.HasMorePages = false;
+        }
+
+        public void PrintBillSendStat()
+        {
+            this.pd.PrintPage += new PrintPageEventHandler(this.DrawBillSendStat);
+            this.isNewPage = true;
+            this.pd.Print();
+        }
+
+        private void DrawBillSendStat(object sender, PrintPageEventArgs ev)
+        {
+            // Each page starts its slips at y 50, and every slip carries its own title and print
+            // time.
+            this.DrawBillSendStatTable(ev, 50f);
+        }
+
+        private void DrawBillSendStatTable(PrintPageEventArgs ev, float startY)
+        {
+            // Slip grid: label columns at x 100 and 410 (120 wide), value columns at x 220 and 530
+            // (190 wide), and rows 35 high.
+            int num = 100;
+            int num2 = 220;
+            int num3 = 410;
+            int num4 = 530;
+            int num5 = 120;
+            int num6 = 190;
+            int num7 = 0x23;
+            for (int i = this.RowCount; i < this.m_DataTable.Rows.Count; i++)
+            {
+                RectangleF bounds = new RectangleF((float) (num + 220), startY, 300f, this.m_CaptionFont.SizeInPoints + 10f);
+                this.DrawText(ev, "话费结算单据", bounds, false, false, this.m_CaptionFont);
+                startY += this.m_CaptionFont.SizeInPoints + 10f;
+                bounds = new RectangleF((float) (num + 190), startY, 400f, this.m_Song9Font.SizeInPoints + 10f);
+                this.DrawText(ev, "打印时间: " + DateTime.Now.ToString("yyyy-MM-dd HH;mm:ss"), bounds, false, false, this.m_Song9Font);
+                startY = ((startY + this.m_Song9Font.SizeInPoints) + 10f) + ((float) num7);
+                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                this.DrawText(ev, "号码", bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
+                // tel2 is appended after a comma only when it is non-empty.
+                string cmdText = CDBService.ExecuteScalarStr(@"select tel1 from t_user where user_id = " + this.m_DataTable.Rows[i]["user_id"].ToString());
+                string str2 = CDBService.ExecuteScalarStr(@"select tel2 from t_user where user_id = " + this.m_DataTable.Rows[i]["user_id"].ToString());
+                if (str2 != "")
+                {
+                    cmdText = cmdText + "," + str2;
+                }
+                this.DrawText(ev, cmdText, bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                this.DrawText(ev, "用户名称", bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
+                this.DrawText(ev, this.m_DataTable.Rows[i]["user_name"].ToString(), bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                startY += num7;
+                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                this.DrawText(ev, "市话费", bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                double num9 = double.Parse(this.m_DataTable.Rows[i]["SH"].ToString());
+                num9 += double.Parse(this.m_DataTable.Rows[i]["BJ"].ToString());
+                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
+                this.DrawText(ev, this.m_DataTable.Rows[i]["SH"].ToString(), bounds, true, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                this.DrawText(ev, "国内长途", bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
+                this.DrawText(ev, this.m_DataTable.Rows[i]["GN"].ToString(), bounds, true, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                startY += num7;
+                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                this.DrawText(ev, "郊话费", bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
+                this.DrawText(ev, this.m_DataTable.Rows[i]["JX"].ToString(), bounds, true, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                this.DrawText(ev, "国际长途", bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
+                this.DrawText(ev, this.m_DataTable.Rows[i]["GJ"].ToString(), bounds, true, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                startY += num7;
+                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                this.DrawText(ev, "信息台", bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
+                this.DrawText(ev, this.m_DataTable.Rows[i]["XX"].ToString(), bounds, true, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                this.DrawText(ev, "移动电话", bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
+                this.DrawText(ev, this.m_DataTable.Rows[i]["YD"].ToString(), bounds, true, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                startY += num7;
+                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                this.DrawText(ev, "IP话费", bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
+                this.DrawText(ev, this.m_DataTable.Rows[i]["IP"].ToString(), bounds, true, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                this.DrawText(ev, "港澳台", bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
+                this.DrawText(ev, this.m_DataTable.Rows[i]["GAT"].ToString(), bounds, true, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                startY += num7;
+                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                this.DrawText(ev, "本局", bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
+                this.DrawText(ev, this.m_DataTable.Rows[i]["BJ"].ToString(), bounds, true, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                this.DrawText(ev, "月租费", bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
+                this.DrawText(ev, this.m_DataTable.Rows[i]["rent"].ToString(), bounds, true, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                startY += num7;
+                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                this.DrawText(ev, "彩铃费", bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
+                this.DrawText(ev, this.m_DataTable.Rows[i]["new_rent"].ToString(), bounds, true, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                this.DrawText(ev, "来电显示费", bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
+                this.DrawText(ev, this.m_DataTable.Rows[i]["lx_rent"].ToString(), bounds, true, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                startY += num7;
+                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                this.DrawText(ev, "话单数", bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
+                string str4 = "";
+                // Access date literals are delimited by #, while other databases take quoted
+                // strings.
+                if (CDBService.UseDBType == "access")
+                {
+                    str4 = " where (send_Date >= #" + this.m_DataTable.Rows[i]["start_date"].ToString() + "#  and ";
+                    str4 = str4 + "send_Date <=#" + this.m_DataTable.Rows[i]["end_date"].ToString() + "#)";
+                }
+                else
+                {
+                    str4 = " where (send_Date >= '" + this.m_DataTable.Rows[i]["start_date"].ToString() + "'  and ";
+                    str4 = str4 + "send_Date <='" + this.m_DataTable.Rows[i]["end_date"].ToString() + "')";
+                }
+                str4 = str4 + " and user_id = " + this.m_DataTable.Rows[i]["user_id"].ToString();
+                int num10 = CDBService.ExecuteScalarInt("select count(*) from t_bill " + str4);
+                this.DrawText(ev, num10.ToString(), bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                this.DrawText(ev, "押金余额", bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                decimal num11 = CDBService.ExecuteScalarDec("select deposit_amount from t_user where user_id = " + this.m_DataTable.Rows[i]["user_id"].ToString());
+                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
+                this.DrawText(ev, num11.ToString(), bounds, true, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                startY += num7;
+                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                this.DrawText(ev, "合计", bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                // The total spans 190 + 120 + 190 = 500, covering the three cells from x 220 to
+                // 720.
+                bounds = new RectangleF((float) num2, startY, (float) ((num6 + num5) + num6), (float) num7);
+                this.DrawText(ev, this.m_DataTable.Rows[i]["total_fee"].ToString(), bounds, true, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                startY += num7;
+                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                this.DrawText(ev, "大写", bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num2, startY, (float) ((num6 + num5) + num6), (float) num7);
+                double amount = double.Parse(this.m_DataTable.Rows[i]["total_fee"].ToString());
+                string str3 = this.GetDaXie(amount);
+                this.DrawText(ev, str3, bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                startY += num7;
+                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                this.DrawText(ev, "结算时间", bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                bounds = new RectangleF((float) num2, startY, (float) ((num6 + num5) + num6), (float) num7);
+                this.DrawText(ev, this.m_DataTable.Rows[i]["start_date"].ToString() + "--" + this.m_DataTable.Rows[i]["end_date"].ToString(), bounds, false, false, this.m_Song9Font);
+                this.DrawRectangle(ev, bounds);
+                // Two row heights plus 90 units of space separate consecutive slips.
+                startY = ((startY + num7) + num7) + 90f;
+                // A new page starts only when another slip follows and the estimate for it would
+                // cross the bottom line. The estimate is 11 rows of 35, plus the caption and
+                // print-time lines, plus 20. The last slip never requests an extra page.
+                if ((i < (this.m_DataTable.Rows.Count - 1)) && ((((startY + (11 * num7)) + this.m_CaptionFont.SizeInPoints) + this.m_Song9Font.SizeInPoints) + 20f) > (this.m_PageHeight - 50))
+                {
+                    ev.HasMorePages = true;
+                    this.RowCount = i + 1;
+                    this.isNewPage = false;
+                    return;
+                }
+            }
+            ev.HasMorePages = false;
+        }
+
+        public void PrintBillStat()
+        {
+            this.pd.PrintPage += new PrintPageEventHandler(this.DrawBillStat);
+            this.isNewPage = true;
+            this.pd.Print();
+        }
+
+        private void DrawBillStat(object sender, PrintPageEventArgs ev)
+        {
+            float num = 50f;
+            if (this.isNewPage)
+            {
+                num = this.DrawReportHeader(ev, "结算单", 300);
+                RectangleF bounds = new RectangleF(500f, num, 200f, this.m_NormorFont.SizeInPoints + 10f);
+                this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH;mm:ss"), bounds);
+                num = (bounds.Y + bounds.Height) + 20f;
+            }
+            this.DrawBillStatTable(ev, num);
+        }
+
+        private void DrawBillStatTable(PrintPageEventArgs ev, float startY)
+        {
+            string[] strArray = new string[] { "用户名称", "起始日期", "终了日期", "总话费", "月租费", "市话", "郊县", "信息台", "移动", "国际", "国内", "港澳台", "IP", "被叫" };
+            string[] strArray2 = new string[] { "", "", "", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00" };
+            string[] strArray3 = new string[] { "user_name", "start_date", "end_date", "total_fee", "rent", "SH", "JX", "XX", "YD", "GJ", "GN", "GAT", "IP", "BJ" };
+            int[] numArray = new int[] { 80, 120, 120, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d };
+            int num = 0x10;
+            // The 14th column (BJ) prints only when containRecv is set. Thirteen columns end at
+            // 786 and fourteen at 831.
+            int num2 = this.containRecv ? 14 : 13;
+            int[] numArray2 = new int[num2];
+            numArray2[0] = num;
+            for (int m = 1; m < numArray2.Length; m++)
+            {
+                numArray2[m] = numArray2[m - 1] + numArray[m - 1];
+            }
+            int num3 = 20;
+            for (int n = 0; n < num2; n++)
+            {
+                RectangleF bounds = new RectangleF((float) numArray2[n], startY, (float) numArray[n], (float) num3);
+                this.DrawText(ev, strArray[n], bounds);
+            }
+            startY += num3;
+            for (int i = this.RowCount; i < this.m_DataTable.Rows.Count; i++)
+            {
+                for (int num7 = 0; num7 < num2; num7++)
+                {
+                    RectangleF bounds = new RectangleF((float) numArray2[num7], startY, (float) numArray[num7], (float) num3);
+                    this.DrawText(ev, this.m_DataTable.Rows[i][strArray3[num7]], bounds, strArray2[num7]);
+                }
+                startY += num3;
+                if (startY > (this.m_PageHeight - 50))
+                {
+                    ev.HasMorePages = true;
+                    this.RowCount = i + 1;
+                    this.isNewPage = false;
+                    return;
+                }
+            }
+            // If the final row crossed the bottom line, one more page is requested with RowCount
+            // past the last row, so that page draws only the column headers.
+            if (startY > (this.m_PageHeight - 50))
+            {
+                ev.HasMorePages = true;
+                this.RowCount = this.m_DataTable.Rows.Count + 1;
+                this.isNewPage = false;
+            }
+            else
+            {
+                ev.HasMorePages = false;
+            }
+        }
+
+        private void DrawRectangle(PrintPageEventArgs ev, RectangleF cellBounds)
+        {
+            ev.Graphics.DrawRectangle(this.m_BlackPen, cellBounds.X, cellBounds.Y, cellBounds.Width, cellBounds.Height);
+        }
+
+        /// <summary>
+        /// Returns the y just below the title: 50 + 14 + 10 = 74 for the 14-point caption font. The
+        /// title box starts at x 50 + left.
+        /// </summary>
+        private float DrawReportHeader(PrintPageEventArgs ev, string header, int left)
+        {
+            float num = 50f + (this.m_CaptionFont.SizeInPoints + 10f);
+            RectangleF layoutRectangle = new RectangleF((float) (50 + left), 50f, 200f, num);
+            ev.Graphics.DrawString(header, this.m_CaptionFont, new SolidBrush(Color.Black), layoutRectangle);
+            return num;
+        }
+
+        private void DrawText(PrintPageEventArgs ev, object printText, RectangleF bounds, string strFormat)
+        {
+            // Null and DBNull cells both print as empty, which a numeric column shows as 0.00.
+            if (printText == null)
+            {
+                printText = "";
+            }
+            if (printText is DBNull)
+            {
+                printText = "";
+            }
+            // The format string picks the drawing style. "" draws left-aligned text, "n" draws
+            // right-aligned text, and the date pattern parses and re-formats. Any other value
+            // draws a right-aligned number with two decimals, whatever its own pattern says.
+            if (strFormat == "")
+            {
+                this.DrawText(ev, printText.ToString(), bounds, false, false);
+            }
+            else if (strFormat == "n")
+            {
+                this.DrawText(ev, printText.ToString(), bounds, false, true);
+            }
+            else if (strFormat == "yyyy-MM-dd HH:mm:ss")
+            {
+                // An empty date cell makes DateTime.Parse throw FormatException, since null and
+                // DBNull were turned into "" above.
+                this.DrawText(ev, DateTime.Parse(printText.ToString()).ToString(strFormat), bounds, false, false);
+            }
+            else
+            {
+                this.DrawText(ev, printText.ToString(), bounds, true, true);
+            }
+        }
+
+        private void DrawText(PrintPageEventArgs ev, string printText, RectangleF bounds, bool isNumber, bool isRight)
+        {
+            // Drops the text a fixed 5 units from the top of the cell.
+            bounds.Y += 5f;
+            if (isNumber)
+            {
+                double num;
+                if (printText == "")
+                {
+                    num = 0.0;
+                }
+                else
+                {
+                    num = double.Parse(printText);
+                }
+                printText = num.ToString("#####0.00");
+                StringFormat format = new StringFormat();
+                format.Trimming = StringTrimming.Word;
+                format.Alignment = StringAlignment.Far;
+                format.FormatFlags = StringFormatFlags.LineLimit | StringFormatFlags.NoWrap;
+                ev.Graphics.DrawString(printText, this.m_NormorFont, new SolidBrush(Color.Black), bounds, format);
+            }
+            else if (isRight)
+            {
+                StringFormat format2 = new StringFormat();
+                format2.Trimming = StringTrimming.Word;
+                format2.Alignment = StringAlignment.Far;
+                format2.FormatFlags = StringFormatFlags.LineLimit | StringFormatFlags.NoWrap;
+                ev.Graphics.DrawString(printText, this.m_NormorFont, new SolidBrush(Color.Black), bounds, format2);
+            }
+            else
+            {
+                ev.Graphics.DrawString(printText, this.m_NormorFont, new SolidBrush(Color.Black), bounds);
+            }
+        }
+
+        private void DrawText(PrintPageEventArgs ev, string printText, RectangleF bounds, bool isNumber, bool isRight, Font printFont)
+        {
+            // Centers the text vertically using the font's point size; a 35-high cell with the 9.5
+            // font moves the text down 12.75.
+            bounds.Y += (bounds.Height - printFont.SizeInPoints) / 2f;
+            if (isNumber)
+            {
+                double num;
+                if (printText == "")
+                {
+                    num = 0.0;
+                }
+                else
+                {
+                    num = double.Parse(printText);
+                }
+                // Numbers print with two decimals. An empty string prints 0.00, and a non-numeric
+                // one makes double.Parse throw.
+                printText = num.ToString("#####0.00");
+                StringFormat format = new StringFormat();
+                format.Trimming = StringTrimming.Word;
+                format.FormatFlags = StringFormatFlags.LineLimit | StringFormatFlags.NoWrap;
+                ev.Graphics.DrawString(printText, printFont, new SolidBrush(Color.Black), bounds, format);
+            }
+            else if (isRight)
+            {
+                StringFormat format2 = new StringFormat();
+                format2.Trimming = StringTrimming.Word;
+                format2.Alignment = StringAlignment.Far;
+                format2.FormatFlags = StringFormatFlags.LineLimit | StringFormatFlags.NoWrap;
+                ev.Graphics.DrawString(printText, printFont, new SolidBrush(Color.Black), bounds, format2);
+            }
+            else
+            {
+                ev.Graphics.DrawString(printText, printFont, new SolidBrush(Color.Black), bounds);
+            }
+        }
+
+        private void DrawText(PrintPageEventArgs ev, string printText, RectangleF bounds)
+        {
+            this.DrawText(ev, printText, bounds, false, false);
+        }
+
+        /// <summary>
+        /// Converts an amount to Chinese capital numerals for the 大写 row of the settlement slip.
+        /// </summary>
+        public string GetDaXie(double amount)
+        {
+            // Zero and negative amounts print as 零元整.
+            if (amount <= 0.0)
+            {
+                return "零元整";
+            }
+            // "F" always yields two rounded decimals in the current culture's number format. The
+            // integer part is everything before the separator, and the last two characters are 角
+            // and 分.
+            string s = amount.ToString("F");
+            string str2 = s.Substring(0, s.Length - 3);
+            string str3 = s.Substring(s.Length - 2, 2);
+            string simpleData = "";
+            string str5 = "";
+            for (int i = 0; i < str2.Length; i++)
+            {
+                simpleData = str2.Substring(i, 1);
+                if (simpleData == "0")
+                {
+                    // Digit positions are counted from the right of the integer part, so 1 is
+                    // units and 5 is the ten-thousands place. A zero there still writes 万, because
+                    // units are otherwise appended only after non-zero digits.
+                    if ((str2.Length - i) == 5)
+                    {
+                        str5 = str5 + "万";
+                    }
+                    // A zero in the hundred-thousands place writes 零 only when the next digit is
+                    // non-zero.
+                    if (((str2.Length - i) == 6) && (str2.Substring(i + 1, 1) != "0"))
+                    {
+                        str5 = str5 + "零";
+                    }
+                    // A zero in the millions place (seventh digit from the right) writes 零 unless
+                    // the next two digits are both zero; the first clause only repeats the
+                    // position test.
+                    if ((((str2.Length - i) != 7) || ((str2.Substring(i + 1, 1) != "0") || (str2.Substring(i + 2, 1) != "0"))) && ((str2.Length - i) == 7))
+                    {
+                        str5 = str5 + "零";
+                    }
+                    // A zero in the thousands place writes 零 unless the three digits after it are
+                    // all zero.
+                    if ((((str2.Length - i) != 4) || (((str2.Substring(i + 1, 1) != "0") || (str2.Substring(i + 2, 1) != "0")) || (str2.Substring(i + 3, 1) != "0"))) && ((str2.Length - i) == 4))
+                    {
+                        str5 = str5 + "零";
+                    }
+                    // A zero in the hundreds place writes 零 unless the two digits after it are
+                    // both zero. For example, 1050.00 becomes 壹仟零伍拾元整.
+                    if ((((str2.Length - i) != 3) || ((str2.Substring(i + 1, 1) != "0") || (str2.Substring(i + 2, 1) != "0"))) && ((str2.Length - i) == 3))
+                    {
+                        str5 = str5 + "零";
+                    }
+                    // A zero in the tens place writes 零 only before a non-zero units digit. Zeros
+                    // in any other position add nothing here.
+                    if ((((str2.Length - i) == 2) && (str2.Substring(i + 1, 1) == "0")) || ((str2.Length - i) != 2))
+                    {
+                        continue;
+                    }
+                    str5 = str5 + "零";
+                    continue;
+                }
+                // A non-zero digit writes its capital numeral followed by the unit for its
+                // position.
+                str5 = str5 + this.GetSimpleData(int.Parse(simpleData));
+                str5 = str5 + this.GetUnit(((str2.Length - i) - 1));
+            }
+            str5 = str5 + "元";
+            // A zero 角 is left out, and 整 closes the string only when 分 is zero. For example,
+            // 12.35 gives 壹拾贰元叁角伍分.
+            string str6 = str3.Substring(0, 1);
+            if (str6 != "0")
+            {
+                str5 = str5 + this.GetSimpleData(int.Parse(str6)) + "角";
+            }
+            string str7 = str3.Substring(1, 1);
+            if (str7 == "0")
+            {
+                str5 = str5 + "整";
+            }
+            else
+            {
+                str5 = str5 + this.GetSimpleData(int.Parse(str7)) + "分";
+            }
+            return str5;
+        }
+
+        /// <summary>
+        /// Returns the capital numeral for a single digit; values outside 0–9 give an empty string.
+        /// </summary>
+        public string GetSimpleData(int num)
+        {
+            string str = "";
+            switch (num)
+            {
+                case 0:
+                    str = "零";
+                    break;
+
+                case 1:
+                    return "壹";
+
+                case 2:
+                    return "贰";
+
+                case 3:
+                    return "叁";
+
+                case 4:
+                    return "肆";
+
+                case 5:
+                    return "伍";
+
+                case 6:
+                    return "陆";
+
+                case 7:
+                    return "柒";
+
+                case 8:
+                    return "捌";
+
+                case 9:
+                    return "玖";
+            }
+            return str;
+        }
+
+        /// <summary>
+        /// Returns the unit for a digit counted from the right of the integer part, starting at 0.
+        /// The 拾佰仟 cycle repeats above 万 and 亿, and positions outside 0–9 get no unit.
+        /// </summary>
+        public string GetUnit(int pos)
+        {
+            string str = "";
+            switch (pos)
+            {
+                case 0:
+                    str = "";
+                    break;
+
+                case 1:
+                    return "拾";
+
+                case 2:
+                    return "佰";
+
+                case 3:
+                    return "仟";
+
+                case 4:
+                    return "万";
+
+                case 5:
+                    return "拾";
+
+                case 6:
+                    return "佰";
+
+                case 7:
+                    return "仟";
+
+                case 8:
+                    return "亿";
+
+                case 9:
+                    return "拾";
+            }
+            return str;
+        }
+    }
+}
