@@ -8,17 +8,11 @@ namespace CYBEMEX {
     public partial class DSQuery : global::System.Data.DataSet {
 
         private t_billDataTable tablet_bill;
-
         private t_billsumDataTable tablet_billsum;
-
         private t_billrecvDataTable tablet_billrecv;
-
         private t_billstatDataTable tablet_billstat;
-
         private t_billqueryDataTable tablet_billquery;
-
         private t_billimmeDataTable tablet_billimme;
-
         private t_YJDataTable tablet_YJ;
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
