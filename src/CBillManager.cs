@@ -612,6 +612,7 @@ namespace CYBEMEX
 							cBillMain.extraFee2 = cBillFee.extraFee2;
 							if(cFee.isRecvFee == true)
 							{
+								BillKind sendKind = cBillMain.billKind;
 								cBillFee.Reset();
 								CalBillFee(cBillMain,cBillFee,BillKind.HRHD,modNum);
 								cBillMain.totalFeeRecv = cBillFee.totalFee;
@@ -619,6 +620,8 @@ namespace CYBEMEX
 								cBillMain.poundageFeeRecv = cBillFee.poundageFee;
 								cBillMain.extraFee1Recv = cBillFee.extraFee1;
 								cBillMain.extraFee2Recv = cBillFee.extraFee2;
+								// CalBillFee overwrote billKind, so it is set back.
+								cBillMain.billKind = sendKind;
 							}
 						}
 					}
@@ -1026,6 +1029,10 @@ namespace CYBEMEX
 			{
 				billKind = BillKind.GJHD;
 			}
+			else if(recvCode.Substring(0,3) == "179" || recvCode.Substring(0,3) == "193")
+			{
+				billKind = BillKind.IPHD;
+			}
 			else if(recvCode.Substring(0,2) == "13" || recvCode.Substring(0,3) == "013" 
 				|| recvCode.Substring(0,2) == "15" || recvCode.Substring(0,3) == "015"
 				|| recvCode.Substring(0,2) == "18" || recvCode.Substring(0,3) == "018"
@@ -1033,10 +1040,6 @@ namespace CYBEMEX
 				)
 			{
 				billKind = BillKind.YDHD;
-			}
-			else if(recvCode.Substring(0,3) == "179" || recvCode.Substring(0,3) == "193")
-			{
-				billKind = BillKind.IPHD;
 			}
 			else if(recvCode.Substring(0,1) == "0")
 			{

@@ -95,7 +95,7 @@ namespace CYBEMEX
                 }
                 num = (bounds.Y + bounds.Height) + 20f;
                 bounds = new RectangleF(500f, num, 200f, this.m_NormorFont.SizeInPoints + 10f);
-                this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH;mm:ss"), bounds);
+                this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), bounds);
                 num = (bounds.Y + bounds.Height) + 20f;
             }
             // The hotel layout is chosen on every page, including continuation pages.
@@ -251,7 +251,7 @@ namespace CYBEMEX
                 this.DrawText(ev, "查询时间: " + this.m_StatTime, bounds);
                 num = (bounds.Y + bounds.Height) + 20f;
                 bounds = new RectangleF(500f, num, 200f, this.m_NormorFont.SizeInPoints + 10f);
-                this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH;mm:ss"), bounds);
+                this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), bounds);
                 num = (bounds.Y + bounds.Height) + 20f;
             }
             this.DrawBillSumTable(ev, num);
@@ -310,7 +310,7 @@ namespace CYBEMEX
                 this.DrawText(ev, "查询时间: " + this.m_StatTime, bounds);
                 num = (bounds.Y + bounds.Height) + 20f;
                 bounds = new RectangleF(500f, num, 200f, this.m_NormorFont.SizeInPoints + 10f);
-                this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH;mm:ss"), bounds);
+                this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), bounds);
                 num = (bounds.Y + bounds.Height) + 20f;
             }
             this.DrawBillRecvTable(ev, num);
@@ -388,7 +388,7 @@ namespace CYBEMEX
                 this.DrawText(ev, "话费结算单据", bounds, false, false, this.m_CaptionFont);
                 startY += this.m_CaptionFont.SizeInPoints + 10f;
                 bounds = new RectangleF((float) (num + 190), startY, 400f, this.m_Song9Font.SizeInPoints + 10f);
-                this.DrawText(ev, "打印时间: " + DateTime.Now.ToString("yyyy-MM-dd HH;mm:ss"), bounds, false, false, this.m_Song9Font);
+                this.DrawText(ev, "打印时间: " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), bounds, false, false, this.m_Song9Font);
                 startY = ((startY + this.m_Song9Font.SizeInPoints) + 10f) + ((float) num7);
                 bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
                 this.DrawText(ev, "号码", bounds, false, false, this.m_Song9Font);
@@ -573,7 +573,7 @@ namespace CYBEMEX
             {
                 num = this.DrawReportHeader(ev, "结算单", 300);
                 RectangleF bounds = new RectangleF(500f, num, 200f, this.m_NormorFont.SizeInPoints + 10f);
-                this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH;mm:ss"), bounds);
+                this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), bounds);
                 num = (bounds.Y + bounds.Height) + 20f;
             }
             this.DrawBillStatTable(ev, num);
@@ -785,45 +785,21 @@ namespace CYBEMEX
                 simpleData = str2.Substring(i, 1);
                 if (simpleData == "0")
                 {
-                    // Digit positions are counted from the right of the integer part, so 1 is
-                    // units and 5 is the ten-thousands place. A zero there still writes 万, because
-                    // units are otherwise appended only after non-zero digits.
-                    if ((str2.Length - i) == 5)
+                    // A zero that ends the 万 or 亿 group writes that unit when the group has a
+                    // non-zero digit. Other zeros write one 零 for a run, only before a non-zero
+                    // digit: 1001 gives 壹仟零壹, 20005 gives 贰万零伍, 100000000 gives 壹亿.
+                    int pos = (str2.Length - i) - 1;
+                    if ((pos % 4) != 0)
                     {
-                        str5 = str5 + "万";
+                        if (str2.Substring(i + 1, 1) != "0")
+                        {
+                            str5 = str5 + "零";
+                        }
                     }
-                    // A zero in the hundred-thousands place writes 零 only when the next digit is
-                    // non-zero.
-                    if (((str2.Length - i) == 6) && (str2.Substring(i + 1, 1) != "0"))
+                    else if ((pos > 0) && (str2.Substring(Math.Max(0, i - 3), Math.Min(i, 3)).Trim('0') != ""))
                     {
-                        str5 = str5 + "零";
+                        str5 = str5 + this.GetUnit(pos);
                     }
-                    // A zero in the millions place (seventh digit from the right) writes 零 unless
-                    // the next two digits are both zero; the first clause only repeats the
-                    // position test.
-                    if ((((str2.Length - i) != 7) || ((str2.Substring(i + 1, 1) != "0") || (str2.Substring(i + 2, 1) != "0"))) && ((str2.Length - i) == 7))
-                    {
-                        str5 = str5 + "零";
-                    }
-                    // A zero in the thousands place writes 零 unless the three digits after it are
-                    // all zero.
-                    if ((((str2.Length - i) != 4) || (((str2.Substring(i + 1, 1) != "0") || (str2.Substring(i + 2, 1) != "0")) || (str2.Substring(i + 3, 1) != "0"))) && ((str2.Length - i) == 4))
-                    {
-                        str5 = str5 + "零";
-                    }
-                    // A zero in the hundreds place writes 零 unless the two digits after it are
-                    // both zero. For example, 1050.00 becomes 壹仟零伍拾元整.
-                    if ((((str2.Length - i) != 3) || ((str2.Substring(i + 1, 1) != "0") || (str2.Substring(i + 2, 1) != "0"))) && ((str2.Length - i) == 3))
-                    {
-                        str5 = str5 + "零";
-                    }
-                    // A zero in the tens place writes 零 only before a non-zero units digit. Zeros
-                    // in any other position add nothing here.
-                    if ((((str2.Length - i) == 2) && (str2.Substring(i + 1, 1) == "0")) || ((str2.Length - i) != 2))
-                    {
-                        continue;
-                    }
-                    str5 = str5 + "零";
                     continue;
                 }
                 // A non-zero digit writes its capital numeral followed by the unit for its
@@ -831,7 +807,11 @@ namespace CYBEMEX
                 str5 = str5 + this.GetSimpleData(int.Parse(simpleData));
                 str5 = str5 + this.GetUnit(((str2.Length - i) - 1));
             }
-            str5 = str5 + "元";
+            // Under one yuan there is no 元 part: 0.5 gives 伍角整.
+            if (str5 != "")
+            {
+                str5 = str5 + "元";
+            }
             // A zero 角 is left out, and 整 closes the string only when 分 is zero. For example,
             // 12.35 gives 壹拾贰元叁角伍分.
             string str6 = str3.Substring(0, 1);

@@ -1229,9 +1229,9 @@ namespace CYBEMEX
 
 			uGridFLHoliday.Retrieve(" where fee_code = " + feeCode.ToString() + " and discount = 0");
 
-			// Loads the bands and holidays for the scheme selected in cboDiscount and copies them
-			// into the controls.
-			SetDiscount();
+			// Selecting scheme 0 raises cboDiscount_SelectedIndexChanged, whose SetDiscount loads its
+			// bands and holidays and copies them into the controls.
+			cboDiscount.SelectedIndex = 0;
 
 			CFee fee = CFeeManager.GetFee(this.feeCode);
 
@@ -1811,7 +1811,7 @@ namespace CYBEMEX
 				MessageBox.Show(ex.ToString());
 			}
 			//更新CDiscount类
-			CFee fee = new CFee();
+			CFee fee = CFeeManager.GetFee(this.feeCode);
 			fee.isDiscountSix = this.chkSix.Checked;
 			fee.isDiscountSeven = this.chkSeven.Checked;
 			fee.feeCode = this.feeCode;
@@ -1827,8 +1827,8 @@ namespace CYBEMEX
 		/// <param name="e"></param>
 		private void btnSaveO_Click(object sender, System.EventArgs e)
 		{
-			// Builds a CFee from this tab's options only and saves it for the current fee code.
-			CFee fee = new CFee();
+			// Sets this tab's options on the current fee code's CFee and saves it.
+			CFee fee = CFeeManager.GetFee(this.feeCode);
 
 			fee.isIPIP = chkIP.Checked;
 			fee.isLocalFee = chkLocal.Checked;

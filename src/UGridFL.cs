@@ -1172,7 +1172,7 @@ namespace CYBEMEX
 			CDGColStyle barForTextBox = numText.Tag as CDGColStyle;
             if (ValidationData(cLastCell.row - 1, barForTextBox.strColName, numText.Value.ToString()) < 1)
             {
-                txtText.Undo();
+                numText.Undo();
                 return;
             }
 

@@ -175,10 +175,10 @@ namespace CYBEMEX
 
 		public override void PostAddRow(DataRow newRow)
 		{
-			// Moves to the new last row and opens column 3 for editing, so typing can start at
+			// Moves to the new last row and opens column 4 for editing, so typing can start at
 			// once.
 			fgGrid.Row = fgGrid.Rows.Count-1;			//选中新增行最后一行
-			Edit(fgGrid.Row, 3);				//直接进入编辑状态
+			Edit(fgGrid.Row, 4);				//直接进入编辑状态
 		}
 		/// <summary>
 		/// 数据合法性验证

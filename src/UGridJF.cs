@@ -1007,7 +1007,7 @@ namespace CYBEMEX
 			CDGColStyle cTemp=numText.Tag as CDGColStyle;	
 			if (ValidationData(cLastCell.row-1,cTemp.strColName,numText.Value.ToString())<1)
 			{
-				txtText.Undo();
+				numText.Undo();
 				return;
 			}
 			string oldValue="";

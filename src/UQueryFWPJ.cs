@@ -389,8 +389,6 @@ namespace CYBEMEX
 						// A NULL recv_code comes back as DBNull, which converts to an empty
 						// string, so such rows are skipped.
 						if (Convert.ToString(dataReader.GetValue(1)) != "") {
-							if (dataReader.GetValue(0) != null)
-								patch = Convert.ToString (dataReader.GetValue(0));
 							if (dataReader.GetValue(2) != null)
 								score = Convert.ToInt32(dataReader.GetValue(2));
 
@@ -399,6 +397,8 @@ namespace CYBEMEX
 								recv_code = Convert.ToString (dataReader.GetValue(1));
 								if (score > 0 && score < 5)
 									nArray[score] = nArray[score] + 1; 
+								else 
+									nArray[0] = nArray[0] + 1; 
 							}
 							else if (recv_code != Convert.ToString (dataReader.GetValue(1))) {
 								// index counts data rows. Row 0 is the header, so the first group
@@ -407,21 +407,28 @@ namespace CYBEMEX
 								this.fgBill.Rows.Add();
 								this.fgBill[index, 1] = patch;
 								this.fgBill[index, 2] = recv_code;
-								this.fgBill[index, 3] = nArray[1] + nArray[2] + nArray[3] + nArray[4];
+								this.fgBill[index, 3] = nArray[0] + nArray[1] + nArray[2] + nArray[3] + nArray[4];
 								this.fgBill[index, 4] = nArray[1];
 								this.fgBill[index, 5] = nArray[2];
 								this.fgBill[index, 6] = nArray[3];
 								this.fgBill[index, 7] = nArray[4];
+								this.fgBill[index, 8] = nArray[0];
 								for (int i = 0; i < 5; i++) nArray[i] = 0; 
 								recv_code = Convert.ToString (dataReader.GetValue(1));
 
 								if (score > 0 && score < 5)
 									nArray[score] = nArray[score] + 1; 
+								else 
+									nArray[0] = nArray[0] + 1; 
 							}
 							else {
 								if (score > 0 && score < 5)
 									nArray[score] = nArray[score] + 1; 							
+								else 
+									nArray[0] = nArray[0] + 1; 
 							}
+							if (dataReader.GetValue(0) != null)
+								patch = Convert.ToString (dataReader.GetValue(0));
 						}
 					}
 				}
@@ -438,8 +445,6 @@ namespace CYBEMEX
 				{
 					if (dataReader.GetValue(1) != null) {
 						if (Convert.ToString(dataReader.GetValue(1)) != "") {
-							if (dataReader.GetValue(0) != null)
-								patch = Convert.ToString (dataReader.GetValue(0));
 							if (dataReader.GetValue(2) != null)
 								score = Convert.ToInt32(dataReader.GetValue(2));
 
@@ -480,6 +485,8 @@ namespace CYBEMEX
 								else 
 									nArray[0] = nArray[0] + 1; 							
 							}
+							if (dataReader.GetValue(0) != null)
+								patch = Convert.ToString (dataReader.GetValue(0));
 						}
 					}
 				}

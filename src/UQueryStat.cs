@@ -1830,8 +1830,8 @@ namespace CYBEMEX
                         userTel = System.Convert.ToString(reader.GetValue(8));
 
                     // Convert.ToString turns DBNull into an empty string. When tel2 is present,
-                    // the phone becomes "tel1,tel2", and that text is used as user_phone and as
-                    // the recv_code filter.
+                    // the phone becomes "tel1,tel2", and that text is used as user_phone and, split
+                    // at the comma, as the recv_code list.
                     if (userTel != "")
 
                         userInfo.usertel = reader.GetString(5) + "," + userTel;
@@ -2266,7 +2266,7 @@ namespace CYBEMEX
 
 					// This is built before the user_id clause is added, so the received-call
 					// filter does not include user_id.
-					strWhereRecv=strWhere + " and recv_code='"+(Usertel + "").Replace("'", "''")+"'";
+					strWhereRecv=strWhere + " and recv_code in ('"+(Usertel + "").Replace("'", "''").Replace(",", "','")+"')";
 
 					strWhere =strWhere + " and user_id = " + userId;
 
@@ -2286,7 +2286,7 @@ namespace CYBEMEX
 
 					strWhere=strWhere + "send_Date <= '" + dtEnd.ToString("yyyy-MM-dd HH:mm:ss") + "')";
 
-					strWhereRecv=strWhere + " and recv_code='"+(Usertel + "").Replace("'", "''")+"'";
+					strWhereRecv=strWhere + " and recv_code in ('"+(Usertel + "").Replace("'", "''").Replace(",", "','")+"')";
 					strWhere =strWhere + " and user_id = " + userId;
 
 
@@ -2610,7 +2610,7 @@ namespace CYBEMEX
             // strWhereRecv is taken before user_id is appended. Received calls are therefore
             // matched by date and recv_code only, not by user. Quotes in Usertel are doubled, and
             // appending "" turns null into an empty string.
-            string strWhereRecv = strWhere + " and recv_code='" + (Usertel + "").Replace("'", "''") + "'";
+            string strWhereRecv = strWhere + " and recv_code in ('" + (Usertel + "").Replace("'", "''").Replace(",", "','") + "')";
 
             strWhere = strWhere + " and user_id = " + userId;
 
@@ -3029,7 +3029,7 @@ namespace CYBEMEX
 
 			ArrayList arrayUser = new ArrayList();
 
-			string strSql = "select user_id, user_name, last_paydate, pay_type, rent,tel1,new_rent,lx_rent from t_user where dept_id = " 
+			string strSql = "select user_id, user_name, last_paydate, pay_type, rent,tel1,new_rent,lx_rent,tel2 from t_user where dept_id = " 
 
 				+ deptId + " order by user_name";
 
@@ -3110,7 +3110,7 @@ namespace CYBEMEX
                         {
                             userInfo.lxrent = 0;
                         }
-                        userInfo.usertel = reader.GetString(5);
+                        userInfo.usertel = reader.GetString(5) + (System.Convert.ToString(reader.GetValue(8)) != "" ? "," + reader.GetValue(8) : "");
 
 
 
@@ -3201,7 +3201,7 @@ namespace CYBEMEX
                         {
                             userInfo.lxrent = 0;
                         }
-                        userInfo.usertel = reader.GetString(5);
+                        userInfo.usertel = reader.GetString(5) + (System.Convert.ToString(reader.GetValue(8)) != "" ? "," + reader.GetValue(8) : "");
 
 
 						arrayUser.Add(userInfo);

@@ -815,8 +815,8 @@ namespace CYBEMEX
             {
                 case "时间(升序)": orderSql = " order by t_bill.send_date " ; break;
                 case "时间(降序)": orderSql = " order by t_bill.send_date desc ";break;
-                case "被叫(升序)": orderSql = " order by t_bill.send_code ";break;
-                case "被叫(降序)": orderSql = " order by t_bill.send_code desc "; break;
+                case "被叫(升序)": orderSql = " order by t_bill.recv_code ";break;
+                case "被叫(降序)": orderSql = " order by t_bill.recv_code desc "; break;
                 case "用户(升序)": orderSql = " order by t_bill.user_name "; break;
                 case "用户(降序)": orderSql = " order by t_bill.user_name desc "; break;
                 default: break;
