@@ -63,13 +63,21 @@ namespace C1.Win.C1FlexGrid
 		// "count,fixed,...": only the column count is taken.
 		public string ColumnInfo { set { Cols.Count = int.Parse(value.Split(',')[0]); } }
 
-		public bool ExtendLastCol
+		bool extend;
+		public bool ExtendLastCol { get { return extend; } set { extend = value; Extend(); } }
+
+		// The last visible column fills the rest of the grid's width.
+		void Extend()
 		{
-			get { return AutoSizeColumnsMode == DataGridViewAutoSizeColumnsMode.Fill; }
-			set { if (value) AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill; }
+			DataGridViewColumn last = base.Columns.GetLastColumn(DataGridViewElementStates.Visible, DataGridViewElementStates.None);
+			foreach (DataGridViewColumn c in base.Columns)
+				c.AutoSizeMode = extend && c == last ? DataGridViewAutoSizeColumnMode.Fill : DataGridViewAutoSizeColumnMode.NotSet;
 		}
 
-		// Binding a new source replaces the columns; the table is bound at once, even before the grid is on a form.
+		protected override void OnColumnStateChanged(DataGridViewColumnStateChangedEventArgs e) { base.OnColumnStateChanged(e); Extend(); }
+
+		// Binding a table makes one column per table column, kept (with captions, widths, formats) while the
+		// table is cleared and refilled; the table is bound at once, even before the grid is on a form.
 		public new object DataSource
 		{
 			get { return base.DataSource; }
@@ -77,7 +85,11 @@ namespace C1.Win.C1FlexGrid
 			{
 				if (value == base.DataSource) return;
 				if (BindingContext == null) BindingContext = new BindingContext();
+				AutoGenerateColumns = false;
+				base.DataSource = null;
 				base.Columns.Clear();
+				foreach (DataColumn c in ((DataTable)value).Columns)
+					base.Columns.Add(new DataGridViewTextBoxColumn { Name = c.ColumnName, DataPropertyName = c.ColumnName, HeaderText = c.Caption, ValueType = c.DataType });
 				base.DataSource = value;
 			}
 		}
@@ -111,7 +123,7 @@ namespace C1.Win.C1FlexGrid
 			set
 			{
 				ClearSelection();
-				DataGridViewColumn c = CurrentCell != null ? base.Columns[CurrentCell.ColumnIndex] : base.Columns.GetFirstColumn(DataGridViewElementStates.Visible);
+				DataGridViewColumn c = CurrentCell != null && base.Columns[CurrentCell.ColumnIndex].Visible ? base.Columns[CurrentCell.ColumnIndex] : base.Columns.GetFirstColumn(DataGridViewElementStates.Visible);
 				CurrentCell = value < 1 || value > base.Rows.Count || c == null ? null : base[c.Index, value - 1];
 			}
 		}
@@ -133,15 +145,15 @@ namespace C1.Win.C1FlexGrid
 			}
 		}
 
-		// Offset of the scrolled contents (zero or negative), to add to Cols[j].Left and Rows[i].Top.
+		// Offset of the scrolled contents (zero or negative), to add to Cols[j].Left and Rows[i].Top: found from
+		// the first cell shown, as Mono's grid scrolls by whole rows and columns.
 		public Point ScrollPosition
 		{
 			get
 			{
-				int y = 0;
-				for (int i = 0; i < FirstDisplayedScrollingRowIndex; i++)
-					if (base.Rows[i].Visible) y += base.Rows[i].Height;
-				return new Point(-HorizontalScrollingOffset, -y);
+				int x = RowHeadersVisible ? RowHeadersWidth : 0, y = ColumnHeadersVisible ? ColumnHeadersHeight : 0;
+				DataGridView.HitTestInfo h = base.HitTest(x + 2, y + 2);
+				return new Point(h.ColumnIndex < 0 ? 0 : x - Cols[h.ColumnIndex + 1].Left, h.RowIndex < 0 ? 0 : y - Rows[h.RowIndex + 1].Top);
 			}
 		}
 
@@ -208,6 +220,7 @@ namespace C1.Win.C1FlexGrid
 		{
 			if (AllowSorting == AllowSortingEnum.None) e.Column.SortMode = DataGridViewColumnSortMode.NotSortable;
 			base.OnColumnAdded(e);
+			Extend();
 		}
 
 		protected override void OnCurrentCellChanged(EventArgs e)

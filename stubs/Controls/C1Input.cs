@@ -60,7 +60,7 @@ namespace C1.Win.C1Input
 
 		public dynamic Value
 		{
-			get { return Get(s => DateTime.Parse(s)); }
+			get { object v = val; return v is DateTime && ((DateTime)v).ToString(Format) == Text ? v : Get(s => DateTime.Parse(s)); }
 			set { object v = value; Set(v is string ? DateTime.Parse((string)v) : v, o => ((DateTime)o).ToString(Format)); }
 		}
 
