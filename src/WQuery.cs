@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Excel;
 using System.Data;
 using System.Data.SqlClient;
-using CYBEMEX.DBUtility;
 using CYBEMEX;
 using CYBEMEX.UDP;
 
