@@ -90,6 +90,7 @@ namespace CYBEMEX
 			wMain.SetRight();
 			wMain.tBPBXRed.Enabled = true;
 			wMain.tBPBXClose.Enabled = true;
+			wMain.CurrentFormChange("pbxinfo");
 			this.Close();
 		}
 	}
