@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using Mono.Data.Sqlite;
 using Xunit;
 
@@ -31,6 +33,47 @@ namespace CYBEMEX.Tests
 			CDBService.paraString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + CDBService.paraFile + ";User Id=admin;Password=;";
 			Assert.Equal(1, CDBService.OpenDataBase());
 			return file;
+		}
+
+		/// <summary>
+		/// Runs a screen's button handler; the dialog it opens is filled and confirmed by a timer that runs inside
+		/// the dialog's modal loop. Any message box is closed, so a failing job ends in a failed assert.
+		/// </summary>
+		internal static object Get(object o, string name)
+		{
+			return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+		}
+
+		internal static void Through<T>(object screen, string handler, Action<T> fill) where T : Form
+		{
+			bool done = false;
+			Exception error = null;
+			Timer t = new Timer { Interval = 50 };
+			t.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms)
+				{
+					if (!f.Visible) continue;
+					if (f is T && !done)
+					{
+						done = true;
+						try { fill((T)f); ((Button)Get(f, "btnOk")).PerformClick(); }
+						catch (Exception e) { error = e; f.Close(); }
+						return;
+					}
+					if (f.GetType().Name == "MessageBoxForm") { f.Close(); return; }
+				}
+			};
+			t.Start();
+			try { screen.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, new object[] { null, EventArgs.Empty }); }
+			finally { t.Dispose(); }
+			Assert.True(done);
+			if (error != null) throw error;
+		}
+
+		internal static void Sql(string sql)
+		{
+			Assert.Equal(1, CDBService.ExecuteNonQuery(sql));
 		}
 	}
 }
