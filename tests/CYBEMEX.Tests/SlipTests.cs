@@ -1,0 +1,195 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CYBEMEX.UDP;
+using Xunit;
+
+namespace CYBEMEX.Tests
+{
+	/// <summary>The plain slips of issue 8, each through the screen or the code that runs the job.</summary>
+	public class SlipTests
+	{
+		static readonly string Today = DateTime.Today.ToString("yyyy-MM-dd ");
+
+		static void Call(object o, string handler)
+		{
+			o.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { null, EventArgs.Empty });
+		}
+
+		static T Host<T>(T c) where T : Control
+		{
+			Form f = new Form();
+			f.Controls.Add(c);
+			f.Show();
+			return c;
+		}
+
+		static UFeeSetup FeeScreen(params string[] sql)
+		{
+			TestDb.Open();
+			Array.ForEach(sql, TestDb.Sql);
+			WMain.cFeeManager = new CFeeManager();
+			WMain.cFeeManager.LoadFee();
+			UFeeSetup s = Host(new UFeeSetup());
+			s.InitData(0);
+			return s;
+		}
+
+		[Fact]
+		public void FeeScreenShowsSchemeZeroAndEditsNewPrefix()
+		{
+			UFeeSetup s = FeeScreen("insert into t_holiday values (0, 0, '10-01', '国庆')", "insert into t_holiday values (0, 1, '05-01', '劳动节')");
+			Assert.Equal(0, ((ComboBox)TestDb.Get(s, "cboDiscount")).SelectedIndex);
+			DataTable bands = ((DSFee)TestDb.Get(s, "dsFee")).Tables["t_discount"];
+			Assert.Equal(3, bands.Select("fee_code = 0 and discount = 0").Length);
+			Assert.Equal(3, bands.Rows.Count);
+			UGridFLHoliday holidays = (UGridFLHoliday)TestDb.Get(s, "uGridFLHoliday");
+			Assert.Equal("10-01", holidays.fgGrid[1, "holiday"].ToString());
+
+			UGridFLFee fees = (UGridFLFee)TestDb.Get(s, "uGridFLFee");
+			Call(s, "btnAdd_Click");
+			TextBox editor = (TextBox)Field(fees, "txtText");
+			Assert.True(editor.Visible);
+			Assert.Equal("area_code", ((CDGColStyle)editor.Tag).strColName);
+			s.ParentForm.Dispose();
+		}
+
+		[Fact]
+		public void SavingOneOptionsTabKeepsTheOther()
+		{
+			UFeeSetup s = FeeScreen();
+			((CheckBox)TestDb.Get(s, "chkSix")).Checked = true;
+			Call(s, "btnSaveD_Click");
+			((CheckBox)TestDb.Get(s, "chkIP")).Checked = true;
+			Call(s, "btnSaveO_Click");
+			Assert.True(CFeeManager.GetFee(0).isDiscountSix && CFeeManager.GetFee(0).isIPIP);
+			Assert.Equal(2, CDBService.ExecuteScalarInt("select count(*) from t_systemdiscount where fee_code = 0 and value_id in ('周六折价', 'IP电话') and set_data = '1'"));
+			s.ParentForm.Dispose();
+		}
+
+		// No screen rejects a number (UGridFLFee checks only area_code), so this one refuses 99 in first_time.
+		class RejectingGrid : UGridFLFee
+		{
+			public override int ValidationData(int row, string colName, string dataValue)
+			{
+				return dataValue == "99" ? -1 : 1;
+			}
+		}
+
+		static object Field(UGridFL g, string name)
+		{
+			return typeof(UGridFL).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(g);
+		}
+
+		[Fact]
+		public void RejectedNumberRestoresNumberEditor()
+		{
+			TestDb.Open();
+			RejectingGrid g = Host(new RejectingGrid());
+			g.InitControl("SELECT ID, fee_code, fee_type, area_code, area_name, first_price, first_time, price, time_long, poundage, extra_fee, extra_time, discount_mode FROM t_fee", " order by area_code", new DSFee(), "t_fee");
+			g.Retrieve(" where fee_code = 0 and fee_type = 0");
+			g.Edit(1, 7);
+			TextBox num = (TextBox)Field(g, "numText");
+			string before = num.Text;
+			num.SelectAll();
+			num.SelectedText = "99";
+			typeof(UGridFL).GetMethod("numText_Leave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(g, new object[] { null, EventArgs.Empty });
+			Assert.Equal(before, num.Text);
+			g.ParentForm.Dispose();
+		}
+
+		[Fact]
+		public void OutgoingBillsSortByCalledNumber()
+		{
+			TestDb.Open();
+			for (int i = 1; i <= 3; i++)
+				TestDb.Sql("insert into t_bill (send_code, send_date, recv_code, dept_id, time_long, bill_kind, feecode) values ('800" + i + "', '" + Today + "12:00:00', '" + (400 - i * 100) + "', 0, 60, 4, 0)");
+			UQuerySend q = Host(new UQuerySend());
+			q.Init();
+			TestDb.Through<WFindBillSend>(q, "btnQuery_Click", f =>
+			{
+				((ListView)TestDb.Get(f, "listView")).Items[0].Checked = true;
+				((ComboBox)TestDb.Get(f, "cmbOrder")).Text = "被叫(升序)";
+			});
+			Assert.Equal(new[] { "100", "200", "300" }, q.dtTable.Select().Select(r => r["recv_code"].ToString()));
+			q.ParentForm.Dispose();
+		}
+
+		[Fact]
+		public void ServiceRatingGroupsKeepTheirAgentAndCountUnrated()
+		{
+			TestDb.Open();
+			object[,] calls = { { "张三", "8001", 1 }, { "张三", "8001", 0 }, { "李四", "8002", 3 } };
+			for (int i = 0; i < 3; i++)
+				TestDb.Sql("insert into t_billrecv (send_code, send_date, recv_code, user_name, dept_id, time_long, bill_type, bill_kind, fwpj) values ('6000" + i + "', '" + Today + "12:00:00', '" + calls[i, 1] + "', '" + calls[i, 0] + "', 0, 60, 2, 9, " + calls[i, 2] + ")");
+			UQueryFWPJ q = Host(new UQueryFWPJ());
+			Call(q, "btnQuery_Click");
+			C1.Win.C1FlexGrid.C1FlexGrid g = (C1.Win.C1FlexGrid.C1FlexGrid)TestDb.Get(q, "fgBill");
+			Assert.Equal(3, g.Rows.Count);
+			// name, number, total, ratings 1-4, unrated
+			Assert.Equal(new object[] { "张三", "8001", 2, 1, 0, 0, 0, 1 }, Enumerable.Range(1, 8).Select(c => g[1, c]));
+			Assert.Equal(new object[] { "李四", "8002", 1, 0, 0, 1, 0, 0 }, Enumerable.Range(1, 8).Select(c => g[2, c]));
+			q.ParentForm.Dispose();
+		}
+
+		[Fact]
+		public void AmountInWords()
+		{
+			CGridPrinter p = (CGridPrinter)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(CGridPrinter));
+			Assert.Equal(new[] { "壹仟零壹元整", "贰万零伍元整", "伍角整", "壹亿元整" }, new[] { 1001, 20005, 0.5, 100000000 }.Select(p.GetDaXie));
+		}
+
+		static byte[] Bill(int type, string from, string to, int minute)
+		{
+			byte[] f = new byte[100];
+			f[0] = 0x7a; f[1] = 0x62; f[4] = 1; f[5] = 1; f[7] = 1; f[58] = (byte)type; f[88] = 60;
+			string[] n = { from, to };
+			for (int k = 0; k < 2; k++)
+				for (int i = 0; i < n[k].Length; i++)
+					f[16 + k * 18 + i / 2] |= (byte)((n[k][i] == '0' ? 10 : n[k][i] - '0') << (i % 2 == 0 ? 4 : 0));
+			int[] t = { 24, 5, 6, 1, 10, minute, 0 };
+			for (int i = 0; i < 7; i++) f[76 + i] = (byte)(t[i] / 10 * 16 + t[i] % 10);
+			return f;
+		}
+
+		[Fact]
+		public void BillKinds()
+		{
+			TestDb.Open();
+			TestDb.Sql("update t_systemdiscount set set_data = '1' where fee_code = 0 and value_id = '呼入计费'");
+			new CFeeManager().LoadFee();
+			CBillManager m = new CBillManager { cFrameManager = new CFrameManager { cUdp = new CUdp { wMain = new WMain() } } };
+			m.AnalyseBill(Bill(2, "8001", "17951123", 1), 0);
+			m.AnalyseBill(Bill(4, "8001", "0085212345678", 2), 0);
+			Assert.Equal(7, CDBService.ExecuteScalarInt("select bill_kind from t_bill where recv_code = '17951123'"));
+			Assert.Equal(0, CDBService.ExecuteScalarInt("select bill_kind from t_bill where recv_code = '0085212345678'"));
+			m.cFrameManager.cUdp.wMain.Dispose();
+		}
+
+		[Fact]
+		public void SettlementChargesIncomingCallsOfBothNumbers()
+		{
+			TestDb.Open();
+			TestDb.Sql("insert into t_dept values (1, '销售部', 0, '')");
+			TestDb.Sql("insert into t_user (user_id, user_name, dept_id, tel1, tel2, pay_type, normal_id, delete_id) values (1, '张三', 1, '8001', '8002', '押金结算', 0, 0)");
+			TestDb.Sql("insert into t_billrecv (send_code, send_date, recv_code, dept_id, time_long, bill_type, bill_kind, total_fee) values ('60001', '" + Today + "00:00:00', '8001', 1, 60, 2, 9, 1.5)");
+			TestDb.Sql("insert into t_billrecv (send_code, send_date, recv_code, dept_id, time_long, bill_type, bill_kind, total_fee) values ('60002', '" + Today + "00:00:00', '8002', 1, 60, 2, 9, 2.5)");
+			UQueryStat q = Host(new UQueryStat());
+			q.Init();
+			((CheckBox)TestDb.Get(q, "chkHR")).Checked = true;
+			((CheckBox)TestDb.Get(q, "chkNow")).Checked = true;
+			((CheckBox)TestDb.Get(q, "chkLastPayDate")).Checked = false;
+			ListView users = (ListView)TestDb.Get(q, "listView");
+			foreach (RadioButton r in new[] { "radUser", "radDept" }.Select(n => (RadioButton)TestDb.Get(q, n)))
+			{
+				r.Checked = true;
+				users.Items.Cast<ListViewItem>().First(i => i.Text == (r.Name == "radUser" ? "张三" : "销售部")).Checked = true;
+				Call(q, "btnPay_Click");
+				Assert.Equal(4.0, (double)q.dsQuery.t_billstat.Select("user_name = '张三'").Single()["HR"]);
+			}
+			q.ParentForm.Dispose();
+		}
+	}
+}
