@@ -66,12 +66,24 @@ namespace C1.Win.C1FlexGrid
 		bool extend;
 		public bool ExtendLastCol { get { return extend; } set { extend = value; Extend(); } }
 
-		// The last visible column fills the rest of the grid's width.
+		// The first or last visible column (Mono's GetFirstColumn/GetLastColumn find none).
+		DataGridViewColumn Visible(bool last)
+		{
+			DataGridViewColumn v = null;
+			foreach (DataGridViewColumn c in base.Columns) if (c.Visible) { v = c; if (!last) break; }
+			return v;
+		}
+
+		// The last visible column fills the rest of the grid's width; its own width is kept as MinimumWidth.
 		void Extend()
 		{
-			DataGridViewColumn last = base.Columns.GetLastColumn(DataGridViewElementStates.Visible, DataGridViewElementStates.None);
+			DataGridViewColumn last = extend ? Visible(true) : null;
 			foreach (DataGridViewColumn c in base.Columns)
-				c.AutoSizeMode = extend && c == last ? DataGridViewAutoSizeColumnMode.Fill : DataGridViewAutoSizeColumnMode.NotSet;
+			{
+				bool fill = c.AutoSizeMode == DataGridViewAutoSizeColumnMode.Fill;
+				if (c == last && !fill) { c.MinimumWidth = Math.Max(c.Width, 2); c.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill; }
+				else if (c != last && fill) { c.AutoSizeMode = DataGridViewAutoSizeColumnMode.NotSet; c.Width = c.MinimumWidth; }
+			}
 		}
 
 		protected override void OnColumnStateChanged(DataGridViewColumnStateChangedEventArgs e) { base.OnColumnStateChanged(e); Extend(); }
@@ -123,7 +135,7 @@ namespace C1.Win.C1FlexGrid
 			set
 			{
 				ClearSelection();
-				DataGridViewColumn c = CurrentCell != null && base.Columns[CurrentCell.ColumnIndex].Visible ? base.Columns[CurrentCell.ColumnIndex] : base.Columns.GetFirstColumn(DataGridViewElementStates.Visible);
+				DataGridViewColumn c = CurrentCell != null && base.Columns[CurrentCell.ColumnIndex].Visible ? base.Columns[CurrentCell.ColumnIndex] : Visible(false);
 				CurrentCell = value < 1 || value > base.Rows.Count || c == null ? null : base[c.Index, value - 1];
 			}
 		}
@@ -289,6 +301,7 @@ namespace C1.Win.C1FlexGrid
 			{
 				if (i == 0) g.RowHeadersWidth = Math.Max(value, 4);
 				else if (value <= 0) C.Visible = false;
+				else if (C.AutoSizeMode == DataGridViewAutoSizeColumnMode.Fill) { C.MinimumWidth = Math.Max(value, 2); g.PerformLayout(); }
 				else { C.MinimumWidth = Math.Min(C.MinimumWidth, Math.Max(value, 2)); C.Width = value; }
 			}
 		}
