@@ -14,7 +14,7 @@ INSERT INTO t_system VALUES('ip0','127.0.0.1'),('ip1',''),('ip2',''),('ip3',''),
 CREATE TABLE t_max_value(Max_Name text PRIMARY KEY, max_value int);
 
 CREATE TABLE t_dept(dept_id int PRIMARY KEY, dept_name text, parent_dept int, remark text);
-INSERT INTO t_dept VALUES(0,'全部部门',-1,'');
+INSERT INTO t_dept VALUES(0,'本单位',-1,'');
 
 CREATE TABLE t_user(user_id int PRIMARY KEY, user_name text, dept_id int NOT NULL, tel1 text, tel2 text, tel3 text, tel4 text,
 	deposit_amount money DEFAULT 0, allow_amount money DEFAULT 0, pay_type text, rent money DEFAULT 0, new_rent money DEFAULT 0,
