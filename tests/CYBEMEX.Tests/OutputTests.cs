@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CYBEMEX.UDP;
+using NPOI.HSSF.UserModel;
+using Xunit;
+
+namespace CYBEMEX.Tests
+{
+	/// <summary>Excel export and backup with restore, each through the screen that runs it.</summary>
+	public class OutputTests
+	{
+		// Runs a screen's handler and answers its message boxes Yes.
+		static void Run(object o, string handler)
+		{
+			Timer t = new Timer { Interval = 50 };
+			t.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms)
+					if (f.Visible && f.GetType().Name == "MessageBoxForm") { f.DialogResult = DialogResult.Yes; return; }
+			};
+			t.Start();
+			try { o.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { null, EventArgs.Empty }); }
+			finally { t.Dispose(); }
+		}
+
+		[Fact]
+		public void SettlementSavesAsExcel()
+		{
+			// One user settled with one local call of 12.50.
+			TestDb.Open();
+			TestDb.Sql("insert into t_user (user_id, user_name, dept_id, tel1, pay_type, normal_id, delete_id) values (1, '张三', 0, '8001', '押金结算', 0, 0)");
+			TestDb.Sql("insert into t_bill (send_code, send_date, recv_code, user_id, dept_id, time_long, bill_kind, feecode, total_fee) values ('8001', '" + DateTime.Today.ToString("yyyy-MM-dd") + " 00:00:00', '12345', 1, 0, 60, 4, 0, 12.5)");
+			UQueryStat q = new UQueryStat();
+			Form host = new Form();
+			host.Controls.Add(q);
+			host.Show();
+			q.Init();
+			((CheckBox)TestDb.Get(q, "chkNow")).Checked = true;
+			((CheckBox)TestDb.Get(q, "chkLastPayDate")).Checked = false;
+			((RadioButton)TestDb.Get(q, "radUser")).Checked = true;
+			((ListView)TestDb.Get(q, "listView")).Items.Cast<ListViewItem>().Single(i => i.Text == "张三").Checked = true;
+			Run(q, "btnPay_Click");
+			Array.ForEach(Directory.GetFiles(Application.StartupPath, "结算*.xls"), File.Delete);
+			Run(q, "btnSaveAs_Click");
+			q.ParentForm.Dispose();
+			string file = Directory.GetFiles(Application.StartupPath, "结算*.xls").Single();
+			HSSFWorkbook book;
+			using (FileStream fs = File.OpenRead(file)) book = new HSSFWorkbook(fs);
+			File.Delete(file);
+			Func<int, string[]> row = r => book.GetSheet("结算").GetRow(r).Cells.Select(c => c.ToString()).ToArray();
+			Assert.Contains("用户名称", row(0));
+			Assert.Contains("总话费", row(0));
+			Assert.Contains("张三", row(1));
+			Assert.Contains("12.5", row(1));
+		}
+
+		[Fact]
+		public void BackupAndRestore()
+		{
+			TestDb.Open();
+			WBackup w = new WBackup { cUdp = new CUdp(), cFrameManager = new CFrameManager() };
+			w.cFrameManager.cUdp = w.cUdp;
+			w.Show();
+			string dir = ((TextBox)TestDb.Get(w, "txtBackFileName")).Text;
+			Run(w, "btnBackup_Click");
+			Assert.True(File.Exists(dir + "jfbak.mdb"));
+			TestDb.Sql("update t_dept set dept_name = '改' where dept_id = 0");
+			((TextBox)TestDb.Get(w, "txtRestoreFileName")).Text = dir;
+			Run(w, "btnRestore_Click");
+			w.cUdp.Stop();
+			w.Dispose();
+			Directory.Delete(dir, true);
+			Assert.Equal(0, CDBService.ExecuteScalarInt("select count(*) from t_dept where dept_name = '改'"));
+			Assert.Equal(1, CDBService.ExecuteScalarInt("select count(*) from t_userlog where user_id = 'restore'"));
+		}
+	}
+}
