@@ -171,17 +171,13 @@ namespace CYBEMEX
 
 		private void btnOk_Click(object sender, System.EventArgs e)
 		{
-			CDBService.server = txtServer.Text;
-			CDBService.db = txtDB.Text;
-			CDBService.user = txtUser.Text;
-			CDBService.pass = txtPass.Text;
 			RegistryKey l = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\MWJF");
-			l.SetValue("Server", CDBService.server);
-			l.SetValue("DataBase", CDBService.db);
-			l.SetValue("User", CDBService.user);
-			l.SetValue("Pass", CDBService.pass);
+			l.SetValue("Server", txtServer.Text);
+			l.SetValue("DataBase", txtDB.Text);
+			l.SetValue("User", txtUser.Text);
+			l.SetValue("Pass", txtPass.Text);
 			l.Flush();
-			CDBService.connectString = "workstation id=.;packet size=4096;User Id=" + CDBService.user + ";Password=" + CDBService.pass + ";data source=" + CDBService.server + ";initial catalog=" + CDBService.db;
+			CDBService.GetConnectString();
 		}
 	}
 }

@@ -59,7 +59,7 @@ namespace CYBEMEX
 			// labTitle
 			// 
 			this.labTitle.Dock = System.Windows.Forms.DockStyle.Top;
-			this.labTitle.Font = new System.Drawing.Font("微软雅黑", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+			this.labTitle.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
 			this.labTitle.Location = new System.Drawing.Point(0, 0);
 			this.labTitle.Name = "labTitle";
 			this.labTitle.Size = new System.Drawing.Size(728, 32);

@@ -6,9 +6,9 @@ using System.Windows.Forms;
 namespace C1.Win.C1Input
 {
 	[Flags]
-	public enum DropDownControlButtonFlags { None = 0, DropDown = 1, UpDown = 2, Modal = 4, EditorButton = 8 }
+	public enum DropDownControlButtonFlags { None = 0, EditorButton = 8 }
 
-	public enum FormatTypeEnum { DefaultFormat, CustomFormat, LongTime, ShortTime, LongDate, ShortDate, UserDefinedDate }
+	public enum FormatTypeEnum { CustomFormat, LongTime, UserDefinedDate }
 
 	public abstract class C1EditBase : TextBox, ISupportInitialize
 	{

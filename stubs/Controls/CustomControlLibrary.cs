@@ -19,8 +19,9 @@ namespace CustomControlLibrary
 			int p = SelectionStart;
 			if (e.KeyChar == '\b')
 			{
-				if (p > 0 && s[--p] == ':') p--;
-				if (p >= 0) s[p] = '_';
+				if (p == 0) return;
+				if (s[--p] == ':') p--;
+				s[p] = '_';
 			}
 			else if (char.IsDigit(e.KeyChar))
 			{
@@ -31,7 +32,7 @@ namespace CustomControlLibrary
 			}
 			else return;
 			Text = new string(s);
-			SelectionStart = Math.Max(p, 0);
+			SelectionStart = p;
 		}
 	}
 
