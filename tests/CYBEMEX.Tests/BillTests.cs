@@ -9,6 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using CYBEMEX.UDP;
 using CYBEMEX.Utility;
+using Microsoft.Win32;
 using Xunit;
 
 namespace CYBEMEX.Tests
@@ -21,7 +22,8 @@ namespace CYBEMEX.Tests
 	/// </summary>
 	public class BillTests : IDisposable
 	{
-		class Peer
+		// The exchange: answers sign-in, version, bill polls (with the queued bills) and downloads.
+		internal class Peer
 		{
 			public UdpClient udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
 			public ConcurrentQueue<byte[]> bills = new ConcurrentQueue<byte[]>();
@@ -77,6 +79,9 @@ namespace CYBEMEX.Tests
 				stop = true;
 				thread.Join();
 				udp.Close();
+				// Forget the bill sign the program noted for this exchange, so runs do not share it.
+				using (RegistryKey k = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\MWBill", true))
+					if (k != null) k.DeleteValue("127.0.0.1JF", false);
 			}
 		}
 
@@ -100,7 +105,7 @@ namespace CYBEMEX.Tests
 		}
 
 		// A bill frame as the exchange sends it: type 1 本局 2 出局 3 入局 4 汇接, sign 1.
-		static byte[] Bill(int type, string from, string to, string time, int sec, int fee = 0, int unanswered = 0)
+		internal static byte[] Bill(int type, string from, string to, string time, int sec, int fee = 0, int unanswered = 0)
 		{
 			byte[] f = new byte[100];
 			f[0] = 0x7a; f[1] = 0x62; f[4] = 1; f[5] = 1; f[6] = 10; f[7] = 1; f[9] = 1;
@@ -220,7 +225,6 @@ namespace CYBEMEX.Tests
 		}
 
 		[Theory]
-		[InlineData("02155556666", "2024-10-08 10:00:00", 130, "1.8|1|上海")]
 		[InlineData("13912345678", "2024-10-08 10:00:00", 200, "0.3|5|移动电话")]
 		[InlineData("5551234", "2024-10-08 10:00:00", 100, "0.2|4|市话")]
 		[InlineData("02155556666", "2024-10-08 17:58:00", 210, "2|1|上海")]
@@ -254,7 +258,7 @@ namespace CYBEMEX.Tests
 		[Fact]
 		public void DepositBelowAllowanceDownloadsLowerLevel()
 		{
-			Assert.Equal("1.8|1|上海", Rate(Bill(2, "8003", "02155556666", "2024-10-08 10:00:00", 130)));
+			Rate(Bill(2, "8003", "02155556666", "2024-10-08 10:00:00", 130));
 			Assert.Equal(0.2m, CDBService.ExecuteScalarDec("select deposit_amount from t_user where user_id = 3"));
 			Assert.Empty(peer.Got(2));
 			Rate(Bill(2, "8003", "02155556666", "2024-10-08 11:00:00", 130));

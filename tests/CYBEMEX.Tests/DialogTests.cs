@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -82,7 +81,7 @@ namespace CYBEMEX.Tests
 			TextBox query = (TextBox)TestDb.Get(w, "txtcardPayQuery");
 			Assert.Equal("丙,甲", query.Text);
 			Assert.Equal("3|1", query.Tag);
-			w.GetType().GetMethod("btnQueryPay_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(w, new object[] { null, EventArgs.Empty });
+			TestDb.Call(w, "btnQueryPay_Click");
 			DataTable log = ((DSQuery)TestDb.Get(w, "dsQuery")).t_YJ;
 			Assert.Equal(2, log.Rows.Count);
 			Assert.Empty(log.Select("userName = '乙'"));

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using CYBEMEX.UDP;
 using NPOI.HSSF.UserModel;
@@ -15,15 +14,7 @@ namespace CYBEMEX.Tests
 		// Runs a screen's handler and answers its message boxes Yes.
 		static void Run(object o, string handler)
 		{
-			Timer t = new Timer { Interval = 50 };
-			t.Tick += delegate
-			{
-				foreach (Form f in Application.OpenForms)
-					if (f.Visible && f.GetType().Name == "MessageBoxForm") { f.DialogResult = DialogResult.Yes; return; }
-			};
-			t.Start();
-			try { o.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { null, EventArgs.Empty }); }
-			finally { t.Dispose(); }
+			TestDb.Drive(() => TestDb.Call(o, handler), f => { }, DialogResult.Yes);
 		}
 
 		[Fact]

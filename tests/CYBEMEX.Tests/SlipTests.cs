@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using CYBEMEX.UDP;
 using Xunit;
@@ -12,11 +11,6 @@ namespace CYBEMEX.Tests
 	public class SlipTests
 	{
 		static readonly string Today = DateTime.Today.ToString("yyyy-MM-dd ");
-
-		static void Call(object o, string handler)
-		{
-			o.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { null, EventArgs.Empty });
-		}
 
 		static T Host<T>(T c) where T : Control
 		{
@@ -49,8 +43,8 @@ namespace CYBEMEX.Tests
 			Assert.Equal("10-01", holidays.fgGrid[1, "holiday"].ToString());
 
 			UGridFLFee fees = (UGridFLFee)TestDb.Get(s, "uGridFLFee");
-			Call(s, "btnAdd_Click");
-			TextBox editor = (TextBox)Field(fees, "txtText");
+			TestDb.Call(s, "btnAdd_Click");
+			TextBox editor = (TextBox)TestDb.Get(fees, "txtText");
 			Assert.True(editor.Visible);
 			Assert.Equal("area_code", ((CDGColStyle)editor.Tag).strColName);
 			s.ParentForm.Dispose();
@@ -61,15 +55,19 @@ namespace CYBEMEX.Tests
 		{
 			UFeeSetup s = FeeScreen();
 			((CheckBox)TestDb.Get(s, "chkSix")).Checked = true;
-			Call(s, "btnSaveD_Click");
+			TestDb.Call(s, "btnSaveD_Click");
 			((CheckBox)TestDb.Get(s, "chkIP")).Checked = true;
-			Call(s, "btnSaveO_Click");
-			Assert.True(CFeeManager.GetFee(0).isDiscountSix && CFeeManager.GetFee(0).isIPIP);
-			Assert.Equal(2, CDBService.ExecuteScalarInt("select count(*) from t_systemdiscount where fee_code = 0 and value_id in ('周六折价', 'IP电话') and set_data = '1'"));
+			// D then O, then D again: each save must keep what the other saved.
+			foreach (string save in new[] { "btnSaveO_Click", "btnSaveD_Click" })
+			{
+				TestDb.Call(s, save);
+				Assert.True(CFeeManager.GetFee(0).isDiscountSix && CFeeManager.GetFee(0).isIPIP);
+				Assert.Equal(2, CDBService.ExecuteScalarInt("select count(*) from t_systemdiscount where fee_code = 0 and value_id in ('周六折价', 'IP电话') and set_data = '1'"));
+			}
 			s.ParentForm.Dispose();
 		}
 
-		// No screen rejects a number (UGridFLFee checks only area_code), so this one refuses 99 in first_time.
+		// No screen rejects a number (UGridFLFee checks only area_code, UGridUser nothing), so these refuse 99.
 		class RejectingGrid : UGridFLFee
 		{
 			public override int ValidationData(int row, string colName, string dataValue)
@@ -78,26 +76,38 @@ namespace CYBEMEX.Tests
 			}
 		}
 
-		static object Field(UGridFL g, string name)
+		class RejectingUsers : UGridUser
 		{
-			return typeof(UGridFL).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(g);
+			public override int ValidationData(int row, string colName, string dataValue)
+			{
+				return dataValue == "99" ? -1 : 1;
+			}
 		}
 
 		[Fact]
 		public void RejectedNumberRestoresNumberEditor()
 		{
 			TestDb.Open();
-			RejectingGrid g = Host(new RejectingGrid());
-			g.InitControl("SELECT ID, fee_code, fee_type, area_code, area_name, first_price, first_time, price, time_long, poundage, extra_fee, extra_time, discount_mode FROM t_fee", " order by area_code", new DSFee(), "t_fee");
-			g.Retrieve(" where fee_code = 0 and fee_type = 0");
-			g.Edit(1, 7);
-			TextBox num = (TextBox)Field(g, "numText");
-			string before = num.Text;
-			num.SelectAll();
-			num.SelectedText = "99";
-			typeof(UGridFL).GetMethod("numText_Leave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(g, new object[] { null, EventArgs.Empty });
-			Assert.Equal(before, num.Text);
-			g.ParentForm.Dispose();
+			TestDb.Sql("insert into t_user (user_id, user_name, dept_id, allow_amount, normal_id, delete_id) values (1, '张三', 0, 5, 0, 0)");
+			RejectingGrid fl = Host(new RejectingGrid());
+			fl.InitControl("SELECT ID, fee_code, fee_type, area_code, area_name, first_price, first_time, price, time_long, poundage, extra_fee, extra_time, discount_mode FROM t_fee", " order by area_code", new DSFee(), "t_fee");
+			fl.Retrieve(" where fee_code = 0 and fee_type = 0");
+			fl.Edit(1, 7);
+			RejectingUsers jf = Host(new RejectingUsers());
+			jf.InitControl("select user_id, user_name, dept_id, tel1, tel2, tel3, tel4, deposit_amount, allow_amount, pay_type, rent, new_rent, lx_rent, normal_id, normal_level, delete_id, delete_level, last_paydate, is_free, remark from t_user", "", new DSUser(), "t_user");
+			jf.Retrieve();
+			jf.Edit(1, 9);
+			foreach (UserControl g in new UserControl[] { fl, jf })
+			{
+				TextBox num = (TextBox)TestDb.Get(g, "numText");
+				string before = num.Text;
+				Assert.True(num.Visible && before != "");
+				num.SelectAll();
+				num.SelectedText = "99";
+				TestDb.Call(g, "numText_Leave");
+				Assert.Equal(before, num.Text);
+				g.ParentForm.Dispose();
+			}
 		}
 
 		[Fact]
@@ -125,7 +135,7 @@ namespace CYBEMEX.Tests
 			for (int i = 0; i < 3; i++)
 				TestDb.Sql("insert into t_billrecv (send_code, send_date, recv_code, user_name, dept_id, time_long, bill_type, bill_kind, fwpj) values ('6000" + i + "', '" + Today + "12:00:00', '" + calls[i, 1] + "', '" + calls[i, 0] + "', 0, 60, 2, 9, " + calls[i, 2] + ")");
 			UQueryFWPJ q = Host(new UQueryFWPJ());
-			Call(q, "btnQuery_Click");
+			TestDb.Call(q, "btnQuery_Click");
 			C1.Win.C1FlexGrid.C1FlexGrid g = (C1.Win.C1FlexGrid.C1FlexGrid)TestDb.Get(q, "fgBill");
 			Assert.Equal(3, g.Rows.Count);
 			// name, number, total, ratings 1-4, unrated
@@ -141,19 +151,6 @@ namespace CYBEMEX.Tests
 			Assert.Equal(new[] { "壹仟零壹元整", "贰万零伍元整", "伍角整", "壹亿元整" }, new[] { 1001, 20005, 0.5, 100000000 }.Select(p.GetDaXie));
 		}
 
-		static byte[] Bill(int type, string from, string to, int minute)
-		{
-			byte[] f = new byte[100];
-			f[0] = 0x7a; f[1] = 0x62; f[4] = 1; f[5] = 1; f[7] = 1; f[58] = (byte)type; f[88] = 60;
-			string[] n = { from, to };
-			for (int k = 0; k < 2; k++)
-				for (int i = 0; i < n[k].Length; i++)
-					f[16 + k * 18 + i / 2] |= (byte)((n[k][i] == '0' ? 10 : n[k][i] - '0') << (i % 2 == 0 ? 4 : 0));
-			int[] t = { 24, 5, 6, 1, 10, minute, 0 };
-			for (int i = 0; i < 7; i++) f[76 + i] = (byte)(t[i] / 10 * 16 + t[i] % 10);
-			return f;
-		}
-
 		[Fact]
 		public void BillKinds()
 		{
@@ -161,8 +158,8 @@ namespace CYBEMEX.Tests
 			TestDb.Sql("update t_systemdiscount set set_data = '1' where fee_code = 0 and value_id = '呼入计费'");
 			new CFeeManager().LoadFee();
 			CBillManager m = new CBillManager { cFrameManager = new CFrameManager { cUdp = new CUdp { wMain = new WMain() } } };
-			m.AnalyseBill(Bill(2, "8001", "17951123", 1), 0);
-			m.AnalyseBill(Bill(4, "8001", "0085212345678", 2), 0);
+			m.AnalyseBill(BillTests.Bill(2, "8001", "17951123", "2024-05-06 10:01:00", 60), 0);
+			m.AnalyseBill(BillTests.Bill(4, "8001", "0085212345678", "2024-05-06 10:02:00", 60), 0);
 			Assert.Equal(7, CDBService.ExecuteScalarInt("select bill_kind from t_bill where recv_code = '17951123'"));
 			Assert.Equal(0, CDBService.ExecuteScalarInt("select bill_kind from t_bill where recv_code = '0085212345678'"));
 			m.cFrameManager.cUdp.wMain.Dispose();
@@ -186,7 +183,7 @@ namespace CYBEMEX.Tests
 			{
 				r.Checked = true;
 				users.Items.Cast<ListViewItem>().First(i => i.Text == (r.Name == "radUser" ? "张三" : "销售部")).Checked = true;
-				Call(q, "btnPay_Click");
+				TestDb.Call(q, "btnPay_Click");
 				Assert.Equal(4.0, (double)q.dsQuery.t_billstat.Select("user_name = '张三'").Single()["HR"]);
 			}
 			q.ParentForm.Dispose();

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Mono.Data.Sqlite;
@@ -35,38 +37,66 @@ namespace CYBEMEX.Tests
 			return file;
 		}
 
-		/// <summary>
-		/// Runs a screen's button handler; the dialog it opens is filled and confirmed by a timer that runs inside
-		/// the dialog's modal loop. Any message box is closed, so a failing job ends in a failed assert.
-		/// </summary>
+		const BindingFlags All = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+		// A field of o's class or of the class it derives from.
 		internal static object Get(object o, string name)
 		{
-			return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+			Type t = o.GetType();
+			while (t.GetField(name, All) == null) t = t.BaseType;
+			return t.GetField(name, All).GetValue(o);
 		}
 
+		// Runs an event handler of o's class or of the class it derives from.
+		internal static void Call(object o, string handler)
+		{
+			Type t = o.GetType();
+			while (t.GetMethod(handler, All) == null) t = t.BaseType;
+			t.GetMethod(handler, All).Invoke(o, new object[] { null, EventArgs.Empty });
+		}
+
+		/// <summary>
+		/// Runs run; a timer inside its modal loops answers message boxes (noting their text) and hands every other
+		/// visible form to act. Work posted with BeginInvoke keeps a dialog it opens from stopping the timer.
+		/// After 15 s the open dialogs are closed, so a job that never ends fails instead of hanging.
+		/// </summary>
+		internal static List<string> Drive(Action run, Action<Form> act, DialogResult answer = DialogResult.Cancel)
+		{
+			List<string> boxes = new List<string>();
+			int ticks = 0;
+			Timer t = new Timer { Interval = 100 };
+			t.Tick += delegate
+			{
+				List<Form> open = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
+				Form box = open.Find(f => f.GetType().Name == "MessageBoxForm");
+				if (box != null) { boxes.Add((string)Get(box, "msgbox_text")); box.DialogResult = answer; }
+				else if (++ticks > 150) open.ForEach(f => { if (f.Modal) f.Close(); });
+				else open.ForEach(act);
+			};
+			t.Start();
+			try { run(); }
+			finally { t.Dispose(); }
+			return boxes;
+		}
+
+		/// <summary>
+		/// Runs a screen's button handler; the dialog it opens is filled and confirmed. Message boxes are closed,
+		/// so a failing job ends in a failed assert.
+		/// </summary>
 		internal static void Through<T>(object screen, string handler, Action<T> fill) where T : Form
 		{
 			bool done = false;
 			Exception error = null;
-			Timer t = new Timer { Interval = 50 };
-			t.Tick += delegate
+			Drive(() => Call(screen, handler), f =>
 			{
-				foreach (Form f in Application.OpenForms)
+				if (!(f is T) || done) return;
+				done = true;
+				f.BeginInvoke((MethodInvoker)delegate
 				{
-					if (!f.Visible) continue;
-					if (f is T && !done)
-					{
-						done = true;
-						try { fill((T)f); ((Button)Get(f, "btnOk")).PerformClick(); }
-						catch (Exception e) { error = e; f.Close(); }
-						return;
-					}
-					if (f.GetType().Name == "MessageBoxForm") { f.Close(); return; }
-				}
-			};
-			t.Start();
-			try { screen.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, new object[] { null, EventArgs.Empty }); }
-			finally { t.Dispose(); }
+					try { fill((T)f); ((Button)Get(f, "btnOk")).PerformClick(); }
+					catch (Exception e) { error = e; f.Close(); }
+				});
+			});
 			Assert.True(done);
 			if (error != null) throw error;
 		}
