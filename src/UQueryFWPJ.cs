@@ -493,7 +493,8 @@ namespace CYBEMEX
 				dataReader.Close ();
 			}
 			// The last group is never followed by a change of code, so it is written out here
-			// after the loop.
+			// after the loop, when a group was started.
+			if (recv_code == "####****") return;
 			index++;
 			this.fgBill.Rows.Add();
 			this.fgBill[index, 1] = patch;

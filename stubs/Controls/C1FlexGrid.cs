@@ -238,7 +238,27 @@ namespace C1.Win.C1FlexGrid
 		protected override void OnCurrentCellChanged(EventArgs e)
 		{
 			base.OnCurrentCellChanged(e);
-			if (AfterRowColChange != null) AfterRowColChange(this, new RangeEventArgs());
+			if (!keep && AfterRowColChange != null) AfterRowColChange(this, new RangeEventArgs());
+		}
+
+		// A right-button press keeps the cursor cell and the selected range, which the context menus act on;
+		// Mono's grid moves both to the pressed cell, so they are put back without an AfterRowColChange.
+		bool keep;
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			if (e.Button != MouseButtons.Right) { base.OnMouseDown(e); return; }
+			DataGridViewCell current = CurrentCell;
+			DataGridViewCell[] selected = new DataGridViewCell[SelectedCells.Count];
+			SelectedCells.CopyTo(selected, 0);
+			keep = true;
+			try
+			{
+				base.OnMouseDown(e);
+				if (CurrentCell != current) CurrentCell = current;
+				ClearSelection();
+				foreach (DataGridViewCell c in selected) c.Selected = true;
+			}
+			finally { keep = false; }
 		}
 
 		protected override void OnScroll(ScrollEventArgs e)

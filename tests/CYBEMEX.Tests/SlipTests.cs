@@ -67,6 +67,31 @@ namespace CYBEMEX.Tests
 			s.ParentForm.Dispose();
 		}
 
+		[Fact]
+		public void RightClickModifyChangesEverySelectedRow()
+		{
+			UFeeSetup s = FeeScreen("insert into t_fee values (100, 0, 1, '0571', '杭州', 0.7, 60, 0.7, 60, 0, 0, 0, 0)", "insert into t_fee values (101, 0, 1, '0572', '湖州', 0.7, 60, 0.7, 60, 0, 0, 0, 0)");
+			((ComboBox)TestDb.Get(s, "cboFeeType")).SelectedIndex = 1;
+			UGridFLFee fees = (UGridFLFee)TestDb.Get(s, "uGridFLFee");
+			DataGridView g = fees.fgGrid;
+			int price = g.Columns["price"].Index;
+			Assert.Equal(new[] { "0", "0571", "0572" }, g.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["area_code"].Value.ToString()));
+			g.CurrentCell = g[price, 1];
+			g[price, 2].Selected = true;
+			System.Drawing.Rectangle cell = g.GetCellDisplayRectangle(price, 2, false);
+			MouseEventArgs press = new MouseEventArgs(MouseButtons.Right, 1, cell.X + 5, cell.Y + 5, 0);
+			Action<string> raise = m => typeof(Control).GetMethod(m, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(g, new object[] { press });
+			raise("OnMouseDown");
+			// The release shows the price column's menu; Mono's popup loop runs until the popup is hidden.
+			bool shown = false;
+			fees.menuModify.Popup += delegate { g.BeginInvoke((MethodInvoker)delegate { shown = true; ((Control)TestDb.Get(fees.menuModify, "Wnd")).Hide(); }); };
+			raise("OnMouseUp");
+			Assert.True(shown);
+			TestDb.Through<WParaModify>(fees, "miModify_Click", f => ((C1.Win.C1Input.C1NumericEdit)TestDb.Get(f, "decData")).Value = 0.3m);
+			Assert.Equal(2, CDBService.ExecuteScalarInt("select count(*) from t_fee where area_code in ('0571', '0572') and price = 0.3"));
+			s.ParentForm.Dispose();
+		}
+
 		// No screen rejects a number (UGridFLFee checks only area_code, UGridUser nothing), so these refuse 99.
 		class RejectingGrid : UGridFLFee
 		{
@@ -141,6 +166,10 @@ namespace CYBEMEX.Tests
 			// name, number, total, ratings 1-4, unrated
 			Assert.Equal(new object[] { "张三", "8001", 2, 1, 0, 0, 0, 1 }, Enumerable.Range(1, 8).Select(c => g[1, c]));
 			Assert.Equal(new object[] { "李四", "8002", 1, 0, 0, 1, 0, 0 }, Enumerable.Range(1, 8).Select(c => g[2, c]));
+			// 未设置部门 has no incoming calls: no row at all.
+			((ComboBox)TestDb.Get(q, "cmbDept")).SelectedIndex = 1;
+			TestDb.Call(q, "btnQuery_Click");
+			Assert.Equal(1, g.Rows.Count);
 			q.ParentForm.Dispose();
 		}
 
