@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -154,6 +155,8 @@ namespace CYBEMEX.Tests
 			CStaticManager.NoSeeMenu = true;
 
 			w = new WMain();
+			// Wired here as WMain_Load wires it, so CurrentFormChange shows the window without the login.
+			w.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), w, "WMain_Load");
 			Assert.NotEqual(IntPtr.Zero, w.Handle);
 			w.cUdp = new CUdp();
 			w.cUdp.wMain = w;
@@ -222,6 +225,85 @@ namespace CYBEMEX.Tests
 			Assert.Equal("赵六", CDBService.ExecuteScalarStr("select user_name from t_billrecv where recv_code = '8004'"));
 			Assert.Equal(1, CDBService.ExecuteScalarInt("select count(*) from t_bill"));
 			Assert.Equal(2, w.dsQuery.t_billimme.Rows.Count);
+			w.CurrentFormChange("billontime");
+			C1.Win.C1FlexGrid.C1FlexGrid monitor = (C1.Win.C1FlexGrid.C1FlexGrid)TestDb.Get(Array.Find(w.MdiChildren, f => f is WBillImme), "fgBill");
+			Assert.Equal("8004|02155556666|1.8", string.Format(CultureInfo.InvariantCulture, "{0}|{1}|{2}", monitor[1, 5], monitor[1, 6], Convert.ToDouble(monitor[1, 10])));
+		}
+
+		// A connected exchange, and a screen of WMain's as the menu opens it.
+		T Screen<T>(string tag) where T : Form
+		{
+			CFrameManager.isConnect[0] = true;
+			w.CurrentFormChange(tag);
+			return (T)Array.Find(w.MdiChildren, f => f is T);
+		}
+
+		// The level frames the exchange received for number 8003 or 8005 ("A3"/"A5").
+		List<string> Levels(string number)
+		{
+			for (int n = 0; n < 100 && peer.Got(2).Count == 0; n++) Thread.Sleep(10);
+			return peer.Got(2).ConvertAll(f => BitConverter.ToString(f, 6, 19)).FindAll(f => f.StartsWith("70-01-8A-" + number));
+		}
+
+		[Fact]
+		public void UserAddedWithLevelAndDeleted()
+		{
+			WUser.isExist = false;
+			WUser u = Screen<WUser>("user");
+			TestDb.Through<WAddUser>(u, "btnAdd_Click", f =>
+			{
+				((TextBox)TestDb.Get(f, "txtUserName")).Text = "钱七";
+				((TextBox)TestDb.Get(f, "txtTel")).Text = "8005";
+				((ComboBox)TestDb.Get(f, "cboNormalLevel")).Text = "受限";
+			}, "btnAdd");
+			Assert.Equal(2, CDBService.ExecuteScalarInt("select normal_id from t_user where user_name = '钱七' and tel1 = '8005'"));
+			Assert.Contains("70-01-8A-A5-00-00-00-00-00-00-00-02-02-03-01-03-02-00-00", Levels("A5"));
+			Assert.Contains("确认要删除该行吗？", TestDb.Drive(() => TestDb.Call(u, "btnDelete_Click"), f => { }, DialogResult.Yes));
+			Assert.Equal(0, CDBService.ExecuteScalarInt("select count(*) from t_user where user_name = '钱七'"));
+		}
+
+		[Fact]
+		public void DepositUserPaidIsClearedAndCutOff()
+		{
+			TestDb.Sql("insert into t_bill (send_code, send_date, recv_code, dept_id, time_long, bill_kind, feecode, total_fee) values ('8003', '" + DateTime.Today.ToString("yyyy-MM-dd") + " 00:00:01', '02155556666', 0, 60, 1, 0, 1.2)");
+			WQuery wq = Screen<WQuery>("query");
+			TreeView tree = (TreeView)TestDb.Get(wq, "tvQuery");
+			tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "话单结算");
+			UQueryStat q = (UQueryStat)TestDb.Get(wq, "uCurrent");
+			((CheckBox)TestDb.Get(q, "chkNow")).Checked = true;
+			((CheckBox)TestDb.Get(q, "chkLastPayDate")).Checked = false;
+			((CheckBox)TestDb.Get(q, "chkClear")).Checked = true;
+			((ListView)TestDb.Get(q, "listView")).Items.Cast<ListViewItem>().First(i => i.Text == "王五").Checked = true;
+			TestDb.Call(q, "btnPay_Click");
+			C1.Win.C1FlexGrid.C1FlexGrid g = (C1.Win.C1FlexGrid.C1FlexGrid)TestDb.Get(q, "fgBill");
+			g.Row = 1;
+			string end = g[1, 5].ToString();
+			Assert.Contains("是否决定付讫?", TestDb.Drive(() => TestDb.Call(q, "btnPayBill_Click"), f => { }, DialogResult.Yes));
+			Assert.Equal(0m, CDBService.ExecuteScalarDec("select deposit_amount from t_user where user_id = 3"));
+			Assert.Equal(end, CDBService.ExecuteScalarStr("select last_paydate from t_user where user_id = 3"));
+			Assert.Contains("70-01-8A-A3-00-00-00-00-00-00-00-02-02-03-01-03-02-00-00", Levels("A3"));
+		}
+
+		[Fact]
+		public void TimerPurgesOldBillsAndSetsTheClockOncePerDay()
+		{
+			string old = DateTime.Today.AddMonths(-3).AddDays(-1).ToString("yyyy-MM-dd"), kept = DateTime.Today.AddMonths(-3).ToString("yyyy-MM-dd");
+			foreach (string table in new[] { "t_bill", "t_billrecv" })
+				foreach (string day in new[] { old, kept })
+					TestDb.Sql("insert into " + table + " (send_code, send_date, recv_code, dept_id, time_long, bill_kind) values ('8004', '" + day + " 12:00:00', '5551234', 0, 60, 4)");
+			TestDb.Sql("update t_system set set_value = '3' where id = 'SaveBillTime'");
+			TestDb.Sql("update t_system set set_value = '00:00:00' where id = 'DownDateTime'");
+			CSystemOptionManager.GetSystemOption();
+			for (int tick = 0; tick < 2; tick++)
+				TestDb.Call(w, "timer1_Tick");
+			foreach (string table in new[] { "t_bill", "t_billrecv" })
+				Assert.Equal(1, CDBService.ExecuteScalarInt("select count(*) from " + table + " where send_date > #" + old + " 23:59:59#"));
+			Assert.Equal(0, CDBService.ExecuteScalarInt("select count(*) from t_bill where send_date < #" + kept + "#") + CDBService.ExecuteScalarInt("select count(*) from t_billrecv where send_date < #" + kept + "#"));
+			for (int n = 0; n < 100 && peer.Got(2).Count == 0; n++) Thread.Sleep(10);
+			Thread.Sleep(100);
+			byte[] clock = Assert.Single(peer.Got(2));
+			Assert.Equal(new byte[] { 0xfe, 1, 0, 1, 7, Bcd(DateTime.Today.Year - 2000), Bcd(DateTime.Today.Month), Bcd(DateTime.Today.Day) }, clock.Skip(6).Take(8));
+			Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), CSystemOptionManager.GetValue("LastDownTime"));
 		}
 
 		[Theory]

@@ -83,7 +83,7 @@ namespace CYBEMEX.Tests
 		/// Runs a screen's button handler; the dialog it opens is filled and confirmed. Message boxes are closed,
 		/// so a failing job ends in a failed assert.
 		/// </summary>
-		internal static void Through<T>(object screen, string handler, Action<T> fill) where T : Form
+		internal static void Through<T>(object screen, string handler, Action<T> fill, string ok = "btnOk") where T : Form
 		{
 			bool done = false;
 			Exception error = null;
@@ -93,7 +93,7 @@ namespace CYBEMEX.Tests
 				done = true;
 				f.BeginInvoke((MethodInvoker)delegate
 				{
-					try { fill((T)f); ((Button)Get(f, "btnOk")).PerformClick(); }
+					try { fill((T)f); ((Button)Get(f, ok)).PerformClick(); }
 					catch (Exception e) { error = e; f.Close(); }
 				});
 			});
