@@ -145,15 +145,15 @@ namespace CYBEMEX
         }
 
         /// <summary>
-        /// Returns 1 on success and -1 on failure. For Access it first releases the previous shared
-        /// connection, then opens the one all Access helpers use. The SQL branch catches only
+        /// Returns 1 on success and -1 on failure. It first releases the previous connection, then
+        /// for Access opens the one all Access helpers use. The SQL branch catches only
         /// SqlException, so other exceptions reach the caller.
         /// </summary>
         public static int OpenDataBase()
         {
+            CloseDataBase();
             if (UseDBType.ToLower() == "access")
             {
-                CloseDataBase();
                 try
                 {
                     oleDbConnectionPara = new OleDbConnection(paraString);

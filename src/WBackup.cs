@@ -302,12 +302,19 @@ namespace CYBEMEX
 				}
 				// This gives a short gap between releasing the file and copying over it.
 				System.Threading.Thread.Sleep(300);
-				System.IO.File.Copy(str + "jfbak.mdb",CDBService.paraFile ,true);
-				CDBService.OpenDataBase();
-				// Listening and the frame connection restart only after the restored database is
-				// open, so new records go into it.
-				cUdp.Start(false);
-				cFrameManager.Connect(0);
+				try
+				{
+					System.IO.File.Copy(str + "jfbak.mdb",CDBService.paraFile ,true);
+				}
+				finally
+				{
+					// The database is reopened and the link restarted even when the copy fails.
+					// Listening and the frame connection restart only after the restored database is
+					// open, so new records go into it.
+					CDBService.OpenDataBase();
+					cUdp.Start(false);
+					cFrameManager.Connect(0);
+				}
 				string opermark  = "本数据库恢复自：" + str + "jfbak.mdb";
 				// The log row is written after reopening, so it lands in the restored database.
 				// Quotes are doubled to keep the literals intact.

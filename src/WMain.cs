@@ -376,6 +376,8 @@ namespace CYBEMEX
 			{
 				mu.ReleaseMutex();
 				Application.Run (new WMain ());
+				// Keeps the mutex from being collected, and so closed, while the program runs.
+				GC.KeepAlive(mu);
 			}
 			else
 			{
@@ -640,6 +642,7 @@ namespace CYBEMEX
 
 				}
 			}
+			myitem.Close();
 
 
 			WCheckUser wCheckUser = new WCheckUser();
@@ -777,7 +780,7 @@ namespace CYBEMEX
 			{
 				if (process.Id != current.Id)	
 				{
-					if (Assembly.GetExecutingAssembly().Location.Replace("/", "\\") == current.MainModule.FileName) 
+					if (Assembly.GetExecutingAssembly().Location.Replace("/", "\\") == process.MainModule.FileName) 
 					{
 						return process;
 					}
@@ -929,8 +932,12 @@ namespace CYBEMEX
 						CSystemOptionManager.SetValue("SaveBillTimeDate", CStaticManager.SaveBillTimeDate.ToString("yyyy-MM-dd"));
 						ProcessAutoDel = false;
 					}
-					catch
+					catch (Exception ex)
 					{
+						// The failure is logged and the purge waits for the end of today instead of
+						// retrying on every tick.
+						CErrorService.ProcessDBError("清除过期话单--" + ex.ToString());
+						CStaticManager.SaveBillTimeDate = DateTime.Parse(DateTime.Now.ToString("yyyy-MM-dd") + " 23:59:59");
 						ProcessAutoDel = false;
 					}
 

@@ -61,6 +61,10 @@ namespace CYBEMEX.Tests
 			TestDb.Sql("update t_dept set dept_name = '改' where dept_id = 0");
 			((TextBox)TestDb.Get(w, "txtRestoreFileName")).Text = dir;
 			Run(w, "btnRestore_Click");
+			// A copy that fails on a backup held open elsewhere still leaves the database open and the link listening.
+			using (File.Open(dir + "jfbak.mdb", FileMode.Open, FileAccess.Read, FileShare.None))
+				Assert.ThrowsAny<Exception>(() => Run(w, "btnRestore_Click"));
+			Assert.NotNull(w.cUdp.udpClient);
 			w.cUdp.Stop();
 			w.Dispose();
 			Directory.Delete(dir, true);
