@@ -1182,8 +1182,8 @@ namespace CYBEMEX
 				}
 			}catch(Exception e)
 			{
-				// A load failure leaves t_feetype empty, and the combo with it, with no message.
-				e.ToString();
+				// A load failure leaves t_feetype empty, and the combo with it, and is shown.
+				MessageBox.Show(e.ToString());
 			}
 			// Binding here raises cboFeeType_SelectedIndexChanged, which returns at once because
 			// isOpen is still false.
@@ -1721,6 +1721,11 @@ namespace CYBEMEX
 				}
 			}
 			//折扣是否连续
+			if(aStart.Value is DBNull || aEnd.Value is DBNull || bStart.Value is DBNull || bEnd.Value is DBNull || cStart.Value is DBNull || cEnd.Value is DBNull)
+			{
+				MessageBox.Show("请输入折扣时间段!");
+				return;
+			}
 			DateTime dtStartA = (DateTime)aStart.Value;
 			// Convert each time to seconds since midnight so bands can be compared. For example,
 			// 08:30:15 gives 8*3600 + 30*60 + 15 = 30615.
@@ -1888,8 +1893,12 @@ namespace CYBEMEX
 			{
 				Rectangle tabRect = tabControl1.GetTabRect(i);
 				e.Graphics.FillRectangle(fontBrush,tabRect);
-				e.Graphics.DrawString(this.tabControl1.TabPages[i].Text,font,  new SolidBrush(System.Drawing.Color.Black), tabRect, sf);
+				e.Graphics.DrawString(this.tabControl1.TabPages[i].Text,font,  System.Drawing.Brushes.Black, tabRect, sf);
 			}
+			solidbrush.Dispose();
+			sf.Dispose();
+			fontBrush.Dispose();
+			font.Dispose();
 		}
 
 		/// <summary>

@@ -20,8 +20,8 @@ namespace CYBEMEX
         private ButtonXP btnClose;
         private C1FlexGrid fgBill;
         /// <summary>
-        /// Set on construction and cleared by btnClose. The hidden control box removes the
-        /// title-bar close button.
+        /// Set on construction and cleared when the window closes. The hidden control box removes
+        /// the title-bar close button.
         /// </summary>
         public static bool isExist = false;
         private Timer timer1;
@@ -100,6 +100,7 @@ namespace CYBEMEX
             base.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             base.TopMost = true;
             base.Load += new System.EventHandler(this.WBillImme_Load);
+            base.Closed += new System.EventHandler(this.WBillImme_Closed);
             this.fgBill.EndInit();
             this.panel1.ResumeLayout(false);
             this.panel2.ResumeLayout(false);
@@ -151,8 +152,12 @@ namespace CYBEMEX
 
         private void btnClose_Click(object sender, EventArgs e)
         {
-            isExist = false;
             base.Close();
+        }
+
+        private void WBillImme_Closed(object sender, EventArgs e)
+        {
+            isExist = false;
         }
 
         private void timer1_Tick(object sender, EventArgs e)

@@ -172,9 +172,13 @@ namespace CYBEMEX {
                 Rectangle rect = tabControl.GetTabRect(i);              
                 e.Graphics.FillRectangle(brush, rect); //填充该矩形
             //绘制字符串
-            e.Graphics.DrawString(tabControl.TabPages[i].Text, font, new SolidBrush(Color.Black), rect, sf);
+            e.Graphics.DrawString(tabControl.TabPages[i].Text, font, Brushes.Black, rect, sf);
                 
             }
+            regionBrush.Dispose();
+            sf.Dispose();
+            brush.Dispose();
+            font.Dispose();
         }
         public static bool isExist = false;
     }

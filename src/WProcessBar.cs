@@ -112,9 +112,13 @@ namespace CYBEMEX
         /// <param name="maxValue"></param>
         public void RegisterProcessBar(int minValue,int maxValue)
         {
-            // A reversed range is made positive, so (0, -50) becomes 0 to 50.
+            // A reversed range is swapped, so (10, 5) becomes 5 to 10.
             if(maxValue < minValue)
-                maxValue = -maxValue;
+            {
+                int temp = maxValue;
+                maxValue = minValue;
+                minValue = temp;
+            }
             processBar.Minimum = minValue;
             processBar.Maximum = maxValue;
             // With a step of 1, the bar reaches its end after maxValue - minValue calls to

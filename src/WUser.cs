@@ -662,9 +662,11 @@ namespace CYBEMEX
 			string tel1 = uGridUser.fgGrid[row, "tel1"].ToString();
 			string delete_id = uGridUser.fgGrid[row, "delete_id"].ToString();
 			
+			// The delete level is sent only when the row was deleted, not when the user answered no.
+			int rowCount = uGridUser.dtDataTable.Rows.Count;
 			uGridUser.DeleteRow();
 
-			if(tel1 != "")
+			if(tel1 != "" && uGridUser.dtDataTable.Rows.Count < rowCount)
 			{
 				cFrameManager.DedustUserLevel(tel1, Int32.Parse(delete_id), -1);
 			}
@@ -857,8 +859,8 @@ namespace CYBEMEX
 					chargeMethod = "清零充值";
 				}
 				// The normal level is pushed only for deposit-settled users who have tel1 and
-				// whose new balance is above zero.
-				if(payType == "押金结算" && tel1 != "" && newAmount > 0)
+				// whose new balance is within the allowance, the rule of btnModify_Click.
+				if(payType == "押金结算" && tel1 != "" && newAmount >= -Decimal.Parse(uGridUser.fgGrid[i + 1, "allow_amount"].ToString()))
 				{
 					cFrameManager.DedustUserLevel(tel1, level, -1);
 				}
@@ -996,8 +998,12 @@ namespace CYBEMEX
 			{
 				Rectangle r=tabControl1.GetTabRect(i); //填充页头的背景
 				e.Graphics.FillRectangle(backgroundBrush,r);
-				e.Graphics.DrawString(tabControl1.TabPages[i].Text,font,new SolidBrush(Color.Black),r,format);
+				e.Graphics.DrawString(tabControl1.TabPages[i].Text,font,Brushes.Black,r,format);
 			}
+			background.Dispose();
+			format.Dispose();
+			backgroundBrush.Dispose();
+			font.Dispose();
 		}
 
 

@@ -258,8 +258,27 @@ namespace CYBEMEX.Tests
 			}, "btnAdd");
 			Assert.Equal(2, CDBService.ExecuteScalarInt("select normal_id from t_user where user_name = '钱七' and tel1 = '8005'"));
 			Assert.Contains("70-01-8A-A5-00-00-00-00-00-00-00-02-02-03-01-03-02-00-00", Levels("A5"));
+			// Answering no keeps the user and sends no delete level.
+			Assert.Contains("确认要删除该行吗？", TestDb.Drive(() => TestDb.Call(u, "btnDelete_Click"), f => { }, DialogResult.No));
+			Thread.Sleep(200);
+			Assert.Single(Levels("A5"));
 			Assert.Contains("确认要删除该行吗？", TestDb.Drive(() => TestDb.Call(u, "btnDelete_Click"), f => { }, DialogResult.Yes));
 			Assert.Equal(0, CDBService.ExecuteScalarInt("select count(*) from t_user where user_name = '钱七'"));
+			Thread.Sleep(200);
+			Assert.Contains("70-01-8A-A5-00-00-00-00-00-00-00-02-02-00-00-03-02-00-00", Levels("A5"));
+		}
+
+		[Fact]
+		public void BlockedDepositUserToppedUpWithinAllowanceGetsNormalLevel()
+		{
+			TestDb.Sql("update t_user set deposit_amount = -5, normal_id = 1 where user_id = 3");
+			WUser.isExist = false;
+			WUser u = Screen<WUser>("user");
+			UGridUser grid = (UGridUser)TestDb.Get(u, "uGridUser");
+			grid.fgGrid.Row = grid.dtDataTable.Rows.IndexOf(grid.dtDataTable.Select("user_id = 3")[0]) + 1;
+			TestDb.Through<WAddDeposit>(u, "btnDeposit_Click", f => ((TextBox)TestDb.Get(f, "txtAmount")).Text = "4.6");
+			Assert.Equal(-0.4m, CDBService.ExecuteScalarDec("select deposit_amount from t_user where user_id = 3"));
+			Assert.Contains("70-01-8A-A3-00-00-00-00-00-00-00-02-02-00-00-03-02-00-00", Levels("A3"));
 		}
 
 		[Fact]

@@ -62,6 +62,18 @@ namespace CYBEMEX.Tests
 		}
 
 		[Fact]
+		public void BillMonitorClosedByItsOwnerCanOpenAgain()
+		{
+			Form owner = new Form { IsMdiContainer = true };
+			WBillImme m = new WBillImme { MdiParent = owner };
+			owner.Show();
+			m.Show();
+			Assert.True(WBillImme.isExist);
+			owner.Close();
+			Assert.False(WBillImme.isExist);
+		}
+
+		[Fact]
 		public void DepositLogOfChosenUsers()
 		{
 			TestDb.Open();

@@ -68,6 +68,27 @@ namespace CYBEMEX.Tests
 		}
 
 		[Fact]
+		public void SavingBandsWithAnEmptyTimeAsksForIt()
+		{
+			UFeeSetup s = FeeScreen();
+			((TextBox)TestDb.Get(s, "bEnd")).Text = "";
+			Assert.Equal(new[] { "请输入折扣时间段!" }, TestDb.Drive(() => TestDb.Call(s, "btnSaveD_Click"), f => { }));
+			s.ParentForm.Dispose();
+		}
+
+		[Fact]
+		public void FeeTypeLoadFailureIsShown()
+		{
+			TestDb.Open();
+			CDBService.ExecuteNonQuery("drop table t_feetype");
+			WMain.cFeeManager = new CFeeManager();
+			WMain.cFeeManager.LoadFee();
+			UFeeSetup s = Host(new UFeeSetup());
+			Assert.Single(TestDb.Drive(() => s.InitData(0), f => { }));
+			s.ParentForm.Dispose();
+		}
+
+		[Fact]
 		public void RightClickModifyChangesEverySelectedRow()
 		{
 			UFeeSetup s = FeeScreen("insert into t_fee values (100, 0, 1, '0571', '杭州', 0.7, 60, 0.7, 60, 0, 0, 0, 0)", "insert into t_fee values (101, 0, 1, '0572', '湖州', 0.7, 60, 0.7, 60, 0, 0, 0, 0)");
@@ -90,6 +111,16 @@ namespace CYBEMEX.Tests
 			TestDb.Through<WParaModify>(fees, "miModify_Click", f => ((C1.Win.C1Input.C1NumericEdit)TestDb.Get(f, "decData")).Value = 0.3m);
 			Assert.Equal(2, CDBService.ExecuteScalarInt("select count(*) from t_fee where area_code in ('0571', '0572') and price = 0.3"));
 			s.ParentForm.Dispose();
+		}
+
+		[Fact]
+		public void ModifyDialogReturnsTypedPassword()
+		{
+			WParaModify f = new WParaModify(new CDGColStyle { strColHeader = "密码", eColDataType = EColDataType.Password });
+			((TextBox)TestDb.Get(f, "txtData")).Text = "1234";
+			TestDb.Call(f, "button1_Click");
+			Assert.Equal("1234", f.rtnObj);
+			f.Dispose();
 		}
 
 		// No screen rejects a number (UGridFLFee checks only area_code, UGridUser nothing), so these refuse 99.
@@ -192,6 +223,16 @@ namespace CYBEMEX.Tests
 			Assert.Equal(7, CDBService.ExecuteScalarInt("select bill_kind from t_bill where recv_code = '17951123'"));
 			Assert.Equal(0, CDBService.ExecuteScalarInt("select bill_kind from t_bill where recv_code = '0085212345678'"));
 			m.cFrameManager.cUdp.wMain.Dispose();
+		}
+
+		[Fact]
+		public void ProgressBarSwapsReversedRange()
+		{
+			WProcessBar w = new WProcessBar();
+			w.RegisterProcessBar(10, 5);
+			ProgressBar bar = (ProgressBar)TestDb.Get(w, "processBar");
+			Assert.Equal(new[] { 5, 10 }, new[] { bar.Minimum, bar.Maximum });
+			w.Dispose();
 		}
 
 		[Fact]
