@@ -1720,12 +1720,12 @@ namespace CYBEMEX
 					return;
 				}
 			}
-			//折扣是否连续
 			if(aStart.Value is DBNull || aEnd.Value is DBNull || bStart.Value is DBNull || bEnd.Value is DBNull || cStart.Value is DBNull || cEnd.Value is DBNull)
 			{
 				MessageBox.Show("请输入折扣时间段!");
 				return;
 			}
+			//折扣是否连续
 			DateTime dtStartA = (DateTime)aStart.Value;
 			// Convert each time to seconds since midnight so bands can be compared. For example,
 			// 08:30:15 gives 8*3600 + 30*60 + 15 = 30615.
