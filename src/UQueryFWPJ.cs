@@ -383,56 +383,62 @@ namespace CYBEMEX
 					"SELECT user_name, recv_code, fwpj FROM t_billrecv   " +strSql);
 				for (int i = 0; i < 5; i++) nArray[i] = 0; 
 				if (dataReader == null) return;
-				while (dataReader.Read () )
+				try
 				{
-					if (dataReader.GetValue(1) != null) {
-						// A NULL recv_code comes back as DBNull, which converts to an empty
-						// string, so such rows are skipped.
-						if (Convert.ToString(dataReader.GetValue(1)) != "") {
-							if (dataReader.GetValue(2) != null)
-								score = Convert.ToInt32(dataReader.GetValue(2));
+					while (dataReader.Read () )
+					{
+						if (dataReader.GetValue(1) != null) {
+							// A NULL recv_code comes back as DBNull, which converts to an empty
+							// string, so such rows are skipped.
+							if (Convert.ToString(dataReader.GetValue(1)) != "") {
+								// A NULL fwpj (not yet rated) counts as unrated.
+								score = Convert.IsDBNull(dataReader.GetValue(2)) ? 0 : Convert.ToInt32(dataReader.GetValue(2));
 
-							//记录工号  
-							if (recv_code == "####****") {
-								recv_code = Convert.ToString (dataReader.GetValue(1));
-								if (score > 0 && score < 5)
-									nArray[score] = nArray[score] + 1; 
-								else 
-									nArray[0] = nArray[0] + 1; 
-							}
-							else if (recv_code != Convert.ToString (dataReader.GetValue(1))) {
-								// index counts data rows. Row 0 is the header, so the first group
-								// lands in row 1.
-								index++;
-								this.fgBill.Rows.Add();
-								this.fgBill[index, 1] = patch;
-								this.fgBill[index, 2] = recv_code;
-								this.fgBill[index, 3] = nArray[0] + nArray[1] + nArray[2] + nArray[3] + nArray[4];
-								this.fgBill[index, 4] = nArray[1];
-								this.fgBill[index, 5] = nArray[2];
-								this.fgBill[index, 6] = nArray[3];
-								this.fgBill[index, 7] = nArray[4];
-								this.fgBill[index, 8] = nArray[0];
-								for (int i = 0; i < 5; i++) nArray[i] = 0; 
-								recv_code = Convert.ToString (dataReader.GetValue(1));
+								//记录工号  
+								if (recv_code == "####****") {
+									recv_code = Convert.ToString (dataReader.GetValue(1));
+									if (score > 0 && score < 5)
+										nArray[score] = nArray[score] + 1; 
+									else 
+										nArray[0] = nArray[0] + 1; 
+								}
+								else if (recv_code != Convert.ToString (dataReader.GetValue(1))) {
+									// index counts data rows. Row 0 is the header, so the first group
+									// lands in row 1.
+									index++;
+									this.fgBill.Rows.Add();
+									this.fgBill[index, 1] = patch;
+									this.fgBill[index, 2] = recv_code;
+									this.fgBill[index, 3] = nArray[0] + nArray[1] + nArray[2] + nArray[3] + nArray[4];
+									this.fgBill[index, 4] = nArray[1];
+									this.fgBill[index, 5] = nArray[2];
+									this.fgBill[index, 6] = nArray[3];
+									this.fgBill[index, 7] = nArray[4];
+									this.fgBill[index, 8] = nArray[0];
+									for (int i = 0; i < 5; i++) nArray[i] = 0; 
+									recv_code = Convert.ToString (dataReader.GetValue(1));
 
-								if (score > 0 && score < 5)
-									nArray[score] = nArray[score] + 1; 
-								else 
-									nArray[0] = nArray[0] + 1; 
+									if (score > 0 && score < 5)
+										nArray[score] = nArray[score] + 1; 
+									else 
+										nArray[0] = nArray[0] + 1; 
+								}
+								else {
+									if (score > 0 && score < 5)
+										nArray[score] = nArray[score] + 1; 							
+									else 
+										nArray[0] = nArray[0] + 1; 
+								}
+								if (dataReader.GetValue(0) != null)
+									patch = Convert.ToString (dataReader.GetValue(0));
 							}
-							else {
-								if (score > 0 && score < 5)
-									nArray[score] = nArray[score] + 1; 							
-								else 
-									nArray[0] = nArray[0] + 1; 
-							}
-							if (dataReader.GetValue(0) != null)
-								patch = Convert.ToString (dataReader.GetValue(0));
 						}
 					}
 				}
-				dataReader.Close ();
+				finally
+				{
+					dataReader.Close ();
+				}
 			}
 			else 
 			{
@@ -441,56 +447,62 @@ namespace CYBEMEX
 					"SELECT user_name, recv_code, fwpj FROM t_billrecv   " +strSql);
 				for (int i = 0; i < 5; i++) nArray[i] = 0; 
 				if (dataReader == null) return;
-				while (dataReader.Read () )
+				try
 				{
-					if (dataReader.GetValue(1) != null) {
-						if (Convert.ToString(dataReader.GetValue(1)) != "") {
-							if (dataReader.GetValue(2) != null)
-								score = Convert.ToInt32(dataReader.GetValue(2));
+					while (dataReader.Read () )
+					{
+						if (dataReader.GetValue(1) != null) {
+							if (Convert.ToString(dataReader.GetValue(1)) != "") {
+								// A NULL fwpj (not yet rated) counts as unrated.
+								score = Convert.IsDBNull(dataReader.GetValue(2)) ? 0 : Convert.ToInt32(dataReader.GetValue(2));
 
-							//记录工号  
-							if (recv_code == "####****") {
-								// Scores 1 to 4 count at their own level. Any other value,
-								// including 0, counts as unrated in nArray[0].
-								recv_code = Convert.ToString (dataReader.GetValue(1));
-								if (score > 0 && score < 5)
-									nArray[score] = nArray[score] + 1; 
-								else 
-									nArray[0] = nArray[0] + 1; 
-							}
-							else if (recv_code != Convert.ToString (dataReader.GetValue(1))) {
-								index++;
-								this.fgBill.Rows.Add();
-								this.fgBill[index, 1] = patch;
-								this.fgBill[index, 2] = recv_code;
-								this.fgBill[index, 3] = nArray[0] + nArray[1] + nArray[2] + nArray[3] + nArray[4];
-								this.fgBill[index, 4] = nArray[1];
-								this.fgBill[index, 5] = nArray[2];
-								this.fgBill[index, 6] = nArray[3];
-								this.fgBill[index, 7] = nArray[4];
-								this.fgBill[index, 8] = nArray[0];
-								// Counters are cleared before the current row is counted as the
-								// first of its new group.
-								for (int i = 0; i < 5; i++) nArray[i] = 0; 
-								recv_code = Convert.ToString (dataReader.GetValue(1));
+								//记录工号  
+								if (recv_code == "####****") {
+									// Scores 1 to 4 count at their own level. Any other value,
+									// including 0, counts as unrated in nArray[0].
+									recv_code = Convert.ToString (dataReader.GetValue(1));
+									if (score > 0 && score < 5)
+										nArray[score] = nArray[score] + 1; 
+									else 
+										nArray[0] = nArray[0] + 1; 
+								}
+								else if (recv_code != Convert.ToString (dataReader.GetValue(1))) {
+									index++;
+									this.fgBill.Rows.Add();
+									this.fgBill[index, 1] = patch;
+									this.fgBill[index, 2] = recv_code;
+									this.fgBill[index, 3] = nArray[0] + nArray[1] + nArray[2] + nArray[3] + nArray[4];
+									this.fgBill[index, 4] = nArray[1];
+									this.fgBill[index, 5] = nArray[2];
+									this.fgBill[index, 6] = nArray[3];
+									this.fgBill[index, 7] = nArray[4];
+									this.fgBill[index, 8] = nArray[0];
+									// Counters are cleared before the current row is counted as the
+									// first of its new group.
+									for (int i = 0; i < 5; i++) nArray[i] = 0; 
+									recv_code = Convert.ToString (dataReader.GetValue(1));
 
-								if (score > 0 && score < 5)
-									nArray[score] = nArray[score] + 1; 
-								else 
-									nArray[0] = nArray[0] + 1; 
+									if (score > 0 && score < 5)
+										nArray[score] = nArray[score] + 1; 
+									else 
+										nArray[0] = nArray[0] + 1; 
+								}
+								else {
+									if (score > 0 && score < 5)
+										nArray[score] = nArray[score] + 1; 
+									else 
+										nArray[0] = nArray[0] + 1; 							
+								}
+								if (dataReader.GetValue(0) != null)
+									patch = Convert.ToString (dataReader.GetValue(0));
 							}
-							else {
-								if (score > 0 && score < 5)
-									nArray[score] = nArray[score] + 1; 
-								else 
-									nArray[0] = nArray[0] + 1; 							
-							}
-							if (dataReader.GetValue(0) != null)
-								patch = Convert.ToString (dataReader.GetValue(0));
 						}
 					}
 				}
-				dataReader.Close ();
+				finally
+				{
+					dataReader.Close ();
+				}
 			}
 			// The last group is never followed by a change of code, so it is written out here
 			// after the loop, when a group was started.

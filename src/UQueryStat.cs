@@ -1750,107 +1750,119 @@ namespace CYBEMEX
 					string userTel;
 
 
-					while (reader.Read())
+					try
 
 					{
 
-						userInfo = new CUserInfo();					
-
-						userInfo.userId = reader.GetInt32(0);
-
-						userInfo.userName = reader.GetString(1);
-
-						// A null last_paydate makes GetString throw and is stored as empty.
-						// Unreadable fee columns become 0.
-						try
+						while (reader.Read())
 
 						{
 
-							userInfo.lastPaydate = reader.GetString(2);
+							userInfo = new CUserInfo();					
+
+							userInfo.userId = reader.GetInt32(0);
+
+							userInfo.userName = reader.GetString(1);
+
+							// A null last_paydate makes GetString throw and is stored as empty.
+							// Unreadable fee columns become 0.
+							try
+
+							{
+
+								userInfo.lastPaydate = reader.GetString(2);
+
+							}
+
+							catch
+
+							{
+
+								userInfo.lastPaydate = "";
+
+							}
+
+							userInfo.payType= reader.GetString(3);
+
+							try
+
+							{
+
+								userInfo.rent = double.Parse(reader.GetValue(4).ToString());
+
+							}
+
+							catch
+
+							{
+
+								userInfo.rent = 0;
+
+							}
+
+                            try
+
+                            {
+
+                                userInfo.newrent = double.Parse(reader.GetValue(6).ToString());
+
+                            }
+
+                            catch
+
+                            {
+
+                                userInfo.newrent = 0;
+
+                            }
+                            try
+                            {
+
+                                userInfo.lxrent = double.Parse(reader.GetValue(7).ToString());
+
+                            }
+
+                            catch
+
+                            {
+
+                                userInfo.lxrent = 0;
+
+                            }
+
+
+                            userTel = System.Convert.ToString(reader.GetValue(8));
+
+                        // Convert.ToString turns DBNull into an empty string. When tel2 is present,
+                        // the phone becomes "tel1,tel2", and that text is used as user_phone and, split
+                        // at the comma, as the recv_code list.
+                        if (userTel != "")
+
+                            userInfo.usertel = reader.GetString(5) + "," + userTel;
+
+                        else
+
+                            userInfo.usertel = reader.GetString(5);
+
+							item = new ListViewItem();
+
+							item.Tag = userInfo;
+
+							item.Text = userInfo.userName;
+
+							listView.Items.Add(item);
 
 						}
-
-						catch
-
-						{
-
-							userInfo.lastPaydate = "";
-
-						}
-
-						userInfo.payType= reader.GetString(3);
-
-						try
-
-						{
-
-							userInfo.rent = double.Parse(reader.GetValue(4).ToString());
-
-						}
-
-						catch
-
-						{
-
-							userInfo.rent = 0;
-
-						}
-
-                        try
-
-                        {
-
-                            userInfo.newrent = double.Parse(reader.GetValue(6).ToString());
-
-                        }
-
-                        catch
-
-                        {
-
-                            userInfo.newrent = 0;
-
-                        }
-                        try
-                        {
-
-                            userInfo.lxrent = double.Parse(reader.GetValue(7).ToString());
-
-                        }
-
-                        catch
-
-                        {
-
-                            userInfo.lxrent = 0;
-
-                        }
-
-
-                        userTel = System.Convert.ToString(reader.GetValue(8));
-
-                    // Convert.ToString turns DBNull into an empty string. When tel2 is present,
-                    // the phone becomes "tel1,tel2", and that text is used as user_phone and, split
-                    // at the comma, as the recv_code list.
-                    if (userTel != "")
-
-                        userInfo.usertel = reader.GetString(5) + "," + userTel;
-
-                    else
-
-                        userInfo.usertel = reader.GetString(5);
-
-						item = new ListViewItem();
-
-						item.Tag = userInfo;
-
-						item.Text = userInfo.userName;
-
-						listView.Items.Add(item);
 
 					}
 
-					reader.Close();
+					finally
+
+					{
+
+						reader.Close();
+
+					}
 
 				}
 
@@ -1874,104 +1886,116 @@ namespace CYBEMEX
 					string userTel;
 
 
-					while (reader.Read())
+					try
 
 					{
 
-						userInfo = new CUserInfo();					
-
-						userInfo.userId = reader.GetInt32(0);
-
-						userInfo.userName = reader.GetString(1);
-
-						try
+						while (reader.Read())
 
 						{
 
-							userInfo.lastPaydate = reader.GetString(2);
+							userInfo = new CUserInfo();					
+
+							userInfo.userId = reader.GetInt32(0);
+
+							userInfo.userName = reader.GetString(1);
+
+							try
+
+							{
+
+								userInfo.lastPaydate = reader.GetString(2);
+
+							}
+
+							catch
+
+							{
+
+								userInfo.lastPaydate = "";
+
+							}
+
+							userInfo.payType= reader.GetString(3);
+
+							try
+
+							{
+
+								userInfo.rent = double.Parse(reader.GetValue(4).ToString());
+
+							}
+
+							catch
+
+							{
+
+								userInfo.rent = 0;
+
+							}
+                            try
+                            {
+
+                                userInfo.newrent = double.Parse(reader.GetValue(6).ToString());
+
+                            }
+
+                            catch
+
+                            {
+
+                                userInfo.newrent = 0;
+
+                            }
+
+
+                            try
+
+                            {
+
+                                userInfo.lxrent = double.Parse(reader.GetValue(7).ToString());
+
+                            }
+
+                            catch
+
+                            {
+
+                                userInfo.lxrent = 0;
+
+                            }
+
+
+                             userTel = System.Convert.ToString(reader.GetValue(8));
+
+                        if (userTel != "")
+
+                            userInfo.usertel = reader.GetString(5) + "," + userTel;
+
+                        else
+
+                            userInfo.usertel = reader.GetString(5);
+
+
+							item = new ListViewItem();
+
+							item.Tag = userInfo;
+
+							item.Text = userInfo.userName;
+
+							listView.Items.Add(item);
 
 						}
-
-						catch
-
-						{
-
-							userInfo.lastPaydate = "";
-
-						}
-
-						userInfo.payType= reader.GetString(3);
-
-						try
-
-						{
-
-							userInfo.rent = double.Parse(reader.GetValue(4).ToString());
-
-						}
-
-						catch
-
-						{
-
-							userInfo.rent = 0;
-
-						}
-                        try
-                        {
-
-                            userInfo.newrent = double.Parse(reader.GetValue(6).ToString());
-
-                        }
-
-                        catch
-
-                        {
-
-                            userInfo.newrent = 0;
-
-                        }
-
-
-                        try
-
-                        {
-
-                            userInfo.lxrent = double.Parse(reader.GetValue(7).ToString());
-
-                        }
-
-                        catch
-
-                        {
-
-                            userInfo.lxrent = 0;
-
-                        }
-
-
-                         userTel = System.Convert.ToString(reader.GetValue(8));
-
-                    if (userTel != "")
-
-                        userInfo.usertel = reader.GetString(5) + "," + userTel;
-
-                    else
-
-                        userInfo.usertel = reader.GetString(5);
-
-
-						item = new ListViewItem();
-
-						item.Tag = userInfo;
-
-						item.Text = userInfo.userName;
-
-						listView.Items.Add(item);
 
 					}
 
-					reader.Close();
+					finally
+
+					{
+
+						reader.Close();
+
+					}
 
 				}
 
@@ -2307,6 +2331,8 @@ namespace CYBEMEX
 
 				MessageBox.Show(e.ToString());
 
+				return;
+
 			}
 
 
@@ -2637,7 +2663,7 @@ namespace CYBEMEX
             catch (Exception e)
             {
                 MessageBox.Show(e.ToString());
-
+                return;
             }
 
 
@@ -2925,14 +2951,18 @@ namespace CYBEMEX
 
 
 
-					// The first period ends on the settle day of the month after dtStart, at
-					// midnight. Take a start on the 10th, settle day 5, and an end on the 20th two
-					// months later. The loop below adds 10th→5th and 5th→5th, each with full rent.
-					// Only with chkForce is 5th→20th added as well. If no whole period fits before
-					// dtDelete and chkForce is off, the user gets no row.
+					// The first period ends one second before midnight on the settle day of the
+					// month after dtStart; as in QueryPaySingleDept, this keeps neighbouring periods
+					// from sharing a second, since both query bounds are inclusive. Take a start on
+					// the 10th, settle day 5, and an end on the 20th two months later. The loop below
+					// adds 10th→4th 23:59:59 and 5th→4th 23:59:59, each with full rent. Only with
+					// chkForce is 5th→20th added as well. If no whole period fits before dtDelete and
+					// chkForce is off, the user gets no row.
 					DateTime dtTemp = dtStart.AddMonths(1);
 
 					DateTime dtTempEnd = new DateTime(dtTemp.Year, dtTemp.Month, myday,0,0,0);
+
+					dtTempEnd = dtTempEnd.AddSeconds(-1.0);
 
 					DateTime dtTempStart = dtStart;
 
@@ -2960,9 +2990,11 @@ namespace CYBEMEX
 
 							}
 
-							dtTempStart = dtTempEnd; 
+							dtTempStart = dtTempEnd.AddSeconds(1.0); 
 
 							dtTempEnd = dtTempStart.AddMonths(1);
+
+							dtTempEnd = dtTempEnd.AddSeconds(-1.0);
 
 						}
 
@@ -2986,9 +3018,11 @@ namespace CYBEMEX
 
 							QueryPayUser(userInfo.userId, userInfo.userName, dtTempStart, dtTempEnd, userInfo.rent, userInfo.usertel, userInfo.newrent, userInfo.lxrent);
 
-							dtTempStart = dtTempEnd; 
+							dtTempStart = dtTempEnd.AddSeconds(1.0); 
 
 							dtTempEnd = dtTempStart.AddMonths(1);
+
+							dtTempEnd = dtTempEnd.AddSeconds(-1.0);
 
 						}
 
@@ -2999,6 +3033,32 @@ namespace CYBEMEX
 				else
 
 				{
+
+					if (isLastPayDate)
+
+					{
+
+						string strSql = "select last_paydate from t_user where user_id = " + userInfo.userId;
+
+						object va = CDBService.ExecuteScalar(strSql);
+
+						if (va == null || va.ToString()=="")
+
+						{
+
+							dtStart = DateTime.Parse("2005-01-01 00:00:00");
+
+						}
+
+						else
+
+						{
+
+							dtStart = DateTime.Parse(va.ToString());
+
+						}
+
+					}
 
 					// Immediate-settlement users get one row over the whole range with no monthly
 					// fees.
@@ -3327,7 +3387,7 @@ namespace CYBEMEX
 
 						{
 
-							QueryPayUser(deptId, userInfo.userId, userInfo.userName, dtTempStart, dtEnd, userInfo.rent, userInfo.usertel, userInfo.newrent, userInfo.lxrent);
+							QueryPayUser(deptId, userInfo.userId, userInfo.userName, dtTempStart, dtTempEnd, userInfo.rent, userInfo.usertel, userInfo.newrent, userInfo.lxrent);
 
 							
 
@@ -3890,7 +3950,8 @@ namespace CYBEMEX
 			{
 
 				// radDeposit is only disabled in department mode and keeps its check. This
-				// clearing can therefore run for a department statement as well.
+				// clearing can therefore run for a department statement as well, where only its
+				// deposit users are cleared.
 				if (chkClear.Checked)
 
 				{
@@ -3925,7 +3986,7 @@ namespace CYBEMEX
 
 						int iDelete_ID = -1;
 
-						string strUserSql = "select tel1, delete_id from t_user where user_id = " + iUserID;
+						string strUserSql = "select tel1, delete_id from t_user where user_id = " + iUserID + " and pay_type = '押金结算'";
 
 						if (CDBService.UseDBType=="access")
 
@@ -4005,7 +4066,7 @@ namespace CYBEMEX
 
 						//update user
 
-						strUserSql = "update t_user set deposit_amount = 0 where user_id = " + iUserID;
+						strUserSql = "update t_user set deposit_amount = 0 where user_id = " + iUserID + " and pay_type = '押金结算'";
 
 						CDBService.ExecuteNonQuery(strUserSql);
 

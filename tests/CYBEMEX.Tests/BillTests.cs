@@ -282,6 +282,18 @@ namespace CYBEMEX.Tests
 			Assert.Equal(0m, CDBService.ExecuteScalarDec("select deposit_amount from t_user where user_id = 3"));
 			Assert.Equal(end, CDBService.ExecuteScalarStr("select last_paydate from t_user where user_id = 3"));
 			Assert.Contains("70-01-8A-A3-00-00-00-00-00-00-00-02-02-03-01-03-02-00-00", Levels("A3"));
+			// A department statement clears only deposit users: 赵六 pays monthly and keeps his deposit.
+			TestDb.Sql("insert into t_dept values (1, '销售部', 0, '')");
+			TestDb.Sql("update t_user set dept_id = 1, deposit_amount = 5, last_paydate = '" + DateTime.Today.AddMonths(-3).ToString("yyyy-MM-dd") + " 00:00:00' where user_id = 4");
+			((RadioButton)TestDb.Get(q, "radDept")).Checked = true;
+			((CheckBox)TestDb.Get(q, "chkLastPayDate")).Checked = true;
+			((ListView)TestDb.Get(q, "listView")).Items.Cast<ListViewItem>().First(i => i.Text == "销售部").Checked = true;
+			TestDb.Call(q, "btnPay_Click");
+			g.Row = 1;
+			end = g[1, 5].ToString();
+			TestDb.Drive(() => TestDb.Call(q, "btnPayBill_Click"), f => { }, DialogResult.Yes);
+			Assert.Equal(end, CDBService.ExecuteScalarStr("select last_paydate from t_user where user_id = 4"));
+			Assert.Equal(5m, CDBService.ExecuteScalarDec("select deposit_amount from t_user where user_id = 4"));
 		}
 
 		[Fact]

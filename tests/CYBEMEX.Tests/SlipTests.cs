@@ -156,8 +156,8 @@ namespace CYBEMEX.Tests
 		public void ServiceRatingGroupsKeepTheirAgentAndCountUnrated()
 		{
 			TestDb.Open();
-			object[,] calls = { { "张三", "8001", 1 }, { "张三", "8001", 0 }, { "李四", "8002", 3 } };
-			for (int i = 0; i < 3; i++)
+			object[,] calls = { { "张三", "8001", 1 }, { "张三", "8001", 0 }, { "李四", "8002", 3 }, { "李四", "8002", "null" } };
+			for (int i = 0; i < 4; i++)
 				TestDb.Sql("insert into t_billrecv (send_code, send_date, recv_code, user_name, dept_id, time_long, bill_type, bill_kind, fwpj) values ('6000" + i + "', '" + Today + "12:00:00', '" + calls[i, 1] + "', '" + calls[i, 0] + "', 0, 60, 2, 9, " + calls[i, 2] + ")");
 			UQueryFWPJ q = Host(new UQueryFWPJ());
 			TestDb.Call(q, "btnQuery_Click");
@@ -165,7 +165,8 @@ namespace CYBEMEX.Tests
 			Assert.Equal(3, g.Rows.Count);
 			// name, number, total, ratings 1-4, unrated
 			Assert.Equal(new object[] { "张三", "8001", 2, 1, 0, 0, 0, 1 }, Enumerable.Range(1, 8).Select(c => g[1, c]));
-			Assert.Equal(new object[] { "李四", "8002", 1, 0, 0, 1, 0, 0 }, Enumerable.Range(1, 8).Select(c => g[2, c]));
+			// A call not yet rated (fwpj NULL) counts as unrated.
+			Assert.Equal(new object[] { "李四", "8002", 2, 0, 0, 1, 0, 1 }, Enumerable.Range(1, 8).Select(c => g[2, c]));
 			// 未设置部门 has no incoming calls: no row at all.
 			((ComboBox)TestDb.Get(q, "cmbDept")).SelectedIndex = 1;
 			TestDb.Call(q, "btnQuery_Click");
@@ -215,6 +216,48 @@ namespace CYBEMEX.Tests
 				TestDb.Call(q, "btnPay_Click");
 				Assert.Equal(4.0, (double)q.dsQuery.t_billstat.Select("user_name = '张三'").Single()["HR"]);
 			}
+			q.ParentForm.Dispose();
+		}
+
+		[Fact]
+		public void SettlementPeriodsCountEachCallOnceFromTheLastPayment()
+		{
+			TestDb.Open();
+			TestDb.Sql("insert into t_dept values (1, '销售部', 0, '')");
+			TestDb.Sql("insert into t_user (user_id, user_name, dept_id, tel1, pay_type, rent, last_paydate, normal_id, delete_id) values (1, '张三', 1, '8001', '按月结算', 10, '2024-01-10 00:00:00', 0, 0)");
+			TestDb.Sql("insert into t_user (user_id, user_name, dept_id, tel1, pay_type, rent, last_paydate, normal_id, delete_id) values (2, '李四', 0, '8002', '随时结算', 0, '2024-02-01 00:00:00', 0, 0)");
+			// 张三's call falls at midnight on the settle day, where two periods meet; 李四's was paid for on 2024-02-01.
+			TestDb.Sql("insert into t_bill (send_code, send_date, recv_code, user_id, dept_id, time_long, bill_kind, feecode, total_fee) values ('8001', '2024-02-05 00:00:00', '5551234', 1, 1, 60, 4, 0, 1)");
+			TestDb.Sql("insert into t_bill (send_code, send_date, recv_code, user_id, dept_id, time_long, bill_kind, feecode, total_fee) values ('8002', '2024-01-20 12:00:00', '5551234', 2, 0, 60, 4, 0, 2)");
+			UQueryStat q = Host(new UQueryStat());
+			q.Init();
+			((C1.Win.C1Input.C1NumericEdit)TestDb.Get(q, "numPayDate")).Value = 5;
+			((DateTimePicker)TestDb.Get(q, "dptStartDate")).Value = new DateTime(2024, 1, 1);
+			((DateTimePicker)TestDb.Get(q, "dptEndDate")).Value = new DateTime(2024, 3, 20);
+			((CheckBox)TestDb.Get(q, "chkLastPayDate")).Checked = true;
+			ListView list = (ListView)TestDb.Get(q, "listView");
+			Func<string, double[]> sh = name => q.dsQuery.t_billstat.Select("user_name = '" + name + "'").Select(r => (double)r["SH"]).ToArray();
+			Action<string> settle = pay =>
+			{
+				((RadioButton)TestDb.Get(q, pay)).Checked = true;
+				list.Items[0].Checked = true;
+				TestDb.Call(q, "btnPay_Click");
+			};
+			// By user: 李四 immediate from his last payment; 张三 monthly in two periods, 10th to 4th and 5th to 4th.
+			settle("radImme");
+			Assert.Equal(new[] { 0.0 }, sh("李四"));
+			settle("radMonth");
+			Assert.Equal(new[] { 0.0, 1.0 }, sh("张三"));
+			// By department with forced settlement: each period row ends at its own settle day, the last at the end.
+			((RadioButton)TestDb.Get(q, "radDept")).Checked = true;
+			((CheckBox)TestDb.Get(q, "chkForce")).Checked = true;
+			list.Items.Cast<ListViewItem>().First(i => i.Text == "销售部").Checked = true;
+			TestDb.Call(q, "btnPay_Click");
+			Assert.Equal(new[] { 0.0, 1.0, 0.0 }, sh("张三"));
+			// A failed bill query adds no row that could be marked paid.
+			CDBService.ExecuteNonQuery("alter table t_bill rename to t_bill_old");
+			Assert.NotEmpty(TestDb.Drive(() => TestDb.Call(q, "btnPay_Click"), f => { }, DialogResult.OK));
+			Assert.Empty(sh("张三"));
 			q.ParentForm.Dispose();
 		}
 	}
