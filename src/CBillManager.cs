@@ -406,6 +406,7 @@ namespace CYBEMEX
 					{
 						subkey.SetValue(CStaticManager.strIP[modNum] + "JF",newSign.ToString());
 						subkey.Flush();
+						subkey.Close();
 					}
 					CFrameManager.stopbill[modNum] = false;
 				}
@@ -1021,7 +1022,7 @@ namespace CYBEMEX
 		private BillKind GetBillKind(string recvCode)
 		{
 			BillKind billKind;
-			if(recvCode.Trim().Length <=1)
+			if(recvCode.Trim().Length <=2)
 			{
 				billKind = BillKind.SHHD;
 			}
@@ -1557,15 +1558,19 @@ namespace CYBEMEX
 					}
 				}
 			}
-			catch(Exception ex)
+			catch(Exception)
 			{
-				ex.ToString();
+				// A failed query or row is passed on, so no fee is rated from a partial list.
+				throw;
 			}
 			//处理开始
 			string strStartTime = ((CDiscount)arrayList[0]).strStartTime;
+			int iLast = arrayList.Count - 1;
 			CDiscount cDisTemp;
 			// Periods are padded so the day is covered from 00:00:00 to 23:59:59. A first start of
-			// "07:00:00" adds a filler from 00:00:00 to 06:59:59. The fixed date only serves the
+			// "07:00:00" adds a filler from 00:00:00 to 06:59:59 at the rates of the last period,
+			// the one that runs past midnight. After that insert iLast is the period before it, and
+			// the rest of the day from its end takes the same rates. The fixed date only serves the
 			// one-second step. If no rows come back, arrayList[0] throws, and that happens outside
 			// the try above.
 			if(strStartTime != "00:00:00")
@@ -1573,12 +1578,12 @@ namespace CYBEMEX
 				cDisTemp = new CDiscount();
 				cDisTemp.strStartTime = "00:00:00";
 				cDisTemp.strEndTime = DateTime.Parse("2005-01-01 " + strStartTime).AddSeconds(-1).ToString("HH:mm:ss");
-				cDisTemp.dHolidayRate = ((CDiscount)arrayList[2]).dHolidayRate;
-				cDisTemp.dNormalRate = ((CDiscount)arrayList[2]).dNormalRate;
+				cDisTemp.dHolidayRate = ((CDiscount)arrayList[iLast]).dHolidayRate;
+				cDisTemp.dNormalRate = ((CDiscount)arrayList[iLast]).dNormalRate;
 				cDisTemp.isHoliday = isHoliday;
 				arrayList.Insert(0,cDisTemp);
 			}
-			string strEndTime = ((CDiscount)arrayList[2]).strEndTime;
+			string strEndTime = ((CDiscount)arrayList[iLast]).strEndTime;
 			if(strEndTime != "23:59:59")
 			{
 				cDisTemp = new CDiscount();

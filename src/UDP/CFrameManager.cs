@@ -240,7 +240,7 @@ namespace CYBEMEX.UDP
         /// 参数下载 通用
         /// </summary>
         /// <param name="sendData">要发送的数据byte数组</param>
-        /// <returns>返回1</returns>
+        /// <returns>成功返回1，失败返回-1</returns>
         public int DownloadPara(byte[] sendData, int deviceID)
         {
             byte[] newSendData = new byte[sendData.Length + 8];
@@ -271,23 +271,24 @@ namespace CYBEMEX.UDP
             //********
 
 
+            int result = 1;
             if (deviceID == -1) //写卡器
             {
                 // deviceID -1 sends to every connected device 0–7 in turn, each with its own
-                // retries. The per-device results are discarded and the method returns 1
-                // regardless.
+                // retries. A failure on any of them gives -1.
                 for (int i = 0; i < 8; i++)
                 {
                     if (isConnect[i])
                     {
-                        int result = DownloadParaMod(newSendData, i);
+                        if (DownloadParaMod(newSendData, i) < 0)
+                            result = -1;
                     }
                 }
             }
             else
-                DownloadParaMod(newSendData, deviceID);
+                result = DownloadParaMod(newSendData, deviceID);
 
-            return 1;
+            return result;
         }
 
 
@@ -350,22 +351,28 @@ namespace CYBEMEX.UDP
                 System.Data.OleDb.OleDbDataReader rdr = CDBService.ExecuteReader(sqlstring);
                 if (rdr != null)
                 {
-                    if (rdr.Read())
+                    try
                     {
-                        levelData = new byte[32];
-                        // Each row of four bytes is a group tag (2 to 9), a length of 2, then the
-                        // LevelLimit indexes of one column pair. right00/right01 go with tag 2 and
-                        // right70/right71 with tag 9.
-                        levelData[0] = 2; levelData[1] = 2; levelData[2] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(0)); levelData[3] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(1));
-                        levelData[4] = 3; levelData[5] = 2; levelData[6] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(2)); levelData[7] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(3));
-                        levelData[8] = 4; levelData[9] = 2; levelData[10] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(4)); levelData[11] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(5));
-                        levelData[12] = 5; levelData[13] = 2; levelData[14] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(6)); levelData[15] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(7));
-                        levelData[16] = 6; levelData[17] = 2; levelData[18] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(8)); levelData[19] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(9));
-                        levelData[20] = 7; levelData[21] = 2; levelData[22] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(10)); levelData[23] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(11));
-                        levelData[24] = 8; levelData[25] = 2; levelData[26] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(12)); levelData[27] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(13));
-                        levelData[28] = 9; levelData[29] = 2; levelData[30] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(14)); levelData[31] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(15));
+                        if (rdr.Read())
+                        {
+                            levelData = new byte[32];
+                            // Each row of four bytes is a group tag (2 to 9), a length of 2, then the
+                            // LevelLimit indexes of one column pair. right00/right01 go with tag 2 and
+                            // right70/right71 with tag 9.
+                            levelData[0] = 2; levelData[1] = 2; levelData[2] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(0)); levelData[3] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(1));
+                            levelData[4] = 3; levelData[5] = 2; levelData[6] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(2)); levelData[7] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(3));
+                            levelData[8] = 4; levelData[9] = 2; levelData[10] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(4)); levelData[11] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(5));
+                            levelData[12] = 5; levelData[13] = 2; levelData[14] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(6)); levelData[15] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(7));
+                            levelData[16] = 6; levelData[17] = 2; levelData[18] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(8)); levelData[19] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(9));
+                            levelData[20] = 7; levelData[21] = 2; levelData[22] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(10)); levelData[23] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(11));
+                            levelData[24] = 8; levelData[25] = 2; levelData[26] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(12)); levelData[27] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(13));
+                            levelData[28] = 9; levelData[29] = 2; levelData[30] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(14)); levelData[31] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(15));
+                        }
                     }
-                    rdr.Close();
+                    finally
+                    {
+                        rdr.Close();
+                    }
                 }
             }
             else
@@ -373,19 +380,25 @@ namespace CYBEMEX.UDP
                 System.Data.SqlClient.SqlDataReader rdr = CDBService.ExecuteReaderSQL(sqlstring);
                 if (rdr != null)
                 {
-                    if (rdr.Read())
+                    try
                     {
-                        levelData = new byte[32];
-                        levelData[0] = 2; levelData[1] = 2; levelData[2] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(0)); levelData[3] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(1));
-                        levelData[4] = 3; levelData[5] = 2; levelData[6] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(2)); levelData[7] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(3));
-                        levelData[8] = 4; levelData[9] = 2; levelData[10] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(4)); levelData[11] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(5));
-                        levelData[12] = 5; levelData[13] = 2; levelData[14] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(6)); levelData[15] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(7));
-                        levelData[16] = 6; levelData[17] = 2; levelData[18] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(8)); levelData[19] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(9));
-                        levelData[20] = 7; levelData[21] = 2; levelData[22] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(10)); levelData[23] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(11));
-                        levelData[24] = 8; levelData[25] = 2; levelData[26] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(12)); levelData[27] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(13));
-                        levelData[28] = 9; levelData[29] = 2; levelData[30] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(14)); levelData[31] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(15));
+                        if (rdr.Read())
+                        {
+                            levelData = new byte[32];
+                            levelData[0] = 2; levelData[1] = 2; levelData[2] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(0)); levelData[3] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(1));
+                            levelData[4] = 3; levelData[5] = 2; levelData[6] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(2)); levelData[7] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(3));
+                            levelData[8] = 4; levelData[9] = 2; levelData[10] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(4)); levelData[11] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(5));
+                            levelData[12] = 5; levelData[13] = 2; levelData[14] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(6)); levelData[15] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(7));
+                            levelData[16] = 6; levelData[17] = 2; levelData[18] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(8)); levelData[19] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(9));
+                            levelData[20] = 7; levelData[21] = 2; levelData[22] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(10)); levelData[23] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(11));
+                            levelData[24] = 8; levelData[25] = 2; levelData[26] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(12)); levelData[27] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(13));
+                            levelData[28] = 9; levelData[29] = 2; levelData[30] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(14)); levelData[31] = bindTableManager.GetIndex("LevelLimit", rdr.GetString(15));
+                        }
                     }
-                    rdr.Close();
+                    finally
+                    {
+                        rdr.Close();
+                    }
                 }
 
             }

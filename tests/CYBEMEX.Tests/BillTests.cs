@@ -309,11 +309,34 @@ namespace CYBEMEX.Tests
 		[Theory]
 		[InlineData("13912345678", "2024-10-08 10:00:00", 200, "0.3|5|移动电话")]
 		[InlineData("5551234", "2024-10-08 10:00:00", 100, "0.2|4|市话")]
+		[InlineData("12", "2024-10-08 10:00:00", 100, "0.2|4|市话")]
 		[InlineData("02155556666", "2024-10-08 17:58:00", 210, "2|1|上海")]
 		[InlineData("02155556666", "2024-10-01 10:00:00", 130, "0.9|1|上海")]
 		public void RatesByPrefixUnitsDiscountBandAndHoliday(string to, string time, int sec, string stored)
 		{
 			Assert.Equal(stored, Rate(Bill(2, "8004", to, time, sec)));
+		}
+
+		[Fact]
+		public void TwoOrFourDiscountBandsCoverTheDay()
+		{
+			// 08:00-19:59:59 full, 20:00-07:59:59 at 50%; then four bands with 22:00-07:59:59 at 50%.
+			TestDb.Sql("delete from t_discount where fee_code = 0 and discount = 0");
+			TestDb.Sql("insert into t_discount values (0, 0, 0, '08:00:00', '19:59:59', 100, 100)");
+			TestDb.Sql("insert into t_discount values (0, 0, 1, '20:00:00', '07:59:59', 50, 50)");
+			Assert.Equal("0.9|1|上海", Rate(Bill(2, "8004", "02155556666", "2024-10-08 03:00:00", 130)));
+			Assert.Equal("1.8|1|上海", Rate(Bill(2, "8004", "02155556666", "2024-10-08 10:00:00", 130)));
+			Assert.Equal("0.9|1|上海", Rate(Bill(2, "8004", "02155556666", "2024-10-08 21:00:00", 130)));
+			TestDb.Sql("update t_discount set end_time = '11:59:59' where fee_code = 0 and discount = 0 and seq_no = 0");
+			TestDb.Sql("update t_discount set begin_time = '22:00:00' where fee_code = 0 and discount = 0 and seq_no = 1");
+			TestDb.Sql("insert into t_discount values (0, 0, 2, '12:00:00', '17:59:59', 100, 100)");
+			TestDb.Sql("insert into t_discount values (0, 0, 3, '18:00:00', '21:59:59', 100, 100)");
+			Assert.Equal("0.9|1|上海", Rate(Bill(2, "8004", "02155556666", "2024-10-08 03:10:00", 130)));
+			Assert.Equal("1.8|1|上海", Rate(Bill(2, "8004", "02155556666", "2024-10-08 19:00:00", 130)));
+			Assert.Equal("0.9|1|上海", Rate(Bill(2, "8004", "02155556666", "2024-10-08 23:10:00", 130)));
+			// A band whose rate cannot be read stops the rating instead of rating from the bands read before it.
+			TestDb.Sql("update t_discount set Normal_Rate = null where fee_code = 0 and discount = 0 and seq_no = 3");
+			Assert.ThrowsAny<FormatException>(() => bm.testCalFee("02155556666", new DateTime(2024, 10, 8, 3, 20, 0), 130, 0));
 		}
 
 		[Fact]
@@ -349,6 +372,27 @@ namespace CYBEMEX.Tests
 			Assert.InRange(got.Count, 1, 19);
 			Assert.Equal(CUdp.msgId, got[0][3]);
 			Assert.Equal("70-01-8A-A3-00-00-00-00-00-00-00-02-02-03-01-03-02-00-00", BitConverter.ToString(got[0], 6, 19));
+		}
+
+		[Fact]
+		public void LevelDownloadNobodyAnswersFails()
+		{
+			// Exchange 1 is on an address nobody listens on.
+			w.cUdp.ipArrayAddr[1] = IPAddress.Parse("127.0.0.2");
+			Assert.Equal(1, w.cFrameManager.DedustUserLevel("8003", 2, 0));
+			Assert.Equal(-1, w.cFrameManager.DedustUserLevel("8003", 2, 1));
+			CFrameManager.isConnect[0] = CFrameManager.isConnect[1] = true;
+			Assert.Equal(-1, w.cFrameManager.DedustUserLevel("8003", 2, -1));
+		}
+
+		[Fact]
+		public void UnreadableRightLeavesTheDatabaseWritable()
+		{
+			TestDb.Sql("update t_right set right71 = null where right_id = 2");
+			Assert.ThrowsAny<Exception>(() => w.cFrameManager.DedustUserLevel("8003", 2, 0));
+			TestDb.Sql("update t_user set deposit_amount = 1 where user_id = 3");
+			Assert.ThrowsAny<Exception>(() => CDedustManager.GetDudustByte("8003", 2));
+			TestDb.Sql("update t_user set deposit_amount = 2 where user_id = 3");
 		}
 	}
 }
