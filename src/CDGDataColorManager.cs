@@ -29,6 +29,7 @@ namespace CYBEMEX
 		public void DeleteModifyData(int rowNum)
 		{
 			string key=GetKeyValue(rowNum);
+			if (key=="") return;
 			for (int i=0;i<arrayModifyData.Count;i++)
 			{
 				// Entries begin with the row key, so a prefix match drops every column of the row;
@@ -52,6 +53,7 @@ namespace CYBEMEX
 		public void DeleteVerifyData(int rowNum)
 		{
 			string key=GetKeyValue(rowNum);
+			if (key=="") return;
 			for (int i=0;i<arrayVerifyData.Count;i++)
 			{
 				if  (arrayVerifyData[i].ToString().IndexOf(key)==0)
@@ -74,8 +76,8 @@ namespace CYBEMEX
 		}
 
 		/// <summary>
-		/// Key values 12 and AB give "-12-ab"; column Fee then makes "-12-abfee". uParent must be
-		/// set first.
+		/// Key values 12 and AB give "-12-ab-"; column Fee then makes "-12-ab-fee". The closing "-"
+		/// keeps key 1 from being a prefix of key 12. uParent must be set first.
 		/// </summary>
 		private string GetKeyValue(int rowNum)
 		{
@@ -86,7 +88,7 @@ namespace CYBEMEX
 				{
 					str=str+"-"+uParent.dtDataTable.Rows[rowNum][uParent.cDGridStyle.arrayKey[i]].ToString();
 				}
-				return str.ToLower();
+				return (str+"-").ToLower();
 			}
 			catch(Exception ex)
 			{

@@ -669,7 +669,7 @@ namespace CYBEMEX
         {
             try
             {
-                for (int i = 0; i < dtDataTable.Rows.Count; i++)
+                for (int i = dtDataTable.Rows.Count - 1; i >= 0; i--)
                 {
                     dtDataTable.Rows[i].Delete();
                 }
@@ -771,6 +771,7 @@ namespace CYBEMEX
 				this.txtText.Size = szSize;
 				this.txtText.MaxLength = cDGColStyle.iLength;
 				this.txtText.Tag = cDGColStyle;
+				this.txtText.PasswordChar = '\0';
 				this.txtText.Visible = true;
 				this.txtText.BringToFront();
 
@@ -811,15 +812,14 @@ namespace CYBEMEX
                     numText.DataType = System.Type.GetType("System.Decimal");
                 }
 				
-                if (dtDataTable.Rows[row - 1][cDGColStyle.strColName] == null)
+                if (dtDataTable.Rows[row - 1][cDGColStyle.strColName] == DBNull.Value)
                 {
                     numText.Value = 0;
                 }
                 else
                 {
 
-                    // The cell text is parsed as a decimal, so an empty or DBNull value makes
-                    // decimal.Parse throw.
+                    // An empty (DBNull) cell starts at 0; any other value is parsed as a decimal.
                     numText.Value = decimal.Parse(dtDataTable.Rows[row - 1][cDGColStyle.strColName].ToString());
                 }
 				this.numText.Focus();
@@ -859,9 +859,9 @@ namespace CYBEMEX
 				this.cboList.Visible = true;
 				this.cboList.BringToFront();
 
-                if (dtDataTable.Rows[row - 1][cDGColStyle.strColName] == null)
+                if (dtDataTable.Rows[row - 1][cDGColStyle.strColName].ToString() == "")
                 {
-                    cboList.Text = "";
+                    cboList.SelectedIndex = -1;
                 }
                 else
                 {
@@ -1119,8 +1119,9 @@ namespace CYBEMEX
 
 
             // The stored value is the first column of the selected option row, while the list
-            // shows and matches on "name". An item must be selected.
-            dtDataTable.Rows[cLastCell.row - 1][cDGColStyle.strColName] = ((DataRowView)cboList.SelectedItem).Row[0].ToString();
+            // shows and matches on "name". With no item selected the cell keeps its value.
+            if (cboList.SelectedItem != null)
+                dtDataTable.Rows[cLastCell.row - 1][cDGColStyle.strColName] = ((DataRowView)cboList.SelectedItem).Row[0].ToString();
 
             cboList.Visible = false;
             PostModifyRow(cLastCell.row - 1, cDGColStyle.strColName);
@@ -1143,7 +1144,7 @@ namespace CYBEMEX
             {
                 txtHMTime.Undo();
             }
-            dtDataTable.Rows[cLastCell.row - 1][barForTextBox.strColName] = txtHMTime.Text;
+            dtDataTable.Rows[cLastCell.row - 1][barForTextBox.strColName] = txtHMTime.Text == "__:__" ? "" : txtHMTime.Text;
 
 
             txtHMTime.Visible = false;
@@ -1252,9 +1253,9 @@ namespace CYBEMEX
 
         public void miModify_Click(object sender, System.EventArgs e)
         {
-            // The style comes from the cursor column, and every row in the selected range receives
-            // the same value.
-            CDGColStyle cDGColStyle = cDGridStyle.GetColStyle(fgGrid.Col - 1);
+            // The style comes from the column last pressed, the one whose menu was shown, and every
+            // row in the selected range receives the same value.
+            CDGColStyle cDGColStyle = cDGridStyle.GetColStyle(cLastCell.column - 1);
             int startRow = 0, endRow = 0;
             if (GetSelectRow(ref startRow, ref endRow) < 1) return;
 
@@ -1290,7 +1291,7 @@ namespace CYBEMEX
                 // column asks with an empty column name.
                 if ((fgGrid.HitTest(new Point(e.X, e.Y))).Column > 0)
                 {
-                    CDGColStyle cDGColStyle = cDGridStyle.GetColStyle(fgGrid.Col - 1);
+                    CDGColStyle cDGColStyle = cDGridStyle.GetColStyle(fgGrid.HitTest(new Point(e.X, e.Y)).Column - 1);
                     ContextMenu menu = GetModifyContextMenu(cDGColStyle.strColName);
                     if (menu == null) return;
                     menu.Show(this, new Point(e.X, e.Y));

@@ -213,9 +213,9 @@ namespace CYBEMEX
 				object obj =  CDBService.ExecuteScalar(sqlStr);
 				if (obj.ToString() != "")
 				{
-					// A matching count of one in the same fee code means the prefix is taken.
+					// Any matching row in the same fee code means the prefix is taken.
 					// Returning -1 rejects the edit.
-					if (obj.ToString() == "1")
+					if (obj.ToString() != "0")
 					{
 						MessageBox.Show("此费率字头已存在,不能重复!");
 						return -1;

@@ -548,7 +548,7 @@ namespace CYBEMEX
 
 		public void DeleteAllRow()
 		{
-			for (int i=0;i<dtDataTable.Rows.Count ;i++ )
+			for (int i=dtDataTable.Rows.Count-1;i>=0;i-- )
 			{
 				fgGrid.Rows.Remove(1);
 			}
@@ -629,6 +629,7 @@ namespace CYBEMEX
 				txtText.Size=tempSize;
 				txtText.MaxLength=cTemp.iLength;
 				txtText.Tag=cTemp;
+				txtText.PasswordChar='\0';
 				txtText.Visible=true;
 				txtText.BringToFront();
 				PrepareTextBox(currentRow-1,cTemp.strColName,txtText);
@@ -694,9 +695,9 @@ namespace CYBEMEX
 					cboList.ValueMember="name";
 					cboList.Visible=true;
 					cboList.BringToFront();
-					if (dtDataTable.Rows[currentRow-1][cTemp.strColName]==null) 
+					if (dtDataTable.Rows[currentRow-1][cTemp.strColName].ToString()=="") 
 					{
-						cboList.Text="";
+						cboList.SelectedIndex=-1;
 					}
 					else
 					{
@@ -965,7 +966,7 @@ namespace CYBEMEX
 				oldValue=dtDataTable.Rows[cLastCell.row-1][cTemp.strColName,DataRowVersion.Original].ToString();
 			}
 			if (oldValue==null) oldValue="";
-			dtDataTable.Rows[cLastCell.row-1][cTemp.strColName]=((DataRowView)cboList.SelectedItem).Row[0].ToString();
+			if (cboList.SelectedItem!=null) dtDataTable.Rows[cLastCell.row-1][cTemp.strColName]=((DataRowView)cboList.SelectedItem).Row[0].ToString();
 			cboList.Visible=false;
 			// 将修改的数据通知订阅此事件的用户类，由他们来处理
 			PostModifyRow(cLastCell.row-1,cTemp.strColName,oldValue);
@@ -988,7 +989,7 @@ namespace CYBEMEX
 			{
 				txtHMTime.Undo();
 			}
-			dtDataTable.Rows[cLastCell.row-1][cTemp.strColName]=txtHMTime.Text;		
+			dtDataTable.Rows[cLastCell.row-1][cTemp.strColName]=txtHMTime.Text=="__:__" ? "" : txtHMTime.Text;		
 			txtHMTime.Visible=false;
 		}
 
@@ -1088,7 +1089,7 @@ namespace CYBEMEX
 
 		private void miModify_Click(object sender, System.EventArgs e)
 		{
-			CDGColStyle cTemp=cDGridStyle.GetColStyle(fgGrid.Col-1);
+			CDGColStyle cTemp=cDGridStyle.GetColStyle(cLastCell.column-1);
 			int startRow=0;
 			int endRow=0;
 			if (GetSelectRow(ref startRow,ref endRow)<1) return;
@@ -1097,7 +1098,7 @@ namespace CYBEMEX
 			wModify.ShowDialog(this);
 			// A null rtnObj means the dialog set no value, and nothing is changed.
 			if (wModify.rtnObj==null) return;
-			// The dialog value is written to every selected row in the current column.
+			// The dialog value is written to every selected row in the right-clicked column.
 			// PostModifyRow is called once per row.
 			for (int i=startRow;i<=endRow ;i++ )
 			{
@@ -1120,7 +1121,7 @@ namespace CYBEMEX
 				int column=fgGrid.HitTest(new Point(e.X,e.Y)).Column;
 				if (column>0)
 				{
-					CDGColStyle cTemp=cDGridStyle.GetColStyle(fgGrid.Col-1);
+					CDGColStyle cTemp=cDGridStyle.GetColStyle(column-1);
 					ContextMenu cSelectionPopMenu=GetModifyContextMenu(cTemp.strColName);
 					// A null menu from GetModifyContextMenu means the column has no right-click
 					// menu.

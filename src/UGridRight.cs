@@ -91,7 +91,7 @@ namespace CYBEMEX
 			cDGridStyle.RegisterCol("right71","局向7时段外级别",100,EColDataType.Combo);
 			cDGridStyle.SetColDtTable("right71",cBindTableManager.GetTable("LevelLimit"));
 
-			cDGridStyle.RegisterColKey("user_id");
+			cDGridStyle.RegisterColKey("right_id");
 		}
 
 		public override void PrepareNewRow(System.Data.DataRow newRow)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
@@ -11,6 +12,8 @@ namespace CYBEMEX.Tests
 	public class SlipTests
 	{
 		static readonly string Today = DateTime.Today.ToString("yyyy-MM-dd ");
+		const string FeeSql = "SELECT ID, fee_code, fee_type, area_code, area_name, first_price, first_time, price, time_long, poundage, extra_fee, extra_time, discount_mode FROM t_fee";
+		const string UserSql = "select user_id, user_name, dept_id, tel1, tel2, tel3, tel4, deposit_amount, allow_amount, pay_type, rent, new_rent, lx_rent, normal_id, normal_level, delete_id, delete_level, last_paydate, is_free, remark from t_user";
 
 		static T Host<T>(T c) where T : Control
 		{
@@ -34,7 +37,8 @@ namespace CYBEMEX.Tests
 		[Fact]
 		public void FeeScreenShowsSchemeZeroAndEditsNewPrefix()
 		{
-			UFeeSetup s = FeeScreen("insert into t_holiday values (0, 0, '10-01', '国庆')", "insert into t_holiday values (0, 1, '05-01', '劳动节')");
+			UFeeSetup s = FeeScreen("insert into t_holiday values (0, 0, '10-01', '国庆')", "insert into t_holiday values (0, 1, '05-01', '劳动节')",
+				"insert into t_fee values (100, 0, 1, '0571', '杭州', 0.7, 60, 0.7, 60, 0, 0, 0, 0)", "insert into t_fee values (101, 0, 1, '0571', '杭州', 0.7, 60, 0.7, 60, 0, 0, 0, 0)");
 			Assert.Equal(0, ((ComboBox)TestDb.Get(s, "cboDiscount")).SelectedIndex);
 			DataTable bands = ((DSFee)TestDb.Get(s, "dsFee")).Tables["t_discount"];
 			Assert.Equal(3, bands.Select("fee_code = 0 and discount = 0").Length);
@@ -47,6 +51,10 @@ namespace CYBEMEX.Tests
 			TextBox editor = (TextBox)TestDb.Get(fees, "txtText");
 			Assert.True(editor.Visible);
 			Assert.Equal("area_code", ((CDGColStyle)editor.Tag).strColName);
+			// A prefix stored twice under the scheme is taken as well.
+			editor.Text = "0571";
+			Assert.Equal(new[] { "此费率字头已存在,不能重复!" }, TestDb.Drive(() => TestDb.Call(fees, "txtText_Leave"), f => { }));
+			Assert.Equal(2, CDBService.ExecuteScalarInt("select count(*) from t_fee where area_code = '0571'"));
 			s.ParentForm.Dispose();
 		}
 
@@ -67,6 +75,24 @@ namespace CYBEMEX.Tests
 			s.ParentForm.Dispose();
 		}
 
+		// Grid rows 2 and 3 of column cursor are selected, the cursor on row 2; then column col of row 3 is right-clicked. True when
+		// the grid's menu popped up (Mono's popup loop runs until the popup is hidden).
+		static bool RightClick(DataGridView g, ContextMenu menu, string cursor, string col)
+		{
+			g.CurrentCell = g[cursor, 1];
+			g[cursor, 2].Selected = true;
+			System.Drawing.Rectangle cell = g.GetCellDisplayRectangle(g.Columns[col].Index, 2, false);
+			MouseEventArgs press = new MouseEventArgs(MouseButtons.Right, 1, cell.X + 5, cell.Y + 5, 0);
+			Action<string> raise = m => typeof(Control).GetMethod(m, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(g, new object[] { press });
+			raise("OnMouseDown");
+			bool shown = false;
+			EventHandler popup = delegate { g.BeginInvoke((MethodInvoker)delegate { shown = true; ((Control)TestDb.Get(menu, "Wnd")).Hide(); }); };
+			menu.Popup += popup;
+			raise("OnMouseUp");
+			menu.Popup -= popup;
+			return shown;
+		}
+
 		[Fact]
 		public void RightClickModifyChangesEverySelectedRow()
 		{
@@ -74,22 +100,31 @@ namespace CYBEMEX.Tests
 			((ComboBox)TestDb.Get(s, "cboFeeType")).SelectedIndex = 1;
 			UGridFLFee fees = (UGridFLFee)TestDb.Get(s, "uGridFLFee");
 			DataGridView g = fees.fgGrid;
-			int price = g.Columns["price"].Index;
 			Assert.Equal(new[] { "0", "0571", "0572" }, g.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["area_code"].Value.ToString()));
-			g.CurrentCell = g[price, 1];
-			g[price, 2].Selected = true;
-			System.Drawing.Rectangle cell = g.GetCellDisplayRectangle(price, 2, false);
-			MouseEventArgs press = new MouseEventArgs(MouseButtons.Right, 1, cell.X + 5, cell.Y + 5, 0);
-			Action<string> raise = m => typeof(Control).GetMethod(m, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(g, new object[] { press });
-			raise("OnMouseDown");
-			// The release shows the price column's menu; Mono's popup loop runs until the popup is hidden.
-			bool shown = false;
-			fees.menuModify.Popup += delegate { g.BeginInvoke((MethodInvoker)delegate { shown = true; ((Control)TestDb.Get(fees.menuModify, "Wnd")).Hide(); }); };
-			raise("OnMouseUp");
-			Assert.True(shown);
+			// The release shows the price column's menu.
+			Assert.True(RightClick(g, fees.menuModify, "price", "price"));
 			TestDb.Through<WParaModify>(fees, "miModify_Click", f => ((C1.Win.C1Input.C1NumericEdit)TestDb.Get(f, "decData")).Value = 0.3m);
 			Assert.Equal(2, CDBService.ExecuteScalarInt("select count(*) from t_fee where area_code in ('0571', '0572') and price = 0.3"));
+			// The clicked column counts, not the cursor's, which has no menu.
+			Assert.True(RightClick(g, fees.menuModify, "area_name", "first_price"));
+			TestDb.Through<WParaModify>(fees, "miModify_Click", f => ((C1.Win.C1Input.C1NumericEdit)TestDb.Get(f, "decData")).Value = 0.5m);
+			Assert.Equal(2, CDBService.ExecuteScalarInt("select count(*) from t_fee where area_code in ('0571', '0572') and first_price = 0.5 and area_name in ('杭州', '湖州')"));
 			s.ParentForm.Dispose();
+		}
+
+		[Fact]
+		public void RightClickModifiesTheClickedUserColumn()
+		{
+			TestDb.Open();
+			for (int i = 1; i <= 3; i++)
+				TestDb.Sql("insert into t_user (user_id, user_name, dept_id, rent, normal_id, delete_id) values (" + i + ", '用户" + i + "', 0, 5, 0, 0)");
+			UGridUser users = Host(new UGridUser());
+			users.InitControl(UserSql, "", new DSUser(), "t_user");
+			users.Retrieve();
+			Assert.True(RightClick(users.fgGrid, users.menuModify, "user_name", "rent"));
+			TestDb.Through<WParaModify>(users, "miModify_Click", f => ((C1.Win.C1Input.C1NumericEdit)TestDb.Get(f, "decData")).Value = 12m);
+			Assert.Equal(new object[] { 5m, 12m, 12m, "用户1", "用户2", "用户3" }, users.dtDataTable.Select().Select(r => r["rent"]).Concat(users.dtDataTable.Select().Select(r => r["user_name"])));
+			users.ParentForm.Dispose();
 		}
 
 		// No screen rejects a number (UGridFLFee checks only area_code, UGridUser nothing), so these refuse 99.
@@ -133,6 +168,106 @@ namespace CYBEMEX.Tests
 				Assert.Equal(before, num.Text);
 				g.ParentForm.Dispose();
 			}
+		}
+
+		// Opens a password, a time and a list editor on the empty cell (row, col) of style s, each after the other, then the
+		// text editor on (row, textCol): the cell stays empty and the text editor shows plain text.
+		static void EmptyCellEditors(UserControl g, CDGColStyle s, Action<int, int> edit, DataRow row, int r, int col, int textCol)
+		{
+			s.strValueCol = s.strColName;
+			s.eColDataType = EColDataType.Password;
+			edit(r, col);
+			edit(r, textCol);
+			Assert.Equal('\0', ((TextBox)TestDb.Get(g, "txtText")).PasswordChar);
+			s.eColDataType = EColDataType.HM;
+			edit(r, col);
+			TestDb.Call(g, "txtHMTime_Leave");
+			s.eColDataType = EColDataType.Combo;
+			s.dtTable = CBindTableManager.GetTablePayType();
+			edit(r, col);
+			TestDb.Call(g, "cboList_Leave");
+			Assert.Equal("", row[s.strColName].ToString());
+		}
+
+		[Fact]
+		public void EditorsOnEmptyCells()
+		{
+			TestDb.Open();
+			TestDb.Sql("insert into t_user (user_id, user_name, dept_id, pay_type, normal_id, delete_id) values (1, '张三', 0, '', 0, 0)");
+			UGridFLFee fl = Host(new UGridFLFee { isiImmediaSave = false });
+			fl.InitControl(FeeSql, " order by area_code", new DSFee(), "t_fee");
+			fl.Retrieve(" where fee_code = 0 and fee_type = 0");
+			DataRow added = fl.dtDataTable.NewRow();
+			fl.dtDataTable.Rows.Add(added);
+			// The new row's cells are empty: its first_price opens at 0.
+			fl.Edit(2, 6);
+			Assert.Equal(0m, (decimal)((C1.Win.C1Input.C1NumericEdit)TestDb.Get(fl, "numText")).Value);
+			EmptyCellEditors(fl, fl.cDGridStyle.GetColStyle("area_name"), fl.Edit, added, 2, 5, 4);
+			UGridUser jf = Host(new UGridUser());
+			jf.InitControl(UserSql, "", new DSUser(), "t_user");
+			jf.Retrieve();
+			// An empty pay_type stays empty when its list is left without a choice.
+			jf.Edit(1, 10);
+			TestDb.Call(jf, "cboList_Leave");
+			Assert.Equal("", jf.dtDataTable.Rows[0]["pay_type"]);
+			EmptyCellEditors(jf, jf.cDGridStyle.GetColStyle("remark"), jf.Edit, jf.dtDataTable.Rows[0], 1, 20, 2);
+			fl.ParentForm.Dispose();
+			jf.ParentForm.Dispose();
+		}
+
+		[Fact]
+		public void DeleteAllRowDropsUnsavedRows()
+		{
+			TestDb.Open();
+			TestDb.Sql("insert into t_user (user_id, user_name, dept_id, normal_id, delete_id) values (1, '张三', 0, 0, 0)");
+			UGridFLFee fl = Host(new UGridFLFee());
+			fl.InitControl(FeeSql, " order by area_code", new DSFee(), "t_fee");
+			fl.Retrieve(" where fee_code = 0 and fee_type = 1");
+			UGridUser jf = Host(new UGridUser());
+			jf.InitControl(UserSql, "", new DSUser(), "t_user");
+			jf.Retrieve();
+			// Two unsaved copies of the stored row under new keys.
+			foreach (DataTable t in new[] { fl.dtDataTable, jf.dtDataTable })
+				for (int i = 2; i <= 3; i++)
+				{
+					DataRow r = t.NewRow();
+					r.ItemArray = t.Rows[0].ItemArray;
+					r[0] = i * 1000;
+					t.Rows.Add(r);
+				}
+			fl.DeleteAllRow();
+			jf.DeleteAllRow();
+			Assert.Empty(fl.dtDataTable.Rows);
+			Assert.Empty(jf.dtDataTable.Rows);
+			Assert.Equal(0, CDBService.ExecuteScalarInt("select count(*) from t_fee where fee_code = 0 and fee_type = 1") + CDBService.ExecuteScalarInt("select count(*) from t_user"));
+			fl.ParentForm.Dispose();
+			jf.ParentForm.Dispose();
+		}
+
+		[Fact]
+		public void ChangeMarksStayWithTheirRow()
+		{
+			TestDb.Open();
+			TestDb.Sql("insert into t_right (right_id, right_name) values (12, '长途')");
+			UGridRight rights = Host(new UGridRight());
+			rights.InitControl("SELECT right_id, right_name, right00, right01, right10, right11, right20, right21, right30, right31, right40, right41, right50, right51, right60, right61, right70, right71 FROM t_right", "", new DSUser(), "t_right");
+			rights.Retrieve();
+			CDGDataColorManager marks = new CDGDataColorManager { uParent = rights };
+			// Rows 0 and 1 hold right_id 1 and 12; row 5 does not exist.
+			List<string> boxes = TestDb.Drive(() =>
+			{
+				marks.AddModifyData(1, "right_name");
+				marks.AddVerifyData(1, "right00");
+				marks.DeleteModifyData(0);
+				marks.DeleteVerifyData(0);
+				marks.DeleteModifyData(5);
+				marks.DeleteVerifyData(5);
+			}, f => { });
+			Assert.Equal(2, boxes.Count);
+			Assert.Equal(System.Drawing.Color.Aqua, marks.GetDisplayColor(1, "right_name"));
+			Assert.Equal(System.Drawing.Color.Wheat, marks.GetDisplayColor(1, "right00"));
+			Assert.Equal(System.Drawing.Color.Empty, marks.GetDisplayColor(0, "right_name"));
+			rights.ParentForm.Dispose();
 		}
 
 		[Fact]
