@@ -142,11 +142,11 @@ namespace CYBEMEX
                     RectangleF bounds = new RectangleF((float) numArray2[num7], startY, (float) numArray[num7], (float) num3);
                     this.DrawText(ev, this.c1FlexGrid[i, strArray3[num7]], bounds, strArray2[num7]);
                 }
-                // The fee cell is read again here for the sum. An empty cell counts as 0, while a
-                // non-numeric one makes double.Parse throw.
+                // The fee cell is read again here for the sum. An empty or database-null cell counts
+                // as 0, while a non-numeric one makes double.Parse throw.
                 object obj2 = this.c1FlexGrid[i, strArray3[5]];
                 string text = "0";
-                if (obj2 != null)
+                if ((obj2 != null) && !(obj2 is DBNull))
                 {
                     text = obj2.ToString();
                 }
@@ -157,10 +157,9 @@ namespace CYBEMEX
                 // so the last row may end up to 20 below the line.
                 if (startY > (this.m_PageHeight - 50))
                 {
-                    // This page's subtotal is rounded up on its own and added before the page
-                    // break. The printed total is therefore a sum of per-page ceilings: pages of
-                    // 10.20 and 5.30 give 11 + 6 = 17.
-                    this.detotalfee += this.GetTotalFee((decimal) num5);
+                    // This page's subtotal is added before the page break; the total is rounded up
+                    // once after the last page, so pages of 10.20 and 5.30 give 16.
+                    this.detotalfee += (decimal) num5;
                     ev.HasMorePages = true;
                     // Sets the resume point for the next PrintPage call. Clearing isNewPage makes
                     // later pages skip the title block and start the column headers at y 50.
@@ -169,7 +168,7 @@ namespace CYBEMEX
                     return;
                 }
             }
-            this.detotalfee += this.GetTotalFee((decimal) num5);
+            this.detotalfee = this.GetTotalFee(this.detotalfee + ((decimal) num5));
             startY += num3;
             RectangleF tf2 = new RectangleF((float) numArray2[0], startY, (float) numArray[0], (float) num3);
             this.DrawText(ev, "合计:", tf2, "");
@@ -288,6 +287,7 @@ namespace CYBEMEX
                     this.DrawText(ev, this.m_DataTable.Rows[i][strArray3[num7]], rectangle, strArray2[num7]);
                     this.DrawRectangle(ev, rectangle);
                 }
+                startY += num3;
             }
             ev.HasMorePages = false;
         }
@@ -645,7 +645,7 @@ namespace CYBEMEX
         {
             float num = 50f + (this.m_CaptionFont.SizeInPoints + 10f);
             RectangleF layoutRectangle = new RectangleF((float) (50 + left), 50f, 200f, num);
-            ev.Graphics.DrawString(header, this.m_CaptionFont, new SolidBrush(Color.Black), layoutRectangle);
+            ev.Graphics.DrawString(header, this.m_CaptionFont, Brushes.Black, layoutRectangle);
             return num;
         }
 
@@ -703,7 +703,8 @@ namespace CYBEMEX
                 format.Trimming = StringTrimming.Word;
                 format.Alignment = StringAlignment.Far;
                 format.FormatFlags = StringFormatFlags.LineLimit | StringFormatFlags.NoWrap;
-                ev.Graphics.DrawString(printText, this.m_NormorFont, new SolidBrush(Color.Black), bounds, format);
+                ev.Graphics.DrawString(printText, this.m_NormorFont, Brushes.Black, bounds, format);
+                format.Dispose();
             }
             else if (isRight)
             {
@@ -711,11 +712,12 @@ namespace CYBEMEX
                 format2.Trimming = StringTrimming.Word;
                 format2.Alignment = StringAlignment.Far;
                 format2.FormatFlags = StringFormatFlags.LineLimit | StringFormatFlags.NoWrap;
-                ev.Graphics.DrawString(printText, this.m_NormorFont, new SolidBrush(Color.Black), bounds, format2);
+                ev.Graphics.DrawString(printText, this.m_NormorFont, Brushes.Black, bounds, format2);
+                format2.Dispose();
             }
             else
             {
-                ev.Graphics.DrawString(printText, this.m_NormorFont, new SolidBrush(Color.Black), bounds);
+                ev.Graphics.DrawString(printText, this.m_NormorFont, Brushes.Black, bounds);
             }
         }
 
@@ -741,7 +743,8 @@ namespace CYBEMEX
                 StringFormat format = new StringFormat();
                 format.Trimming = StringTrimming.Word;
                 format.FormatFlags = StringFormatFlags.LineLimit | StringFormatFlags.NoWrap;
-                ev.Graphics.DrawString(printText, printFont, new SolidBrush(Color.Black), bounds, format);
+                ev.Graphics.DrawString(printText, printFont, Brushes.Black, bounds, format);
+                format.Dispose();
             }
             else if (isRight)
             {
@@ -749,11 +752,12 @@ namespace CYBEMEX
                 format2.Trimming = StringTrimming.Word;
                 format2.Alignment = StringAlignment.Far;
                 format2.FormatFlags = StringFormatFlags.LineLimit | StringFormatFlags.NoWrap;
-                ev.Graphics.DrawString(printText, printFont, new SolidBrush(Color.Black), bounds, format2);
+                ev.Graphics.DrawString(printText, printFont, Brushes.Black, bounds, format2);
+                format2.Dispose();
             }
             else
             {
-                ev.Graphics.DrawString(printText, printFont, new SolidBrush(Color.Black), bounds);
+                ev.Graphics.DrawString(printText, printFont, Brushes.Black, bounds);
             }
         }
 

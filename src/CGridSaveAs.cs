@@ -18,18 +18,19 @@ namespace CYBEMEX
 		}
 
         /// <summary>
-        /// Ends every running process with this name, not only one started by this class. Each
-        /// process is first asked to close its main window and is killed only when CloseMainWindow
-        /// returns false. The first exception shows a message and leaves the remaining processes as
-        /// they are.
+        /// Ends the running processes with this name that are not in oldProcs, the ones that ran
+        /// before this class started its own, so Excel windows the user has open are left alone.
+        /// Each process is first asked to close its main window and is killed only when
+        /// CloseMainWindow returns false. The first exception shows a message and leaves the
+        /// remaining processes as they are.
         /// </summary>
-        private void KillProcess(string processName)  
+        private void KillProcess(string processName, System.Diagnostics.Process[] oldProcs)  
         {  
             System.Diagnostics.Process myproc=new System.Diagnostics.Process();  
             try  
             {  
                 foreach(System.Diagnostics.Process thisproc in System.Diagnostics.Process.GetProcessesByName(processName))  
-                    if(!thisproc.CloseMainWindow())  
+                    if(Array.Find(oldProcs, p => p.Id == thisproc.Id) == null && !thisproc.CloseMainWindow())  
                     {  
                         thisproc.Kill();  
                     }  
@@ -47,7 +48,7 @@ namespace CYBEMEX
         public string GetFileName()
         {
             // Returns "" when the dialog is cancelled or no name is given. Otherwise ".xls" is
-            // appended to the chosen name, so "report" becomes "report.xls".
+            // appended to a chosen name without it, so "report" becomes "report.xls".
             SaveFileDialog fDlg = new SaveFileDialog();
             fDlg.Filter = "excel files (*.xls)|*.*";
             fDlg.FilterIndex = 1;
@@ -55,6 +56,7 @@ namespace CYBEMEX
             if(fDlg.ShowDialog() == DialogResult.OK)
             {
                 if(fDlg.FileName=="")return "";
+                if(fDlg.FileName.ToLower().EndsWith(".xls"))return fDlg.FileName;
                 return fDlg.FileName + ".xls";
             }
             else
@@ -72,68 +74,68 @@ namespace CYBEMEX
             string sFileName = GetFileName();
             if( sFileName=="" )return;
 
+            System.Diagnostics.Process[] oldProcs = System.Diagnostics.Process.GetProcessesByName("EXCEL");
             Excel.Application excelApp = new  Excel.ApplicationClass();
-            if (excelApp == null)
-            {
-                CErrorService.ProcessError("Excel启动失败!"); 
-            }
-            excelApp.Visible = false;
-            Excel.Workbooks wbs = excelApp.Workbooks;
-            // xlWBATWorksheet creates a workbook that holds a single worksheet. Sheets is indexed
-            // from 1, so Sheets[1] is that sheet.
-            Excel._Workbook wb = wbs.Add( Excel.XlWBATemplate.xlWBATWorksheet );//模板类型。
-            Excel.Worksheet ws = (Excel.Worksheet)wb.Sheets[1];
-            if (ws == null)
-            {
-                CErrorService.ProcessError("工作表获得失败!"); 
-            }
-            // Eleven titles fill columns A to K of row 1, and data rows start at row 2 (k + 2).
-            string[] sHead = new String[] { "部门名称", "用户名称", "主叫号码", "被叫号码", "地名",  "起始时间" ,"时长(秒)" ,"话费" , "通话费" , "手续费" , "附加费" };
-            Excel.Range range = ws.get_Range(ws.Cells[1,1],ws.Cells[1,11]);
-            range.set_Value(Type.Missing, sHead);
-
-            for(int k=0;k<dtTable.Rows.Count;k ++ )
-            {
-                // Columns A to E take source columns 0 to 4, and column F takes the start time
-                // from source column 6. Source column 5 is not exported.
-                string[] dr1 = new string[7];
-                range = ws.get_Range(ws.Cells[k+2,1],ws.Cells[k+2,6]);
-                for(int j =0; j < 5; j ++)
-                {
-                    dr1[j] = dtTable.Rows[k][j].ToString();
-                }
-                // Source column 6 must hold a DateTime. DBNull or any other type throws
-                // InvalidCastException and aborts the export.
-                dr1[5] = ((DateTime)dtTable.Rows[k][6]).ToString("yyyy-MM-dd HH:mm:ss"); 
-                range.set_Value(Type.Missing, dr1);
-
-                double[] dr2 = new double[5];
-                // Source columns 7 to 10 fill columns G to J.
-                range = ws.get_Range(ws.Cells[k+2,7],ws.Cells[k+2,11]);
-                for(int j = 7; j < 11; j ++)
-                {
-                    try
-                    {
-                        // A value that does not parse becomes 0 instead of stopping the export.
-                        // This includes DBNull, whose text is empty. Parsing uses the current
-                        // culture's number format.
-                        dr2[j-7] = double.Parse(dtTable.Rows[k][j].ToString());
-                    }
-                    catch
-                    {
-                        dr2[j-7] = 0;
-                    }
-                    // Math.Round rounds halves to even, so 0.125 becomes 0.12 and 0.375 becomes
-                    // 0.38.
-                    dr2[j-7] = Math.Round(dr2[j-7],2);//保留2位小数
-                }
-                range.set_Value(Type.Missing, dr2);
-            }
-           
-            // Only COMException is caught here. Any other exception leaves the method before
-            // KillProcess runs.
+            // Any exception while filling or saving is shown to the user, and KillProcess still runs.
             try
             {
+                if (excelApp == null)
+                {
+                    CErrorService.ProcessError("Excel启动失败!"); 
+                }
+                excelApp.Visible = false;
+                Excel.Workbooks wbs = excelApp.Workbooks;
+                // xlWBATWorksheet creates a workbook that holds a single worksheet. Sheets is indexed
+                // from 1, so Sheets[1] is that sheet.
+                Excel._Workbook wb = wbs.Add( Excel.XlWBATemplate.xlWBATWorksheet );//模板类型。
+                Excel.Worksheet ws = (Excel.Worksheet)wb.Sheets[1];
+                if (ws == null)
+                {
+                    CErrorService.ProcessError("工作表获得失败!"); 
+                }
+                // Eleven titles fill columns A to K of row 1, and data rows start at row 2 (k + 2).
+                string[] sHead = new String[] { "部门名称", "用户名称", "主叫号码", "被叫号码", "地名",  "起始时间" ,"时长(秒)" ,"话费" , "通话费" , "手续费" , "附加费" };
+                Excel.Range range = ws.get_Range(ws.Cells[1,1],ws.Cells[1,11]);
+                range.set_Value(Type.Missing, sHead);
+
+                for(int k=0;k<dtTable.Rows.Count;k ++ )
+                {
+                    // Columns A to E take source columns 0 to 4, and column F takes the start time
+                    // from source column 6. Source column 5 is not exported.
+                    string[] dr1 = new string[7];
+                    range = ws.get_Range(ws.Cells[k+2,1],ws.Cells[k+2,6]);
+                    for(int j =0; j < 5; j ++)
+                    {
+                        dr1[j] = dtTable.Rows[k][j].ToString();
+                    }
+                    // Source column 6 must hold a DateTime. DBNull or any other type throws
+                    // InvalidCastException and aborts the export with a message.
+                    dr1[5] = ((DateTime)dtTable.Rows[k][6]).ToString("yyyy-MM-dd HH:mm:ss"); 
+                    range.set_Value(Type.Missing, dr1);
+
+                    double[] dr2 = new double[5];
+                    // Source columns 7 to 11 fill columns G to K.
+                    range = ws.get_Range(ws.Cells[k+2,7],ws.Cells[k+2,11]);
+                    for(int j = 7; j < 12; j ++)
+                    {
+                        try
+                        {
+                            // A value that does not parse becomes 0 instead of stopping the export.
+                            // This includes DBNull, whose text is empty. Parsing uses the current
+                            // culture's number format.
+                            dr2[j-7] = double.Parse(dtTable.Rows[k][j].ToString());
+                        }
+                        catch
+                        {
+                            dr2[j-7] = 0;
+                        }
+                        // Math.Round rounds halves to even, so 0.125 becomes 0.12 and 0.375 becomes
+                        // 0.38.
+                        dr2[j-7] = Math.Round(dr2[j-7],2);//保留2位小数
+                    }
+                    range.set_Value(Type.Missing, dr2);
+                }
+           
                 // SaveCopyAs writes to the chosen path without renaming the workbook. Marking it
                 // saved afterwards keeps Quit from raising a save prompt in the hidden instance.
                 wb.SaveCopyAs(sFileName);
@@ -143,14 +145,13 @@ namespace CYBEMEX
                 excelApp.Quit();
                 excelApp.Quit();
             }
-            catch(System.Runtime.InteropServices.COMException Exc)
+            catch(Exception Exc)
             {
-                //Handle case of "user closed excel manually"
-                   System.Console.WriteLine("User closed Excel manually, so we don't have to do that");
+                CErrorService.ProcessError("保存Excel文件失败! " + Exc.Message);
             }
-            // Runs whether or not the save succeeded, and ends every process named EXCEL,
-            // including any the user opened separately.
-            KillProcess("EXCEL");
+            // Runs whether or not the save succeeded, and ends only the processes named EXCEL
+            // that were not running before this export started its own.
+            KillProcess("EXCEL", oldProcs);
         }
 
         /// <summary>
@@ -164,53 +165,54 @@ namespace CYBEMEX
             string sFileName = GetFileName();
             if( sFileName=="" )return;
 
+            System.Diagnostics.Process[] oldProcs = System.Diagnostics.Process.GetProcessesByName("EXCEL");
             Excel.Application excelApp = new  Excel.ApplicationClass();
-            if (excelApp == null)
-            {
-                CErrorService.ProcessError("Excel启动失败!"); 
-            }
-            excelApp.Visible = false;
-            Excel.Workbooks wbs = excelApp.Workbooks;
-            Excel._Workbook wb = wbs.Add( Excel.XlWBATemplate.xlWBATWorksheet );//模板类型。
-            Excel.Worksheet ws = (Excel.Worksheet)wb.Sheets[1];
-            if (ws == null)
-            {
-                CErrorService.ProcessError("工作表获得失败!"); 
-            }
-            string[] sHead = new String[] { "用户名称", "电路号", "主叫号码", "被叫号码", "地名",  "起始时间" ,"时长(秒)" ,"话费" , "通话费" , "手续费" , "附加费" };
-            Excel.Range range = ws.get_Range(ws.Cells[1,1],ws.Cells[1,11]);
-            range.set_Value(Type.Missing, sHead);
-
-            for(int k=0;k<dtTable.Rows.Count;k ++ )
-            {
-                string[] dr1 = new string[7];
-                range = ws.get_Range(ws.Cells[k+2,1],ws.Cells[k+2,6]);
-                for(int j =0; j < 5; j ++)
-                {
-                    dr1[j] = dtTable.Rows[k][j].ToString();
-                }
-                dr1[5] = ((DateTime)dtTable.Rows[k][6]).ToString("yyyy-MM-dd HH:mm:ss"); 
-                range.set_Value(Type.Missing, dr1);
-
-                double[] dr2 = new double[5];
-                range = ws.get_Range(ws.Cells[k+2,7],ws.Cells[k+2,11]);
-                for(int j = 7; j < 11; j ++)
-                {
-                    try
-                    {
-                        dr2[j-7] = double.Parse(dtTable.Rows[k][j].ToString());
-                    }
-                    catch
-                    {
-                        dr2[j-7] = 0;
-                    }
-                    dr2[j-7] = Math.Round(dr2[j-7],2);//保留2位小数
-                }
-                range.set_Value(Type.Missing, dr2);
-            }
-           
             try
             {
+                if (excelApp == null)
+                {
+                    CErrorService.ProcessError("Excel启动失败!"); 
+                }
+                excelApp.Visible = false;
+                Excel.Workbooks wbs = excelApp.Workbooks;
+                Excel._Workbook wb = wbs.Add( Excel.XlWBATemplate.xlWBATWorksheet );//模板类型。
+                Excel.Worksheet ws = (Excel.Worksheet)wb.Sheets[1];
+                if (ws == null)
+                {
+                    CErrorService.ProcessError("工作表获得失败!"); 
+                }
+                string[] sHead = new String[] { "用户名称", "电路号", "主叫号码", "被叫号码", "地名",  "起始时间" ,"时长(秒)" ,"话费" , "通话费" , "手续费" , "附加费" };
+                Excel.Range range = ws.get_Range(ws.Cells[1,1],ws.Cells[1,11]);
+                range.set_Value(Type.Missing, sHead);
+
+                for(int k=0;k<dtTable.Rows.Count;k ++ )
+                {
+                    string[] dr1 = new string[7];
+                    range = ws.get_Range(ws.Cells[k+2,1],ws.Cells[k+2,6]);
+                    for(int j =0; j < 5; j ++)
+                    {
+                        dr1[j] = dtTable.Rows[k][j].ToString();
+                    }
+                    dr1[5] = ((DateTime)dtTable.Rows[k][6]).ToString("yyyy-MM-dd HH:mm:ss"); 
+                    range.set_Value(Type.Missing, dr1);
+
+                    double[] dr2 = new double[5];
+                    range = ws.get_Range(ws.Cells[k+2,7],ws.Cells[k+2,11]);
+                    for(int j = 7; j < 12; j ++)
+                    {
+                        try
+                        {
+                            dr2[j-7] = double.Parse(dtTable.Rows[k][j].ToString());
+                        }
+                        catch
+                        {
+                            dr2[j-7] = 0;
+                        }
+                        dr2[j-7] = Math.Round(dr2[j-7],2);//保留2位小数
+                    }
+                    range.set_Value(Type.Missing, dr2);
+                }
+           
                 wb.SaveCopyAs(sFileName);
                 wb.Saved=true;
                 excelApp.UserControl = false;
@@ -218,12 +220,11 @@ namespace CYBEMEX
                 excelApp.Quit();
                 excelApp.Quit();
             }
-            catch(System.Runtime.InteropServices.COMException Exc)
+            catch(Exception Exc)
             {
-                //Handle case of "user closed excel manually"
-                System.Console.WriteLine("User closed Excel manually, so we don't have to do that");
+                CErrorService.ProcessError("保存Excel文件失败! " + Exc.Message);
             }
-            KillProcess("EXCEL");
+            KillProcess("EXCEL", oldProcs);
         }
 
         /// <summary>
@@ -235,34 +236,35 @@ namespace CYBEMEX
             string sFileName = GetFileName();
             if( sFileName=="" )return;
 
+            System.Diagnostics.Process[] oldProcs = System.Diagnostics.Process.GetProcessesByName("EXCEL");
             Excel.Application excelApp = new  Excel.ApplicationClass();
-            if (excelApp == null)
-            {
-                CErrorService.ProcessError("Excel启动失败!"); 
-            }
-            excelApp.Visible = false;
-            Excel.Workbooks wbs = excelApp.Workbooks;
-            Excel._Workbook wb = wbs.Add( Excel.XlWBATemplate.xlWBATWorksheet );//模板类型。
-            Excel.Worksheet ws = (Excel.Worksheet)wb.Sheets[1];
-            if (ws == null)
-            {
-                CErrorService.ProcessError("工作表获得失败!"); 
-            }
-            string[] sHead = new String[13] { "国际长途", "国内长途", "港澳台", "市话", "郊县",  "信息台" ,"移动" ,"IP" , "本局" , "通话费" , "手续费" , "其它费","合计"  };
-            Excel.Range range = ws.get_Range(ws.Cells[1,1],ws.Cells[1,13]);
-            range.set_Value(Type.Missing, sHead);
-
-            Excel.Range myRange = ws.get_Range(ws.Cells[2,1],ws.Cells[2,13]);
-            string[]  dr2 = new string[13] ;
-            for(int j = 0; j < 13; j ++)
-            {
-                // On an empty table Rows[0] throws IndexOutOfRangeException, after Excel has
-                // already been started.
-                dr2[j] = dtTable.Rows[0][j].ToString();
-            }
-            myRange.set_Value(Type.Missing, dr2);
             try
             {
+                if (excelApp == null)
+                {
+                    CErrorService.ProcessError("Excel启动失败!"); 
+                }
+                excelApp.Visible = false;
+                Excel.Workbooks wbs = excelApp.Workbooks;
+                Excel._Workbook wb = wbs.Add( Excel.XlWBATemplate.xlWBATWorksheet );//模板类型。
+                Excel.Worksheet ws = (Excel.Worksheet)wb.Sheets[1];
+                if (ws == null)
+                {
+                    CErrorService.ProcessError("工作表获得失败!"); 
+                }
+                string[] sHead = new String[13] { "国际长途", "国内长途", "港澳台", "市话", "郊县",  "信息台" ,"移动" ,"IP" , "本局" , "通话费" , "手续费" , "其它费","合计"  };
+                Excel.Range range = ws.get_Range(ws.Cells[1,1],ws.Cells[1,13]);
+                range.set_Value(Type.Missing, sHead);
+
+                Excel.Range myRange = ws.get_Range(ws.Cells[2,1],ws.Cells[2,13]);
+                string[]  dr2 = new string[13] ;
+                for(int j = 0; j < 13; j ++)
+                {
+                    // On an empty table Rows[0] throws IndexOutOfRangeException, after Excel has
+                    // already been started; the message is shown and Excel is still ended.
+                    dr2[j] = dtTable.Rows[0][j].ToString();
+                }
+                myRange.set_Value(Type.Missing, dr2);
                 wb.SaveCopyAs(sFileName);
                 wb.Saved=true;
                 excelApp.UserControl = false;
@@ -270,12 +272,11 @@ namespace CYBEMEX
                 excelApp.Quit();
                 excelApp.Quit();
             }
-            catch(System.Runtime.InteropServices.COMException Exc)
+            catch(Exception Exc)
             {
-                //Handle case of "user closed excel manually"
-                System.Console.WriteLine("User closed Excel manually, so we don't have to do that");
+                CErrorService.ProcessError("保存Excel文件失败! " + Exc.Message);
             }
-            KillProcess("EXCEL");
+            KillProcess("EXCEL", oldProcs);
         }
 
         /// <summary>
@@ -288,53 +289,54 @@ namespace CYBEMEX
             string sFileName = GetFileName();
             if( sFileName=="" )return;
 
+            System.Diagnostics.Process[] oldProcs = System.Diagnostics.Process.GetProcessesByName("EXCEL");
             Excel.Application excelApp = new  Excel.ApplicationClass();
-            if (excelApp == null)
-            {
-                CErrorService.ProcessError("Excel启动失败!"); 
-            }
-            excelApp.Visible = false;
-            Excel.Workbooks wbs = excelApp.Workbooks;
-            Excel._Workbook wb = wbs.Add( Excel.XlWBATemplate.xlWBATWorksheet );//模板类型。
-            Excel.Worksheet ws = (Excel.Worksheet)wb.Sheets[1];
-            if (ws == null)
-            {
-                CErrorService.ProcessError("工作表获得失败!"); 
-            }
-            string[] sHead = new String[] { "部门名称", "用户名称", "来电号码", "被叫号码", "地名",  "起始时间" ,"时长(秒)" ,"话费" , "通话费" , "手续费" , "附加费" };
-            Excel.Range range = ws.get_Range(ws.Cells[1,1],ws.Cells[1,11]);
-            range.set_Value(Type.Missing, sHead);
-
-            for(int k=0;k<dtTable.Rows.Count;k ++ )
-            {
-                string[] dr1 = new string[7];
-                range = ws.get_Range(ws.Cells[k+2,1],ws.Cells[k+2,6]);
-                for(int j =0; j < 5; j ++)
-                {
-                    dr1[j] = dtTable.Rows[k][j].ToString();
-                }
-                dr1[5] = ((DateTime)dtTable.Rows[k][6]).ToString("yyyy-MM-dd HH:mm:ss"); 
-                range.set_Value(Type.Missing, dr1);
-
-                double[] dr2 = new double[5];
-                range = ws.get_Range(ws.Cells[k+2,7],ws.Cells[k+2,11]);
-                for(int j = 7; j < 11; j ++)
-                {
-                    try
-                    {
-                        dr2[j-7] = double.Parse(dtTable.Rows[k][j].ToString());
-                    }
-                    catch
-                    {
-                        dr2[j-7] = 0;
-                    }
-                    dr2[j-7] = Math.Round(dr2[j-7],2);//保留2位小数
-                }
-                range.set_Value(Type.Missing, dr2);
-            }
-           
             try
             {
+                if (excelApp == null)
+                {
+                    CErrorService.ProcessError("Excel启动失败!"); 
+                }
+                excelApp.Visible = false;
+                Excel.Workbooks wbs = excelApp.Workbooks;
+                Excel._Workbook wb = wbs.Add( Excel.XlWBATemplate.xlWBATWorksheet );//模板类型。
+                Excel.Worksheet ws = (Excel.Worksheet)wb.Sheets[1];
+                if (ws == null)
+                {
+                    CErrorService.ProcessError("工作表获得失败!"); 
+                }
+                string[] sHead = new String[] { "部门名称", "用户名称", "来电号码", "被叫号码", "地名",  "起始时间" ,"时长(秒)" ,"话费" , "通话费" , "手续费" , "附加费" };
+                Excel.Range range = ws.get_Range(ws.Cells[1,1],ws.Cells[1,11]);
+                range.set_Value(Type.Missing, sHead);
+
+                for(int k=0;k<dtTable.Rows.Count;k ++ )
+                {
+                    string[] dr1 = new string[7];
+                    range = ws.get_Range(ws.Cells[k+2,1],ws.Cells[k+2,6]);
+                    for(int j =0; j < 5; j ++)
+                    {
+                        dr1[j] = dtTable.Rows[k][j].ToString();
+                    }
+                    dr1[5] = ((DateTime)dtTable.Rows[k][6]).ToString("yyyy-MM-dd HH:mm:ss"); 
+                    range.set_Value(Type.Missing, dr1);
+
+                    double[] dr2 = new double[5];
+                    range = ws.get_Range(ws.Cells[k+2,7],ws.Cells[k+2,11]);
+                    for(int j = 7; j < 12; j ++)
+                    {
+                        try
+                        {
+                            dr2[j-7] = double.Parse(dtTable.Rows[k][j].ToString());
+                        }
+                        catch
+                        {
+                            dr2[j-7] = 0;
+                        }
+                        dr2[j-7] = Math.Round(dr2[j-7],2);//保留2位小数
+                    }
+                    range.set_Value(Type.Missing, dr2);
+                }
+           
                 wb.SaveCopyAs(sFileName);
                 wb.Saved=true;
                 excelApp.UserControl = false;
@@ -342,12 +344,11 @@ namespace CYBEMEX
                 excelApp.Quit();
                 excelApp.Quit();
             }
-            catch(System.Runtime.InteropServices.COMException Exc)
+            catch(Exception Exc)
             {
-                //Handle case of "user closed excel manually"
-                System.Console.WriteLine("User closed Excel manually, so we don't have to do that");
+                CErrorService.ProcessError("保存Excel文件失败! " + Exc.Message);
             }
-            KillProcess("EXCEL");
+            KillProcess("EXCEL", oldProcs);
         }
 
         /// <summary>
@@ -360,53 +361,54 @@ namespace CYBEMEX
             string sFileName = GetFileName();
             if( sFileName=="" )return;
 
+            System.Diagnostics.Process[] oldProcs = System.Diagnostics.Process.GetProcessesByName("EXCEL");
             Excel.Application excelApp = new  Excel.ApplicationClass();
-            if (excelApp == null)
-            {
-                CErrorService.ProcessError("Excel启动失败!"); 
-            }
-            excelApp.Visible = false;
-            Excel.Workbooks wbs = excelApp.Workbooks;
-            Excel._Workbook wb = wbs.Add( Excel.XlWBATemplate.xlWBATWorksheet );//模板类型。
-            Excel.Worksheet ws = (Excel.Worksheet)wb.Sheets[1];
-            if (ws == null)
-            {
-                CErrorService.ProcessError("工作表获得失败!"); 
-            }
-            string[] sHead = new String[] { "用户名称", "电路号", "来电号码", "被叫号码", "地名",  "起始时间" ,"时长(秒)" ,"话费" , "通话费" , "手续费" , "附加费" };
-            Excel.Range range = ws.get_Range(ws.Cells[1,1],ws.Cells[1,11]);
-            range.set_Value(Type.Missing, sHead);
-
-            for(int k=0;k<dtTable.Rows.Count;k ++ )
-            {
-                string[] dr1 = new string[7];
-                range = ws.get_Range(ws.Cells[k+2,1],ws.Cells[k+2,6]);
-                for(int j =0; j < 5; j ++)
-                {
-                    dr1[j] = dtTable.Rows[k][j].ToString();
-                }
-                dr1[5] = ((DateTime)dtTable.Rows[k][6]).ToString("yyyy-MM-dd HH:mm:ss"); 
-                range.set_Value(Type.Missing, dr1);
-
-                double[] dr2 = new double[5];
-                range = ws.get_Range(ws.Cells[k+2,7],ws.Cells[k+2,11]);
-                for(int j = 7; j < 11; j ++)
-                {
-                    try
-                    {
-                        dr2[j-7] = double.Parse(dtTable.Rows[k][j].ToString());
-                    }
-                    catch
-                    {
-                        dr2[j-7] = 0;
-                    }
-                    dr2[j-7] = Math.Round(dr2[j-7],2);//保留2位小数
-                }
-                range.set_Value(Type.Missing, dr2);
-            }
-           
             try
             {
+                if (excelApp == null)
+                {
+                    CErrorService.ProcessError("Excel启动失败!"); 
+                }
+                excelApp.Visible = false;
+                Excel.Workbooks wbs = excelApp.Workbooks;
+                Excel._Workbook wb = wbs.Add( Excel.XlWBATemplate.xlWBATWorksheet );//模板类型。
+                Excel.Worksheet ws = (Excel.Worksheet)wb.Sheets[1];
+                if (ws == null)
+                {
+                    CErrorService.ProcessError("工作表获得失败!"); 
+                }
+                string[] sHead = new String[] { "用户名称", "电路号", "来电号码", "被叫号码", "地名",  "起始时间" ,"时长(秒)" ,"话费" , "通话费" , "手续费" , "附加费" };
+                Excel.Range range = ws.get_Range(ws.Cells[1,1],ws.Cells[1,11]);
+                range.set_Value(Type.Missing, sHead);
+
+                for(int k=0;k<dtTable.Rows.Count;k ++ )
+                {
+                    string[] dr1 = new string[7];
+                    range = ws.get_Range(ws.Cells[k+2,1],ws.Cells[k+2,6]);
+                    for(int j =0; j < 5; j ++)
+                    {
+                        dr1[j] = dtTable.Rows[k][j].ToString();
+                    }
+                    dr1[5] = ((DateTime)dtTable.Rows[k][6]).ToString("yyyy-MM-dd HH:mm:ss"); 
+                    range.set_Value(Type.Missing, dr1);
+
+                    double[] dr2 = new double[5];
+                    range = ws.get_Range(ws.Cells[k+2,7],ws.Cells[k+2,11]);
+                    for(int j = 7; j < 12; j ++)
+                    {
+                        try
+                        {
+                            dr2[j-7] = double.Parse(dtTable.Rows[k][j].ToString());
+                        }
+                        catch
+                        {
+                            dr2[j-7] = 0;
+                        }
+                        dr2[j-7] = Math.Round(dr2[j-7],2);//保留2位小数
+                    }
+                    range.set_Value(Type.Missing, dr2);
+                }
+           
                 wb.SaveCopyAs(sFileName);
                 wb.Saved=true;
                 excelApp.UserControl = false;
@@ -414,12 +416,11 @@ namespace CYBEMEX
                 excelApp.Quit();
                 excelApp.Quit();
             }
-            catch(System.Runtime.InteropServices.COMException Exc)
+            catch(Exception Exc)
             {
-                //Handle case of "user closed excel manually"
-                System.Console.WriteLine("User closed Excel manually, so we don't have to do that");
+                CErrorService.ProcessError("保存Excel文件失败! " + Exc.Message);
             }
-            KillProcess("EXCEL");
+            KillProcess("EXCEL", oldProcs);
         }
 
         /// <summary>
@@ -431,112 +432,113 @@ namespace CYBEMEX
             string sFileName = GetFileName();
             if( sFileName=="" )return;
 
+            System.Diagnostics.Process[] oldProcs = System.Diagnostics.Process.GetProcessesByName("EXCEL");
             Excel.Application excelApp = new  Excel.ApplicationClass();
-            if (excelApp == null)
+            try
             {
-                CErrorService.ProcessError("Excel启动失败!"); 
-            }
-            excelApp.Visible = false;
-            Excel.Workbooks wbs = excelApp.Workbooks;
-            Excel._Workbook wb = wbs.Add( Excel.XlWBATemplate.xlWBATWorksheet );//模板类型。
-            Excel.Worksheet ws = (Excel.Worksheet)wb.Sheets[1];
-            if (ws == null)
-            {
-                CErrorService.ProcessError("工作表获得失败!"); 
-            }
-            // iCount moves every title after 来电显示费 by that many places. With iCount = 2 the array
-            // holds 18 titles: indices 8 to 16 for the call types and 17 for 被叫. iCount must stay
-            // at least 2, or the later titles overwrite 彩铃费 and 来电显示费.
-            int iCount =2;
-            string[] sHead = new String[16+iCount];
-            sHead[0] ="用户名称" ;
-            sHead[1] ="用户号码" ;
-            sHead[2] ="起始日期" ;
-            sHead[3] ="终了日期" ;
-            sHead[4] ="总话费" ;
-            sHead[5] ="月租费" ;
-            sHead[6] ="彩铃费" ;
-            sHead[7] ="来电显示费" ;
-            sHead[6+iCount] ="市话" ;
-            sHead[7+iCount] ="郊县" ;
-            sHead[8+iCount] ="信息台" ;
-            sHead[9+iCount] ="移动" ;
-            sHead[10+iCount] ="国际" ;
-            sHead[11+iCount] ="国内" ;
-            sHead[12+iCount] ="港澳台" ;
-            sHead[13+iCount] ="IP电话" ;
-            sHead[14+iCount] ="本局" ;
-
-            Excel.Range range;
-            if( containBj )
-            {
-                sHead[15+iCount] ="被叫" ;
-                range = ws.get_Range(ws.Cells[1,1],ws.Cells[1,16+iCount]);
-                range.set_Value(Type.Missing, sHead);
-            }
-            else
-            {
-                // Without containBj the header covers 17 columns, A to Q, so the unset last array
-                // slot falls outside the range.
-                range = ws.get_Range(ws.Cells[1,1],ws.Cells[1,15+iCount]);
-                range.set_Value(Type.Missing, sHead);
-            }
-
-            for(int k=0;k<dtTable.Rows.Count;k ++ )
-            {
-                // Columns A to D come from source columns 1 to 4. Source column 0 is not exported.
-                string[] dr1 = new string[4];
-                range = ws.get_Range(ws.Cells[k+2,1],ws.Cells[k+2,4]);
-                for(int j =0; j < 4; j ++)
+                if (excelApp == null)
                 {
-                    dr1[j] = dtTable.Rows[k][j+1].ToString();
+                    CErrorService.ProcessError("Excel启动失败!"); 
                 }
-                range.set_Value(Type.Missing, dr1);
+                excelApp.Visible = false;
+                Excel.Workbooks wbs = excelApp.Workbooks;
+                Excel._Workbook wb = wbs.Add( Excel.XlWBATemplate.xlWBATWorksheet );//模板类型。
+                Excel.Worksheet ws = (Excel.Worksheet)wb.Sheets[1];
+                if (ws == null)
+                {
+                    CErrorService.ProcessError("工作表获得失败!"); 
+                }
+                // iCount moves every title after 来电显示费 by that many places. With iCount = 2 the array
+                // holds 18 titles: indices 8 to 16 for the call types and 17 for 被叫. iCount must stay
+                // at least 2, or the later titles overwrite 彩铃费 and 来电显示费.
+                int iCount =2;
+                string[] sHead = new String[16+iCount];
+                sHead[0] ="用户名称" ;
+                sHead[1] ="用户号码" ;
+                sHead[2] ="起始日期" ;
+                sHead[3] ="终了日期" ;
+                sHead[4] ="总话费" ;
+                sHead[5] ="月租费" ;
+                sHead[6] ="彩铃费" ;
+                sHead[7] ="来电显示费" ;
+                sHead[6+iCount] ="市话" ;
+                sHead[7+iCount] ="郊县" ;
+                sHead[8+iCount] ="信息台" ;
+                sHead[9+iCount] ="移动" ;
+                sHead[10+iCount] ="国际" ;
+                sHead[11+iCount] ="国内" ;
+                sHead[12+iCount] ="港澳台" ;
+                sHead[13+iCount] ="IP电话" ;
+                sHead[14+iCount] ="本局" ;
 
-                double[] dr2;
+                Excel.Range range;
                 if( containBj )
                 {
-                    // With containBj, 14 numbers fill columns E to R from source columns 5 to 18.
-                    // Each source index is one more than its loop index.
-                    dr2 = new double[12+iCount];
-                    range = ws.get_Range(ws.Cells[k+2,5],ws.Cells[k+2,16+iCount]);
-                    for(int j = 4; j < 16+iCount; j ++)
-                    {
-                        try
-                        {
-                            dr2[j-4] = double.Parse(dtTable.Rows[k][j+1].ToString());
-                        }
-                        catch
-                        {
-                            dr2[j-4] = 0;
-                        }
-                        dr2[j-4] = Math.Round(dr2[j-4],2);//保留2位小数
-                    }
+                    sHead[15+iCount] ="被叫" ;
+                    range = ws.get_Range(ws.Cells[1,1],ws.Cells[1,16+iCount]);
+                    range.set_Value(Type.Missing, sHead);
                 }
                 else
                 {
-                    // Without containBj, 13 numbers fill columns E to Q from source columns 5 to
-                    // 17.
-                    dr2 = new double[11+iCount];
-                    range = ws.get_Range(ws.Cells[k+2,5],ws.Cells[k+2,15+iCount]);
-                    for(int j = 4; j < 15+iCount; j ++)
-                    {
-                        try
-                        {
-                            dr2[j-4] = double.Parse(dtTable.Rows[k][j+1].ToString());
-                        }
-                        catch
-                        {
-                            dr2[j-4] = 0;
-                        }
-                        dr2[j-4] = Math.Round(dr2[j-4],2);//保留2位小数
-                    }
+                    // Without containBj the header covers 17 columns, A to Q, so the unset last array
+                    // slot falls outside the range.
+                    range = ws.get_Range(ws.Cells[1,1],ws.Cells[1,15+iCount]);
+                    range.set_Value(Type.Missing, sHead);
                 }
-                range.set_Value(Type.Missing, dr2);
-            }
+
+                for(int k=0;k<dtTable.Rows.Count;k ++ )
+                {
+                    // Columns A to D come from source columns 1 to 4. Source column 0 is not exported.
+                    string[] dr1 = new string[4];
+                    range = ws.get_Range(ws.Cells[k+2,1],ws.Cells[k+2,4]);
+                    for(int j =0; j < 4; j ++)
+                    {
+                        dr1[j] = dtTable.Rows[k][j+1].ToString();
+                    }
+                    range.set_Value(Type.Missing, dr1);
+
+                    double[] dr2;
+                    if( containBj )
+                    {
+                        // With containBj, 14 numbers fill columns E to R from source columns 5 to 18.
+                        // Each source index is one more than its loop index.
+                        dr2 = new double[12+iCount];
+                        range = ws.get_Range(ws.Cells[k+2,5],ws.Cells[k+2,16+iCount]);
+                        for(int j = 4; j < 16+iCount; j ++)
+                        {
+                            try
+                            {
+                                dr2[j-4] = double.Parse(dtTable.Rows[k][j+1].ToString());
+                            }
+                            catch
+                            {
+                                dr2[j-4] = 0;
+                            }
+                            dr2[j-4] = Math.Round(dr2[j-4],2);//保留2位小数
+                        }
+                    }
+                    else
+                    {
+                        // Without containBj, 13 numbers fill columns E to Q from source columns 5 to
+                        // 17.
+                        dr2 = new double[11+iCount];
+                        range = ws.get_Range(ws.Cells[k+2,5],ws.Cells[k+2,15+iCount]);
+                        for(int j = 4; j < 15+iCount; j ++)
+                        {
+                            try
+                            {
+                                dr2[j-4] = double.Parse(dtTable.Rows[k][j+1].ToString());
+                            }
+                            catch
+                            {
+                                dr2[j-4] = 0;
+                            }
+                            dr2[j-4] = Math.Round(dr2[j-4],2);//保留2位小数
+                        }
+                    }
+                    range.set_Value(Type.Missing, dr2);
+                }
            
-            try
-            {
                 wb.SaveCopyAs(sFileName);
                 wb.Saved=true;
                 excelApp.UserControl = false;
@@ -544,12 +546,11 @@ namespace CYBEMEX
                 excelApp.Quit();
                 excelApp.Quit();
             }
-            catch(System.Runtime.InteropServices.COMException Exc)
+            catch(Exception Exc)
             {
-                //Handle case of "user closed excel manually"
-                  System.Console.WriteLine("User closed Excel manually, so we don't have to do that"); 
+                CErrorService.ProcessError("保存Excel文件失败! " + Exc.Message);
             }
-            KillProcess("EXCEL");
+            KillProcess("EXCEL", oldProcs);
         }
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -46,6 +47,46 @@ namespace CYBEMEX.Tests
 			Assert.Contains("总话费", row(0));
 			Assert.Contains("张三", row(1));
 			Assert.Contains("12.5", row(1));
+		}
+
+		// Runs an export, typing name into its save dialog; returns the messages it shows.
+		static List<string> Export(Action run, string name)
+		{
+			return TestDb.Drive(run, f =>
+			{
+				ComboBox box = f.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle != ComboBoxStyle.DropDownList);
+				if (box == null || box.Text == name) return;
+				box.Text = name;
+				f.BeginInvoke((MethodInvoker)f.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick);
+			}, DialogResult.Yes);
+		}
+
+		// No screen calls CGridSaveAs, so its export of a call list is run directly.
+		[Fact]
+		public void CallListSavesAsExcel()
+		{
+			DSQuery.t_billDataTable t = new DSQuery().t_bill;
+			t.Rows.Add("本单位", "张三", "8001", "12345", "本地", 4, DateTime.Today, 60, 1.5m, 1.0m, 0.2m, 0.3m);
+			string dir = Path.Combine(Path.GetTempPath(), "export" + Guid.NewGuid().ToString("N")), file = Path.Combine(dir, "话单.xls");
+			Directory.CreateDirectory(dir);
+			// An Excel the user has open is left running.
+			File.Copy("/bin/sleep", Path.Combine(dir, "EXCEL"));
+			System.Diagnostics.Process excel = System.Diagnostics.Process.Start(Path.Combine(dir, "EXCEL"), "60");
+			Export(() => new CGridSaveAs().SaveAsSend(t), file);
+			Assert.False(excel.HasExited);
+			excel.Kill();
+			// The chosen name is kept, and the surcharge fills the last column.
+			HSSFWorkbook book;
+			using (FileStream fs = File.OpenRead(file)) book = new HSSFWorkbook(fs);
+			Assert.Equal("附加费", book.GetSheetAt(0).GetRow(0).GetCell(10).ToString());
+			Assert.Equal(0.3, book.GetSheetAt(0).GetRow(1).GetCell(10).NumericCellValue);
+			// A locked target, a row without a start time and an empty summary each end in a message.
+			using (File.Open(file, FileMode.Open, FileAccess.Read, FileShare.None))
+				Assert.Contains(Export(() => new CGridSaveAs().SaveAsSend(t), file), m => m.StartsWith("保存Excel文件失败!"));
+			t.Rows[0]["send_date"] = DBNull.Value;
+			Assert.Contains(Export(() => new CGridSaveAs().SaveAsSend(t), file), m => m.StartsWith("保存Excel文件失败!"));
+			Assert.Contains(Export(() => new CGridSaveAs().SaveAsSum(new DSQuery().t_billsum), file), m => m.StartsWith("保存Excel文件失败!"));
+			Directory.Delete(dir, true);
 		}
 
 		[Fact]
