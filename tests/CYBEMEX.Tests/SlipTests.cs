@@ -8,7 +8,7 @@ using Xunit;
 
 namespace CYBEMEX.Tests
 {
-	/// <summary>The plain slips of issue 8, each through the screen or the code that runs the job.</summary>
+	/// <summary>Faults in the screens and their helpers, each through the screen or the code that runs the job.</summary>
 	public class SlipTests
 	{
 		static readonly string Today = DateTime.Today.ToString("yyyy-MM-dd ");
