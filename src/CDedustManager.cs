@@ -54,42 +54,41 @@ namespace CYBEMEX
                         {
                             // The block is eight 4-byte groups: a tag from 2 to 9, the count 2, then
                             // the LevelLimit indexes for one column pair. Group k starts at byte 4*k,
-                            // so the tag-9 group sits at bytes 28-31 (39-42 in the packet). The byte
-                            // cast keeps only the low 8 bits of each index, and GetString throws on a
-                            // NULL column.
+                            // so the tag-9 group sits at bytes 28-31 (39-42 in the packet). GetString
+                            // throws on a NULL column.
                             buffer2 = new byte[0x20];
                             buffer2[0] = 2;
                             buffer2[1] = 2;
-                            buffer2[2] = (byte) manager.GetIndex("LevelLimit", reader.GetString(0));
-                            buffer2[3] = (byte) manager.GetIndex("LevelLimit", reader.GetString(1));
+                            buffer2[2] = manager.GetIndex("LevelLimit", reader.GetString(0));
+                            buffer2[3] = manager.GetIndex("LevelLimit", reader.GetString(1));
                             buffer2[4] = 3;
                             buffer2[5] = 2;
-                            buffer2[6] = (byte) manager.GetIndex("LevelLimit", reader.GetString(2));
-                            buffer2[7] = (byte) manager.GetIndex("LevelLimit", reader.GetString(3));
+                            buffer2[6] = manager.GetIndex("LevelLimit", reader.GetString(2));
+                            buffer2[7] = manager.GetIndex("LevelLimit", reader.GetString(3));
                             buffer2[8] = 4;
                             buffer2[9] = 2;
-                            buffer2[10] = (byte) manager.GetIndex("LevelLimit", reader.GetString(4));
-                            buffer2[11] = (byte) manager.GetIndex("LevelLimit", reader.GetString(5));
+                            buffer2[10] = manager.GetIndex("LevelLimit", reader.GetString(4));
+                            buffer2[11] = manager.GetIndex("LevelLimit", reader.GetString(5));
                             buffer2[12] = 5;
                             buffer2[13] = 2;
-                            buffer2[14] = (byte) manager.GetIndex("LevelLimit", reader.GetString(6));
-                            buffer2[15] = (byte) manager.GetIndex("LevelLimit", reader.GetString(7));
+                            buffer2[14] = manager.GetIndex("LevelLimit", reader.GetString(6));
+                            buffer2[15] = manager.GetIndex("LevelLimit", reader.GetString(7));
                             buffer2[0x10] = 6;
                             buffer2[0x11] = 2;
-                            buffer2[0x12] = (byte) manager.GetIndex("LevelLimit", reader.GetString(8));
-                            buffer2[0x13] = (byte) manager.GetIndex("LevelLimit", reader.GetString(9));
+                            buffer2[0x12] = manager.GetIndex("LevelLimit", reader.GetString(8));
+                            buffer2[0x13] = manager.GetIndex("LevelLimit", reader.GetString(9));
                             buffer2[20] = 7;
                             buffer2[0x15] = 2;
-                            buffer2[0x16] = (byte) manager.GetIndex("LevelLimit", reader.GetString(10));
-                            buffer2[0x17] = (byte) manager.GetIndex("LevelLimit", reader.GetString(11));
+                            buffer2[0x16] = manager.GetIndex("LevelLimit", reader.GetString(10));
+                            buffer2[0x17] = manager.GetIndex("LevelLimit", reader.GetString(11));
                             buffer2[0x18] = 8;
                             buffer2[0x19] = 2;
-                            buffer2[0x1a] = (byte) manager.GetIndex("LevelLimit", reader.GetString(12));
-                            buffer2[0x1b] = (byte) manager.GetIndex("LevelLimit", reader.GetString(13));
+                            buffer2[0x1a] = manager.GetIndex("LevelLimit", reader.GetString(12));
+                            buffer2[0x1b] = manager.GetIndex("LevelLimit", reader.GetString(13));
                             buffer2[0x1c] = 9;
                             buffer2[0x1d] = 2;
-                            buffer2[30] = (byte) manager.GetIndex("LevelLimit", reader.GetString(14));
-                            buffer2[0x1f] = (byte) manager.GetIndex("LevelLimit", reader.GetString(15));
+                            buffer2[30] = manager.GetIndex("LevelLimit", reader.GetString(14));
+                            buffer2[0x1f] = manager.GetIndex("LevelLimit", reader.GetString(15));
                         }
                     }
                     finally
@@ -114,36 +113,36 @@ namespace CYBEMEX
                             buffer2 = new byte[0x20];
                             buffer2[0] = 2;
                             buffer2[1] = 2;
-                            buffer2[2] = (byte) manager.GetIndex("LevelLimit", reader2.GetString(0));
-                            buffer2[3] = (byte) manager.GetIndex("LevelLimit", reader2.GetString(1));
+                            buffer2[2] = manager.GetIndex("LevelLimit", reader2.GetString(0));
+                            buffer2[3] = manager.GetIndex("LevelLimit", reader2.GetString(1));
                             buffer2[4] = 3;
                             buffer2[5] = 2;
-                            buffer2[6] = (byte) manager.GetIndex("LevelLimit", reader2.GetString(2));
-                            buffer2[7] = (byte) manager.GetIndex("LevelLimit", reader2.GetString(3));
+                            buffer2[6] = manager.GetIndex("LevelLimit", reader2.GetString(2));
+                            buffer2[7] = manager.GetIndex("LevelLimit", reader2.GetString(3));
                             buffer2[8] = 4;
                             buffer2[9] = 2;
-                            buffer2[10] = (byte) manager.GetIndex("LevelLimit", reader2.GetString(4));
-                            buffer2[11] = (byte) manager.GetIndex("LevelLimit", reader2.GetString(5));
+                            buffer2[10] = manager.GetIndex("LevelLimit", reader2.GetString(4));
+                            buffer2[11] = manager.GetIndex("LevelLimit", reader2.GetString(5));
                             buffer2[12] = 5;
                             buffer2[13] = 2;
-                            buffer2[14] = (byte) manager.GetIndex("LevelLimit", reader2.GetString(6));
-                            buffer2[15] = (byte) manager.GetIndex("LevelLimit", reader2.GetString(7));
+                            buffer2[14] = manager.GetIndex("LevelLimit", reader2.GetString(6));
+                            buffer2[15] = manager.GetIndex("LevelLimit", reader2.GetString(7));
                             buffer2[0x10] = 6;
                             buffer2[0x11] = 2;
-                            buffer2[0x12] = (byte) manager.GetIndex("LevelLimit", reader2.GetString(8));
-                            buffer2[0x13] = (byte) manager.GetIndex("LevelLimit", reader2.GetString(9));
+                            buffer2[0x12] = manager.GetIndex("LevelLimit", reader2.GetString(8));
+                            buffer2[0x13] = manager.GetIndex("LevelLimit", reader2.GetString(9));
                             buffer2[20] = 7;
                             buffer2[0x15] = 2;
-                            buffer2[0x16] = (byte) manager.GetIndex("LevelLimit", reader2.GetString(10));
-                            buffer2[0x17] = (byte) manager.GetIndex("LevelLimit", reader2.GetString(11));
+                            buffer2[0x16] = manager.GetIndex("LevelLimit", reader2.GetString(10));
+                            buffer2[0x17] = manager.GetIndex("LevelLimit", reader2.GetString(11));
                             buffer2[0x18] = 8;
                             buffer2[0x19] = 2;
-                            buffer2[0x1a] = (byte) manager.GetIndex("LevelLimit", reader2.GetString(12));
-                            buffer2[0x1b] = (byte) manager.GetIndex("LevelLimit", reader2.GetString(13));
+                            buffer2[0x1a] = manager.GetIndex("LevelLimit", reader2.GetString(12));
+                            buffer2[0x1b] = manager.GetIndex("LevelLimit", reader2.GetString(13));
                             buffer2[0x1c] = 9;
                             buffer2[0x1d] = 2;
-                            buffer2[30] = (byte) manager.GetIndex("LevelLimit", reader2.GetString(14));
-                            buffer2[0x1f] = (byte) manager.GetIndex("LevelLimit", reader2.GetString(15));
+                            buffer2[30] = manager.GetIndex("LevelLimit", reader2.GetString(14));
+                            buffer2[0x1f] = manager.GetIndex("LevelLimit", reader2.GetString(15));
                         }
                     }
                     finally
