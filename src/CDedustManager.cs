@@ -21,12 +21,12 @@ namespace CYBEMEX
         /// </summary>
         public int DedustUserLevel(string tel, int rightId, int deviceID)
         {
-            byte[] buff = GetDudustByte(tel, rightId);
-            if (buff == null)
+            byte[] packet = GetDudustByte(tel, rightId);
+            if (packet == null)
             {
                 return -2;
             }
-            return this.cFrameManager.DownloadPara(buff, deviceID);
+            return this.cFrameManager.DownloadPara(packet, deviceID);
         }
 
         /// <summary>
@@ -36,9 +36,9 @@ namespace CYBEMEX
         /// </summary>
         public static byte[] GetDudustByte(string tel, int rightId)
         {
-            byte[] buffer = CFrameManager.StrToBcd(tel, 9);
-            CBindTableManager manager = new CBindTableManager();
-            byte[] buffer2 = null;
+            byte[] telBcd = CFrameManager.StrToBcd(tel, 9);
+            CBindTableManager bindTableManager = new CBindTableManager();
+            byte[] rightsBlock = null;
             // Column order matters, because each rightN0/rightN1 pair fills one group of the
             // rights block in sequence.
             string commandText = "select right00, right01,right10,right11,right20,right21,right30,right31,right40, right41,right50,right51,right60,right61,right70,right71 from t_right where right_id = " + rightId.ToString();
@@ -56,39 +56,39 @@ namespace CYBEMEX
                             // the LevelLimit indexes for one column pair. Group k starts at byte 4*k,
                             // so the tag-9 group sits at bytes 28-31 (39-42 in the packet). GetString
                             // throws on a NULL column.
-                            buffer2 = new byte[0x20];
-                            buffer2[0] = 2;
-                            buffer2[1] = 2;
-                            buffer2[2] = manager.GetIndex("LevelLimit", reader.GetString(0));
-                            buffer2[3] = manager.GetIndex("LevelLimit", reader.GetString(1));
-                            buffer2[4] = 3;
-                            buffer2[5] = 2;
-                            buffer2[6] = manager.GetIndex("LevelLimit", reader.GetString(2));
-                            buffer2[7] = manager.GetIndex("LevelLimit", reader.GetString(3));
-                            buffer2[8] = 4;
-                            buffer2[9] = 2;
-                            buffer2[10] = manager.GetIndex("LevelLimit", reader.GetString(4));
-                            buffer2[11] = manager.GetIndex("LevelLimit", reader.GetString(5));
-                            buffer2[12] = 5;
-                            buffer2[13] = 2;
-                            buffer2[14] = manager.GetIndex("LevelLimit", reader.GetString(6));
-                            buffer2[15] = manager.GetIndex("LevelLimit", reader.GetString(7));
-                            buffer2[0x10] = 6;
-                            buffer2[0x11] = 2;
-                            buffer2[0x12] = manager.GetIndex("LevelLimit", reader.GetString(8));
-                            buffer2[0x13] = manager.GetIndex("LevelLimit", reader.GetString(9));
-                            buffer2[20] = 7;
-                            buffer2[0x15] = 2;
-                            buffer2[0x16] = manager.GetIndex("LevelLimit", reader.GetString(10));
-                            buffer2[0x17] = manager.GetIndex("LevelLimit", reader.GetString(11));
-                            buffer2[0x18] = 8;
-                            buffer2[0x19] = 2;
-                            buffer2[0x1a] = manager.GetIndex("LevelLimit", reader.GetString(12));
-                            buffer2[0x1b] = manager.GetIndex("LevelLimit", reader.GetString(13));
-                            buffer2[0x1c] = 9;
-                            buffer2[0x1d] = 2;
-                            buffer2[30] = manager.GetIndex("LevelLimit", reader.GetString(14));
-                            buffer2[0x1f] = manager.GetIndex("LevelLimit", reader.GetString(15));
+                            rightsBlock = new byte[32];
+                            rightsBlock[0] = 2;
+                            rightsBlock[1] = 2;
+                            rightsBlock[2] = bindTableManager.GetIndex("LevelLimit", reader.GetString(0));
+                            rightsBlock[3] = bindTableManager.GetIndex("LevelLimit", reader.GetString(1));
+                            rightsBlock[4] = 3;
+                            rightsBlock[5] = 2;
+                            rightsBlock[6] = bindTableManager.GetIndex("LevelLimit", reader.GetString(2));
+                            rightsBlock[7] = bindTableManager.GetIndex("LevelLimit", reader.GetString(3));
+                            rightsBlock[8] = 4;
+                            rightsBlock[9] = 2;
+                            rightsBlock[10] = bindTableManager.GetIndex("LevelLimit", reader.GetString(4));
+                            rightsBlock[11] = bindTableManager.GetIndex("LevelLimit", reader.GetString(5));
+                            rightsBlock[12] = 5;
+                            rightsBlock[13] = 2;
+                            rightsBlock[14] = bindTableManager.GetIndex("LevelLimit", reader.GetString(6));
+                            rightsBlock[15] = bindTableManager.GetIndex("LevelLimit", reader.GetString(7));
+                            rightsBlock[16] = 6;
+                            rightsBlock[17] = 2;
+                            rightsBlock[18] = bindTableManager.GetIndex("LevelLimit", reader.GetString(8));
+                            rightsBlock[19] = bindTableManager.GetIndex("LevelLimit", reader.GetString(9));
+                            rightsBlock[20] = 7;
+                            rightsBlock[21] = 2;
+                            rightsBlock[22] = bindTableManager.GetIndex("LevelLimit", reader.GetString(10));
+                            rightsBlock[23] = bindTableManager.GetIndex("LevelLimit", reader.GetString(11));
+                            rightsBlock[24] = 8;
+                            rightsBlock[25] = 2;
+                            rightsBlock[26] = bindTableManager.GetIndex("LevelLimit", reader.GetString(12));
+                            rightsBlock[27] = bindTableManager.GetIndex("LevelLimit", reader.GetString(13));
+                            rightsBlock[28] = 9;
+                            rightsBlock[29] = 2;
+                            rightsBlock[30] = bindTableManager.GetIndex("LevelLimit", reader.GetString(14));
+                            rightsBlock[31] = bindTableManager.GetIndex("LevelLimit", reader.GetString(15));
                         }
                     }
                     finally
@@ -103,71 +103,71 @@ namespace CYBEMEX
             {
                 // This reader was opened with CloseConnection, so closing it below also closes its
                 // connection.
-                SqlDataReader reader2 = CDBService.ExecuteReaderSQL(commandText);
-                if (reader2 != null)
+                SqlDataReader sqlReader = CDBService.ExecuteReaderSQL(commandText);
+                if (sqlReader != null)
                 {
                     try
                     {
-                        if (reader2.Read())
+                        if (sqlReader.Read())
                         {
-                            buffer2 = new byte[0x20];
-                            buffer2[0] = 2;
-                            buffer2[1] = 2;
-                            buffer2[2] = manager.GetIndex("LevelLimit", reader2.GetString(0));
-                            buffer2[3] = manager.GetIndex("LevelLimit", reader2.GetString(1));
-                            buffer2[4] = 3;
-                            buffer2[5] = 2;
-                            buffer2[6] = manager.GetIndex("LevelLimit", reader2.GetString(2));
-                            buffer2[7] = manager.GetIndex("LevelLimit", reader2.GetString(3));
-                            buffer2[8] = 4;
-                            buffer2[9] = 2;
-                            buffer2[10] = manager.GetIndex("LevelLimit", reader2.GetString(4));
-                            buffer2[11] = manager.GetIndex("LevelLimit", reader2.GetString(5));
-                            buffer2[12] = 5;
-                            buffer2[13] = 2;
-                            buffer2[14] = manager.GetIndex("LevelLimit", reader2.GetString(6));
-                            buffer2[15] = manager.GetIndex("LevelLimit", reader2.GetString(7));
-                            buffer2[0x10] = 6;
-                            buffer2[0x11] = 2;
-                            buffer2[0x12] = manager.GetIndex("LevelLimit", reader2.GetString(8));
-                            buffer2[0x13] = manager.GetIndex("LevelLimit", reader2.GetString(9));
-                            buffer2[20] = 7;
-                            buffer2[0x15] = 2;
-                            buffer2[0x16] = manager.GetIndex("LevelLimit", reader2.GetString(10));
-                            buffer2[0x17] = manager.GetIndex("LevelLimit", reader2.GetString(11));
-                            buffer2[0x18] = 8;
-                            buffer2[0x19] = 2;
-                            buffer2[0x1a] = manager.GetIndex("LevelLimit", reader2.GetString(12));
-                            buffer2[0x1b] = manager.GetIndex("LevelLimit", reader2.GetString(13));
-                            buffer2[0x1c] = 9;
-                            buffer2[0x1d] = 2;
-                            buffer2[30] = manager.GetIndex("LevelLimit", reader2.GetString(14));
-                            buffer2[0x1f] = manager.GetIndex("LevelLimit", reader2.GetString(15));
+                            rightsBlock = new byte[32];
+                            rightsBlock[0] = 2;
+                            rightsBlock[1] = 2;
+                            rightsBlock[2] = bindTableManager.GetIndex("LevelLimit", sqlReader.GetString(0));
+                            rightsBlock[3] = bindTableManager.GetIndex("LevelLimit", sqlReader.GetString(1));
+                            rightsBlock[4] = 3;
+                            rightsBlock[5] = 2;
+                            rightsBlock[6] = bindTableManager.GetIndex("LevelLimit", sqlReader.GetString(2));
+                            rightsBlock[7] = bindTableManager.GetIndex("LevelLimit", sqlReader.GetString(3));
+                            rightsBlock[8] = 4;
+                            rightsBlock[9] = 2;
+                            rightsBlock[10] = bindTableManager.GetIndex("LevelLimit", sqlReader.GetString(4));
+                            rightsBlock[11] = bindTableManager.GetIndex("LevelLimit", sqlReader.GetString(5));
+                            rightsBlock[12] = 5;
+                            rightsBlock[13] = 2;
+                            rightsBlock[14] = bindTableManager.GetIndex("LevelLimit", sqlReader.GetString(6));
+                            rightsBlock[15] = bindTableManager.GetIndex("LevelLimit", sqlReader.GetString(7));
+                            rightsBlock[16] = 6;
+                            rightsBlock[17] = 2;
+                            rightsBlock[18] = bindTableManager.GetIndex("LevelLimit", sqlReader.GetString(8));
+                            rightsBlock[19] = bindTableManager.GetIndex("LevelLimit", sqlReader.GetString(9));
+                            rightsBlock[20] = 7;
+                            rightsBlock[21] = 2;
+                            rightsBlock[22] = bindTableManager.GetIndex("LevelLimit", sqlReader.GetString(10));
+                            rightsBlock[23] = bindTableManager.GetIndex("LevelLimit", sqlReader.GetString(11));
+                            rightsBlock[24] = 8;
+                            rightsBlock[25] = 2;
+                            rightsBlock[26] = bindTableManager.GetIndex("LevelLimit", sqlReader.GetString(12));
+                            rightsBlock[27] = bindTableManager.GetIndex("LevelLimit", sqlReader.GetString(13));
+                            rightsBlock[28] = 9;
+                            rightsBlock[29] = 2;
+                            rightsBlock[30] = bindTableManager.GetIndex("LevelLimit", sqlReader.GetString(14));
+                            rightsBlock[31] = bindTableManager.GetIndex("LevelLimit", sqlReader.GetString(15));
                         }
                     }
                     finally
                     {
-                        reader2.Close();
+                        sqlReader.Close();
                     }
                 }
             }
-            if (buffer2 == null)
+            if (rightsBlock == null)
             {
                 return null;
             }
-            byte[] sourceArray = new byte[0x2b];
-            sourceArray[0] = 0x70;
-            sourceArray[1] = 1;
+            byte[] packet = new byte[43];
+            packet[0] = 0x70;
+            packet[1] = 1;
             for (int i = 0; i < 9; i++)
             {
                 // Reads exactly nine bytes from the StrToBcd result.
-                sourceArray[2 + i] = buffer[i];
+                packet[2 + i] = telBcd[i];
             }
-            for (int j = 0; j < 0x20; j++)
+            for (int j = 0; j < 32; j++)
             {
-                sourceArray[11 + j] = buffer2[j];
+                packet[11 + j] = rightsBlock[j];
             }
-            return sourceArray;
+            return packet;
         }
     }
 }
