@@ -53,25 +53,25 @@ namespace CYBEMEX
         /// </summary>
         public static void GetConnectString()
         {
-            RegistryKey lm = Registry.LocalMachine;
-            RegistryKey l = lm.OpenSubKey(@"SOFTWARE\MWJF");
-            if (l != null)
+            RegistryKey localMachine = Registry.LocalMachine;
+            RegistryKey key = localMachine.OpenSubKey(@"SOFTWARE\MWJF");
+            if (key != null)
             {
-                server = l.GetValue("Server").ToString();
-                db = l.GetValue("DataBase").ToString();
-                user = l.GetValue("User").ToString();
-                pass = l.GetValue("Pass").ToString();
+                server = key.GetValue("Server").ToString();
+                db = key.GetValue("DataBase").ToString();
+                user = key.GetValue("User").ToString();
+                pass = key.GetValue("Pass").ToString();
             }
             else
             {
-                l = lm.CreateSubKey(@"SOFTWARE\MWJF");
-                l.SetValue("Server", Environment.MachineName);
+                key = localMachine.CreateSubKey(@"SOFTWARE\MWJF");
+                key.SetValue("Server", Environment.MachineName);
                 // Registry value names are case-insensitive, so the read of "DataBase" finds the
                 // value written as "Database" here.
-                l.SetValue("Database", "mwJF");
-                l.SetValue("User", "sa");
-                l.SetValue("Pass", "sa");
-                l.Flush();
+                key.SetValue("Database", "mwJF");
+                key.SetValue("User", "sa");
+                key.SetValue("Pass", "sa");
+                key.Flush();
             }
             connectString = "workstation id=.;packet size=4096;User Id=" + user + ";Password=" + pass + ";data source=" + server + ";initial catalog=" + db;
         }
@@ -99,37 +99,34 @@ namespace CYBEMEX
         public static void CompactAccessDB()
         {
             object[] args;
-            string filename = paraString;
+            string sourceConnectString = paraString;
             string path = paraFile;
             try
             {
-                object obj2 = Activator.CreateInstance(Type.GetTypeFromProgID("JRO.JetEngine"));
-                if (obj2 != null)
+                object jetEngine = Activator.CreateInstance(Type.GetTypeFromProgID("JRO.JetEngine"));
+                if (jetEngine != null)
                 {
-                    object[] paramArray1;
                     // DBProvider "32" writes the copy through Jet 4.0, and any other value writes
                     // it through ACE 12.0.
                     if (DBProvider == "32")
                     {
-                        paramArray1 = new object[2];
-                        paramArray1[0] = filename;
-                        paramArray1[1] = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\tempdb.mdb;Jet OLEDB:Engine Type=5";
-                        args = paramArray1;
+                        args = new object[2];
+                        args[0] = sourceConnectString;
+                        args[1] = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\tempdb.mdb;Jet OLEDB:Engine Type=5";
                     }
                     else
                     {
-                        paramArray1 = new object[2];
-                        paramArray1[0] = filename;
-                        paramArray1[1] = @"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=C:\tempdb.mdb;Jet OLEDB:Engine Type=5";
-                        args = paramArray1;
+                        args = new object[2];
+                        args[0] = sourceConnectString;
+                        args[1] = @"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=C:\tempdb.mdb;Jet OLEDB:Engine Type=5";
                     }
-                    obj2.GetType().InvokeMember("CompactDatabase", BindingFlags.InvokeMethod, null, obj2, args);
+                    jetEngine.GetType().InvokeMember("CompactDatabase", BindingFlags.InvokeMethod, null, jetEngine, args);
                     // The original is deleted only after CompactDatabase has returned. If
                     // compaction throws, the file is left in place.
                     File.Delete(path);
                     File.Move(@"C:\tempdb.mdb", path);
-                    Marshal.ReleaseComObject(obj2);
-                    obj2 = null;
+                    Marshal.ReleaseComObject(jetEngine);
+                    jetEngine = null;
                     ISSupportCompact = true;
                 }
                 else
