@@ -170,9 +170,9 @@ namespace CYBEMEX
                 sqlConnection = new SqlConnection(connectString);
                 sqlConnection.Open();
             }
-            catch (SqlException exception2)
+            catch (SqlException exception)
             {
-                exception2.ToString();
+                exception.ToString();
                 return -1;
             }
             return 1;
@@ -211,7 +211,6 @@ namespace CYBEMEX
         /// </summary>
         public static int ExecuteNonQuery(string commandText)
         {
-            int num;
             if (UseDBType.ToLower() == "access")
             {
                 try
@@ -225,8 +224,8 @@ namespace CYBEMEX
                     string path = Application.StartupPath + @"\ExecuteScalarErr.txt";
                     using (StreamWriter writer = new StreamWriter(path, true))
                     {
-                        string str2 = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "--" + commandText + exception.ToString();
-                        writer.WriteLine(str2);
+                        string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "--" + commandText + exception.ToString();
+                        writer.WriteLine(line);
                     }
                 }
                 return -1;
@@ -240,19 +239,18 @@ namespace CYBEMEX
                     {
                         return command.ExecuteNonQuery();
                     }
-                    catch (SqlException exception2)
+                    catch (SqlException exception)
                     {
-                        string str3 = Application.StartupPath + @"\ExecuteScalarErr.txt";
-                        using (StreamWriter writer2 = new StreamWriter(str3, true))
+                        string path = Application.StartupPath + @"\ExecuteScalarErr.txt";
+                        using (StreamWriter writer = new StreamWriter(path, true))
                         {
-                            string str4 = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "--" + commandText + exception2.ToString();
-                            writer2.WriteLine(str4);
+                            string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "--" + commandText + exception.ToString();
+                            writer.WriteLine(line);
                         }
                     }
-                    num = -1;
                 }
             }
-            return num;
+            return -1;
         }
 
         /// <summary>
@@ -261,18 +259,17 @@ namespace CYBEMEX
         /// </summary>
         public static object ExecuteScalar(string commandText)
         {
-            object obj2;
             if (UseDBType.ToLower() == "access")
             {
                 try
                 {
                     oleDbCommandPara.CommandText = commandText;
-                    object obj3 = oleDbCommandPara.ExecuteScalar();
-                    if ((obj3 == null) || (obj3 is DBNull))
+                    object value = oleDbCommandPara.ExecuteScalar();
+                    if ((value == null) || (value is DBNull))
                     {
                         return "";
                     }
-                    return obj3;
+                    return value;
                 }
                 catch (Exception exception)
                 {
@@ -280,7 +277,7 @@ namespace CYBEMEX
                 }
                 return "";
             }
-            object obj4 = null;
+            object result = null;
             using (SqlConnection connection = new SqlConnection(connectString))
             {
                 using (SqlCommand command = new SqlCommand())
@@ -288,21 +285,20 @@ namespace CYBEMEX
                     PrepareCommand(command, connection, CommandType.Text, commandText);
                     try
                     {
-                        obj4 = command.ExecuteScalar();
+                        result = command.ExecuteScalar();
                     }
-                    catch (SqlException exception2)
+                    catch (SqlException exception)
                     {
                         string path = Application.StartupPath + @"\ExecuteScalarErr.txt";
                         using (StreamWriter writer = new StreamWriter(path, true))
                         {
-                            string str2 = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "--" + commandText + exception2.ToString();
-                            writer.WriteLine(str2);
+                            string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "--" + commandText + exception.ToString();
+                            writer.WriteLine(line);
                         }
                     }
-                    obj2 = obj4;
                 }
             }
-            return obj2;
+            return result;
         }
 
         /// <summary>
@@ -317,12 +313,12 @@ namespace CYBEMEX
                 try
                 {
                     oleDbCommandPara.CommandText = commandText;
-                    object obj2 = oleDbCommandPara.ExecuteScalar();
-                    if ((obj2 == null) || (obj2 is DBNull))
+                    object value = oleDbCommandPara.ExecuteScalar();
+                    if ((value == null) || (value is DBNull))
                     {
                         return -1;
                     }
-                    return int.Parse(obj2.ToString());
+                    return int.Parse(value.ToString());
                 }
                 catch (Exception exception)
                 {
@@ -330,7 +326,7 @@ namespace CYBEMEX
                 }
                 return -1;
             }
-            object obj3 = null;
+            object result = null;
             using (SqlConnection connection = new SqlConnection(connectString))
             {
                 using (SqlCommand command = new SqlCommand())
@@ -338,20 +334,20 @@ namespace CYBEMEX
                     PrepareCommand(command, connection, CommandType.Text, commandText);
                     try
                     {
-                        obj3 = command.ExecuteScalar();
-                        if ((obj3 == null) || (obj3 is DBNull))
+                        result = command.ExecuteScalar();
+                        if ((result == null) || (result is DBNull))
                         {
                             return -1;
                         }
-                        return int.Parse(obj3.ToString());
+                        return int.Parse(result.ToString());
                     }
-                    catch (SqlException exception2)
+                    catch (SqlException exception)
                     {
                         string path = Application.StartupPath + @"\ExecuteScalarErr.txt";
                         using (StreamWriter writer = new StreamWriter(path, true))
                         {
-                            string str2 = commandText + exception2.ToString();
-                            writer.WriteLine(str2);
+                            string line = commandText + exception.ToString();
+                            writer.WriteLine(line);
                         }
                     }
                 }
@@ -366,12 +362,12 @@ namespace CYBEMEX
                 try
                 {
                     oleDbCommandPara.CommandText = commandText;
-                    object obj2 = oleDbCommandPara.ExecuteScalar();
-                    if ((obj2 == null) || (obj2 is DBNull))
+                    object value = oleDbCommandPara.ExecuteScalar();
+                    if ((value == null) || (value is DBNull))
                     {
                         return "";
                     }
-                    return obj2.ToString();
+                    return value.ToString();
                 }
                 catch (Exception exception)
                 {
@@ -379,7 +375,7 @@ namespace CYBEMEX
                 }
                 return "";
             }
-            object obj3 = null;
+            object result = null;
             using (SqlConnection connection = new SqlConnection(connectString))
             {
                 using (SqlCommand command = new SqlCommand())
@@ -387,20 +383,20 @@ namespace CYBEMEX
                     PrepareCommand(command, connection, CommandType.Text, commandText);
                     try
                     {
-                        obj3 = command.ExecuteScalar();
-                        if ((obj3 == null) || (obj3 is DBNull))
+                        result = command.ExecuteScalar();
+                        if ((result == null) || (result is DBNull))
                         {
                             return "";
                         }
-                        return obj3.ToString();
+                        return result.ToString();
                     }
-                    catch (SqlException exception2)
+                    catch (SqlException exception)
                     {
                         string path = Application.StartupPath + @"\ExecuteScalarErr.txt";
                         using (StreamWriter writer = new StreamWriter(path, true))
                         {
-                            string str2 = commandText + exception2.ToString();
-                            writer.WriteLine(str2);
+                            string line = commandText + exception.ToString();
+                            writer.WriteLine(line);
                         }
                     }
                 }
@@ -418,12 +414,12 @@ namespace CYBEMEX
                 try
                 {
                     oleDbCommandPara.CommandText = commandText;
-                    object obj2 = oleDbCommandPara.ExecuteScalar();
-                    if ((obj2 == null) || (obj2 is DBNull))
+                    object value = oleDbCommandPara.ExecuteScalar();
+                    if ((value == null) || (value is DBNull))
                     {
                         return 0M;
                     }
-                    return decimal.Parse(obj2.ToString());
+                    return decimal.Parse(value.ToString());
                 }
                 catch (Exception exception)
                 {
@@ -431,7 +427,7 @@ namespace CYBEMEX
                 }
                 return 0M;
             }
-            object obj3 = null;
+            object result = null;
             using (SqlConnection connection = new SqlConnection(connectString))
             {
                 using (SqlCommand command = new SqlCommand())
@@ -439,20 +435,20 @@ namespace CYBEMEX
                     PrepareCommand(command, connection, CommandType.Text, commandText);
                     try
                     {
-                        obj3 = command.ExecuteScalar();
-                        if ((obj3 == null) || (obj3 is DBNull))
+                        result = command.ExecuteScalar();
+                        if ((result == null) || (result is DBNull))
                         {
                             return 0M;
                         }
-                        return decimal.Parse(obj3.ToString());
+                        return decimal.Parse(result.ToString());
                     }
-                    catch (SqlException exception2)
+                    catch (SqlException exception)
                     {
                         string path = Application.StartupPath + @"\ExecuteScalarErr.txt";
                         using (StreamWriter writer = new StreamWriter(path, true))
                         {
-                            string str2 = commandText + exception2.ToString();
-                            writer.WriteLine(str2);
+                            string line = commandText + exception.ToString();
+                            writer.WriteLine(line);
                         }
                     }
                 }
@@ -544,8 +540,8 @@ namespace CYBEMEX
             using (StreamWriter writer = new StreamWriter(path, true))
             {
                 // The timestamp and the text go on separate lines.
-                string str2 = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "--\r\n" + logstr;
-                writer.WriteLine(str2);
+                string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "--\r\n" + logstr;
+                writer.WriteLine(line);
             }
         }
 
