@@ -20,8 +20,8 @@ namespace CYBEMEX
             string path = Application.StartupPath + @"\ProcessDBError.txt";
             using (StreamWriter writer = new StreamWriter(path, true))
             {
-                string str2 = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + ":" + ErrorMsg;
-                writer.WriteLine(str2);
+                string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + ":" + ErrorMsg;
+                writer.WriteLine(line);
             }
         }
 
