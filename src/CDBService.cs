@@ -53,25 +53,25 @@ namespace CYBEMEX
         /// </summary>
         public static void GetConnectString()
         {
-            RegistryKey lm = Registry.LocalMachine;
-            RegistryKey l = lm.OpenSubKey(@"SOFTWARE\MWJF");
-            if (l != null)
+            RegistryKey localMachine = Registry.LocalMachine;
+            RegistryKey key = localMachine.OpenSubKey(@"SOFTWARE\MWJF");
+            if (key != null)
             {
-                server = l.GetValue("Server").ToString();
-                db = l.GetValue("DataBase").ToString();
-                user = l.GetValue("User").ToString();
-                pass = l.GetValue("Pass").ToString();
+                server = key.GetValue("Server").ToString();
+                db = key.GetValue("DataBase").ToString();
+                user = key.GetValue("User").ToString();
+                pass = key.GetValue("Pass").ToString();
             }
             else
             {
-                l = lm.CreateSubKey(@"SOFTWARE\MWJF");
-                l.SetValue("Server", Environment.MachineName);
+                key = localMachine.CreateSubKey(@"SOFTWARE\MWJF");
+                key.SetValue("Server", Environment.MachineName);
                 // Registry value names are case-insensitive, so the read of "DataBase" finds the
                 // value written as "Database" here.
-                l.SetValue("Database", "mwJF");
-                l.SetValue("User", "sa");
-                l.SetValue("Pass", "sa");
-                l.Flush();
+                key.SetValue("Database", "mwJF");
+                key.SetValue("User", "sa");
+                key.SetValue("Pass", "sa");
+                key.Flush();
             }
             connectString = "workstation id=.;packet size=4096;User Id=" + user + ";Password=" + pass + ";data source=" + server + ";initial catalog=" + db;
         }
@@ -99,37 +99,34 @@ namespace CYBEMEX
         public static void CompactAccessDB()
         {
             object[] args;
-            string filename = paraString;
+            string sourceConnectString = paraString;
             string path = paraFile;
             try
             {
-                object obj2 = Activator.CreateInstance(Type.GetTypeFromProgID("JRO.JetEngine"));
-                if (obj2 != null)
+                object jetEngine = Activator.CreateInstance(Type.GetTypeFromProgID("JRO.JetEngine"));
+                if (jetEngine != null)
                 {
-                    object[] paramArray1;
                     // DBProvider "32" writes the copy through Jet 4.0, and any other value writes
                     // it through ACE 12.0.
                     if (DBProvider == "32")
                     {
-                        paramArray1 = new object[2];
-                        paramArray1[0] = filename;
-                        paramArray1[1] = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\tempdb.mdb;Jet OLEDB:Engine Type=5";
-                        args = paramArray1;
+                        args = new object[2];
+                        args[0] = sourceConnectString;
+                        args[1] = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\tempdb.mdb;Jet OLEDB:Engine Type=5";
                     }
                     else
                     {
-                        paramArray1 = new object[2];
-                        paramArray1[0] = filename;
-                        paramArray1[1] = @"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=C:\tempdb.mdb;Jet OLEDB:Engine Type=5";
-                        args = paramArray1;
+                        args = new object[2];
+                        args[0] = sourceConnectString;
+                        args[1] = @"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=C:\tempdb.mdb;Jet OLEDB:Engine Type=5";
                     }
-                    obj2.GetType().InvokeMember("CompactDatabase", BindingFlags.InvokeMethod, null, obj2, args);
+                    jetEngine.GetType().InvokeMember("CompactDatabase", BindingFlags.InvokeMethod, null, jetEngine, args);
                     // The original is deleted only after CompactDatabase has returned. If
                     // compaction throws, the file is left in place.
                     File.Delete(path);
                     File.Move(@"C:\tempdb.mdb", path);
-                    Marshal.ReleaseComObject(obj2);
-                    obj2 = null;
+                    Marshal.ReleaseComObject(jetEngine);
+                    jetEngine = null;
                     ISSupportCompact = true;
                 }
                 else
@@ -173,9 +170,9 @@ namespace CYBEMEX
                 sqlConnection = new SqlConnection(connectString);
                 sqlConnection.Open();
             }
-            catch (SqlException exception2)
+            catch (SqlException exception)
             {
-                exception2.ToString();
+                exception.ToString();
                 return -1;
             }
             return 1;
@@ -214,7 +211,6 @@ namespace CYBEMEX
         /// </summary>
         public static int ExecuteNonQuery(string commandText)
         {
-            int num;
             if (UseDBType.ToLower() == "access")
             {
                 try
@@ -228,8 +224,8 @@ namespace CYBEMEX
                     string path = Application.StartupPath + @"\ExecuteScalarErr.txt";
                     using (StreamWriter writer = new StreamWriter(path, true))
                     {
-                        string str2 = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "--" + commandText + exception.ToString();
-                        writer.WriteLine(str2);
+                        string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "--" + commandText + exception.ToString();
+                        writer.WriteLine(line);
                     }
                 }
                 return -1;
@@ -243,19 +239,18 @@ namespace CYBEMEX
                     {
                         return command.ExecuteNonQuery();
                     }
-                    catch (SqlException exception2)
+                    catch (SqlException exception)
                     {
-                        string str3 = Application.StartupPath + @"\ExecuteScalarErr.txt";
-                        using (StreamWriter writer2 = new StreamWriter(str3, true))
+                        string path = Application.StartupPath + @"\ExecuteScalarErr.txt";
+                        using (StreamWriter writer = new StreamWriter(path, true))
                         {
-                            string str4 = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "--" + commandText + exception2.ToString();
-                            writer2.WriteLine(str4);
+                            string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "--" + commandText + exception.ToString();
+                            writer.WriteLine(line);
                         }
                     }
-                    num = -1;
                 }
             }
-            return num;
+            return -1;
         }
 
         /// <summary>
@@ -264,18 +259,17 @@ namespace CYBEMEX
         /// </summary>
         public static object ExecuteScalar(string commandText)
         {
-            object obj2;
             if (UseDBType.ToLower() == "access")
             {
                 try
                 {
                     oleDbCommandPara.CommandText = commandText;
-                    object obj3 = oleDbCommandPara.ExecuteScalar();
-                    if ((obj3 == null) || (obj3 is DBNull))
+                    object value = oleDbCommandPara.ExecuteScalar();
+                    if ((value == null) || (value is DBNull))
                     {
                         return "";
                     }
-                    return obj3;
+                    return value;
                 }
                 catch (Exception exception)
                 {
@@ -283,7 +277,7 @@ namespace CYBEMEX
                 }
                 return "";
             }
-            object obj4 = null;
+            object result = null;
             using (SqlConnection connection = new SqlConnection(connectString))
             {
                 using (SqlCommand command = new SqlCommand())
@@ -291,21 +285,20 @@ namespace CYBEMEX
                     PrepareCommand(command, connection, CommandType.Text, commandText);
                     try
                     {
-                        obj4 = command.ExecuteScalar();
+                        result = command.ExecuteScalar();
                     }
-                    catch (SqlException exception2)
+                    catch (SqlException exception)
                     {
                         string path = Application.StartupPath + @"\ExecuteScalarErr.txt";
                         using (StreamWriter writer = new StreamWriter(path, true))
                         {
-                            string str2 = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "--" + commandText + exception2.ToString();
-                            writer.WriteLine(str2);
+                            string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "--" + commandText + exception.ToString();
+                            writer.WriteLine(line);
                         }
                     }
-                    obj2 = obj4;
                 }
             }
-            return obj2;
+            return result;
         }
 
         /// <summary>
@@ -320,12 +313,12 @@ namespace CYBEMEX
                 try
                 {
                     oleDbCommandPara.CommandText = commandText;
-                    object obj2 = oleDbCommandPara.ExecuteScalar();
-                    if ((obj2 == null) || (obj2 is DBNull))
+                    object value = oleDbCommandPara.ExecuteScalar();
+                    if ((value == null) || (value is DBNull))
                     {
                         return -1;
                     }
-                    return int.Parse(obj2.ToString());
+                    return int.Parse(value.ToString());
                 }
                 catch (Exception exception)
                 {
@@ -333,7 +326,7 @@ namespace CYBEMEX
                 }
                 return -1;
             }
-            object obj3 = null;
+            object result = null;
             using (SqlConnection connection = new SqlConnection(connectString))
             {
                 using (SqlCommand command = new SqlCommand())
@@ -341,20 +334,20 @@ namespace CYBEMEX
                     PrepareCommand(command, connection, CommandType.Text, commandText);
                     try
                     {
-                        obj3 = command.ExecuteScalar();
-                        if ((obj3 == null) || (obj3 is DBNull))
+                        result = command.ExecuteScalar();
+                        if ((result == null) || (result is DBNull))
                         {
                             return -1;
                         }
-                        return int.Parse(obj3.ToString());
+                        return int.Parse(result.ToString());
                     }
-                    catch (SqlException exception2)
+                    catch (SqlException exception)
                     {
                         string path = Application.StartupPath + @"\ExecuteScalarErr.txt";
                         using (StreamWriter writer = new StreamWriter(path, true))
                         {
-                            string str2 = commandText + exception2.ToString();
-                            writer.WriteLine(str2);
+                            string line = commandText + exception.ToString();
+                            writer.WriteLine(line);
                         }
                     }
                 }
@@ -369,12 +362,12 @@ namespace CYBEMEX
                 try
                 {
                     oleDbCommandPara.CommandText = commandText;
-                    object obj2 = oleDbCommandPara.ExecuteScalar();
-                    if ((obj2 == null) || (obj2 is DBNull))
+                    object value = oleDbCommandPara.ExecuteScalar();
+                    if ((value == null) || (value is DBNull))
                     {
                         return "";
                     }
-                    return obj2.ToString();
+                    return value.ToString();
                 }
                 catch (Exception exception)
                 {
@@ -382,7 +375,7 @@ namespace CYBEMEX
                 }
                 return "";
             }
-            object obj3 = null;
+            object result = null;
             using (SqlConnection connection = new SqlConnection(connectString))
             {
                 using (SqlCommand command = new SqlCommand())
@@ -390,20 +383,20 @@ namespace CYBEMEX
                     PrepareCommand(command, connection, CommandType.Text, commandText);
                     try
                     {
-                        obj3 = command.ExecuteScalar();
-                        if ((obj3 == null) || (obj3 is DBNull))
+                        result = command.ExecuteScalar();
+                        if ((result == null) || (result is DBNull))
                         {
                             return "";
                         }
-                        return obj3.ToString();
+                        return result.ToString();
                     }
-                    catch (SqlException exception2)
+                    catch (SqlException exception)
                     {
                         string path = Application.StartupPath + @"\ExecuteScalarErr.txt";
                         using (StreamWriter writer = new StreamWriter(path, true))
                         {
-                            string str2 = commandText + exception2.ToString();
-                            writer.WriteLine(str2);
+                            string line = commandText + exception.ToString();
+                            writer.WriteLine(line);
                         }
                     }
                 }
@@ -421,12 +414,12 @@ namespace CYBEMEX
                 try
                 {
                     oleDbCommandPara.CommandText = commandText;
-                    object obj2 = oleDbCommandPara.ExecuteScalar();
-                    if ((obj2 == null) || (obj2 is DBNull))
+                    object value = oleDbCommandPara.ExecuteScalar();
+                    if ((value == null) || (value is DBNull))
                     {
                         return 0M;
                     }
-                    return decimal.Parse(obj2.ToString());
+                    return decimal.Parse(value.ToString());
                 }
                 catch (Exception exception)
                 {
@@ -434,7 +427,7 @@ namespace CYBEMEX
                 }
                 return 0M;
             }
-            object obj3 = null;
+            object result = null;
             using (SqlConnection connection = new SqlConnection(connectString))
             {
                 using (SqlCommand command = new SqlCommand())
@@ -442,20 +435,20 @@ namespace CYBEMEX
                     PrepareCommand(command, connection, CommandType.Text, commandText);
                     try
                     {
-                        obj3 = command.ExecuteScalar();
-                        if ((obj3 == null) || (obj3 is DBNull))
+                        result = command.ExecuteScalar();
+                        if ((result == null) || (result is DBNull))
                         {
                             return 0M;
                         }
-                        return decimal.Parse(obj3.ToString());
+                        return decimal.Parse(result.ToString());
                     }
-                    catch (SqlException exception2)
+                    catch (SqlException exception)
                     {
                         string path = Application.StartupPath + @"\ExecuteScalarErr.txt";
                         using (StreamWriter writer = new StreamWriter(path, true))
                         {
-                            string str2 = commandText + exception2.ToString();
-                            writer.WriteLine(str2);
+                            string line = commandText + exception.ToString();
+                            writer.WriteLine(line);
                         }
                     }
                 }
@@ -547,8 +540,8 @@ namespace CYBEMEX
             using (StreamWriter writer = new StreamWriter(path, true))
             {
                 // The timestamp and the text go on separate lines.
-                string str2 = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "--\r\n" + logstr;
-                writer.WriteLine(str2);
+                string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "--\r\n" + logstr;
+                writer.WriteLine(line);
             }
         }
 
