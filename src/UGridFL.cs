@@ -266,13 +266,11 @@ namespace CYBEMEX
         {
             fgGrid.Cols[0].WidthDisplay = 20;
             CDGColStyle cDGColStyle;
-            EColDataType eColDataType;
             // Grid column 0 is the row header, so style arrayCol[i] sets grid column i + 1. A
             // width of 0 hides the column.
             for (int i = 0; i < cDGridStyle.arrayCol.Count; i++)
             {
                 cDGColStyle = (CDGColStyle)cDGridStyle.arrayCol[i];
-                eColDataType = cDGColStyle.eColDataType;
                 fgGrid.Cols[i + 1].Caption = cDGColStyle.strColHeader;
                 fgGrid.Cols[i + 1].WidthDisplay = cDGColStyle.iColWidth;
                 if (cDGColStyle.iColWidth == 0)
@@ -331,8 +329,7 @@ namespace CYBEMEX
 		{
 			// The required-field check only runs when there are pending changes. PreSave always
 			// runs.
-			DataTable dtTemp = dtDataTable.GetChanges();
-			if (dtTemp!= null) 
+			if (dtDataTable.GetChanges()!= null) 
 			{
 				if (Validation() < 1) 
 				{
@@ -946,25 +943,25 @@ namespace CYBEMEX
 		private void txtText_Leave(object sender, System.EventArgs e)
 		{	
             
-			CDGColStyle barForTextBox = txtText.Tag as CDGColStyle;
+			CDGColStyle cDGColStyle = txtText.Tag as CDGColStyle;
             // If ValidationData rejects the value, the edit is undone and the editor stays open
             // without saving.
-            if (ValidationData(cLastCell.row - 1, barForTextBox.strColName, txtText.Text) < 1)
+            if (ValidationData(cLastCell.row - 1, cDGColStyle.strColName, txtText.Text) < 1)
             {
                 txtText.Undo();
                 return;
             }
 
-            object sourceO;
+            object oldValue;
             // For rows loaded from the database, the Original version is read, which is the value
             // before any unsaved edits.
             if (dtDataTable.Rows[cLastCell.row - 1].RowState == DataRowState.Added)
-                sourceO = dtDataTable.Rows[cLastCell.row - 1][barForTextBox.strColName].ToString();
+                oldValue = dtDataTable.Rows[cLastCell.row - 1][cDGColStyle.strColName].ToString();
             else
-                sourceO = dtDataTable.Rows[cLastCell.row - 1][barForTextBox.strColName,
+                oldValue = dtDataTable.Rows[cLastCell.row - 1][cDGColStyle.strColName,
                 DataRowVersion.Original].ToString();
 
-			if ( barForTextBox.eColDataType == EColDataType.SpeCha )
+			if ( cDGColStyle.eColDataType == EColDataType.SpeCha )
 			{
 				// This pattern matches any character in the CJK Unified Ideographs range U+4E00 to
 				// U+9FA5. A match undoes the last text change.
@@ -977,36 +974,36 @@ namespace CYBEMEX
 					txtText.Undo();
 				}
 
-				if (barForTextBox.eColDataType == EColDataType.Number)
+				if (cDGColStyle.eColDataType == EColDataType.Number)
 				{
-					if( int.Parse (txtText.Text.Trim ()) < barForTextBox.iMinNum)
+					if( int.Parse (txtText.Text.Trim ()) < cDGColStyle.iMinNum)
 					{
-						txtText.Text = barForTextBox.iMinNum.ToString ();
+						txtText.Text = cDGColStyle.iMinNum.ToString ();
 					}
-					if (int.Parse (txtText.Text.Trim ()) > barForTextBox.iMaxNum)
+					if (int.Parse (txtText.Text.Trim ()) > cDGColStyle.iMaxNum)
 					{
-						txtText.Text = barForTextBox.iMaxNum.ToString ();
+						txtText.Text = cDGColStyle.iMaxNum.ToString ();
 					}
 				}
 
-                dtDataTable.Rows[cLastCell.row - 1][barForTextBox.strColName] = txtText.Text;
+                dtDataTable.Rows[cLastCell.row - 1][cDGColStyle.strColName] = txtText.Text;
 				
 			}
-			else if (barForTextBox.eColDataType == EColDataType.Text)
+			else if (cDGColStyle.eColDataType == EColDataType.Text)
 			{
                 // An empty value in a required text column is undone, and whatever text remains is
                 // still written.
                 if (txtText.Text.Trim() == "")
                 {
-                    if (!barForTextBox.bAllowNull)
+                    if (!cDGColStyle.bAllowNull)
                     {
                         txtText.Undo();
                     }
                 }
                 
-                dtDataTable.Rows[cLastCell.row - 1][barForTextBox.strColName] = txtText.Text;
+                dtDataTable.Rows[cLastCell.row - 1][cDGColStyle.strColName] = txtText.Text;
 			}
-            else if (barForTextBox.eColDataType == EColDataType.Password)
+            else if (cDGColStyle.eColDataType == EColDataType.Password)
             {
 
                 string strPattern = "[\\u4e00-\\u9fa5]";
@@ -1017,17 +1014,17 @@ namespace CYBEMEX
                 {
                     txtText.Undo();
                 }
-                dtDataTable.Rows[cLastCell.row - 1][barForTextBox.strValueCol] = txtText.Text;
+                dtDataTable.Rows[cLastCell.row - 1][cDGColStyle.strValueCol] = txtText.Text;
                 if (dtDataTable.Rows[cLastCell.row - 1].RowState == DataRowState.Added)
-                    sourceO = dtDataTable.Rows[cLastCell.row - 1][barForTextBox.strValueCol].ToString();
+                    oldValue = dtDataTable.Rows[cLastCell.row - 1][cDGColStyle.strValueCol].ToString();
                 else
-                    sourceO = dtDataTable.Rows[cLastCell.row - 1][barForTextBox.strValueCol,
+                    oldValue = dtDataTable.Rows[cLastCell.row - 1][cDGColStyle.strValueCol,
                     DataRowVersion.Original].ToString();
             }
 
             // PostModifyRow runs before the save, so overrides can adjust the row and have that
             // change saved with it.
-            PostModifyRow(cLastCell.row-1, barForTextBox.strColName);
+            PostModifyRow(cLastCell.row-1, cDGColStyle.strColName);
 
 			this.txtText.Visible = false;
 			if (isiImmediaSave) Save();
@@ -1035,9 +1032,9 @@ namespace CYBEMEX
 		}
 		private void txtText_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			CDGColStyle barForTextBox = txtText.Tag as CDGColStyle;
-            if (barForTextBox.eColDataType == EColDataType.Number || barForTextBox.eColDataType == EColDataType.SpeCha ||
-                barForTextBox.eColDataType == EColDataType.Password)
+			CDGColStyle cDGColStyle = txtText.Tag as CDGColStyle;
+            if (cDGColStyle.eColDataType == EColDataType.Number || cDGColStyle.eColDataType == EColDataType.SpeCha ||
+                cDGColStyle.eColDataType == EColDataType.Password)
 			{
 				// Clearing the clipboard makes Ctrl+V paste nothing. This is because pasted text
 				// does not pass through the KeyPress filter.
@@ -1048,27 +1045,27 @@ namespace CYBEMEX
 
 		private void txtText_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			// Every key is blocked unless a rule below allows it: digits 48 to 57, backspace 8 and
+			// Every key is blocked unless a rule below allows it: digits, backspace 8 and
 			// Enter 13 for the filtered types, and any key for Text.
 			e.Handled = true;
-			CDGColStyle barForTextBox = txtText.Tag as CDGColStyle;
-            if (barForTextBox.eColDataType == EColDataType.Number || barForTextBox.eColDataType == EColDataType.Password)
+			CDGColStyle cDGColStyle = txtText.Tag as CDGColStyle;
+            if (cDGColStyle.eColDataType == EColDataType.Number || cDGColStyle.eColDataType == EColDataType.Password)
 			{
-				if ( (e.KeyChar >= 48 && e.KeyChar <= 57)||e.KeyChar==8||e.KeyChar==13)
+				if ( (e.KeyChar >= '0' && e.KeyChar <= '9')||e.KeyChar==8||e.KeyChar==13)
 				{
 					e.Handled = false;
 				}
 			}
 
-			if (barForTextBox.eColDataType == EColDataType.SpeCha)
+			if (cDGColStyle.eColDataType == EColDataType.SpeCha)
 			{
-				if ( (e.KeyChar >= 48 && e.KeyChar <= 57)||e.KeyChar==8||e.KeyChar==13)
+				if ( (e.KeyChar >= '0' && e.KeyChar <= '9')||e.KeyChar==8||e.KeyChar==13)
 				{
 					e.Handled = false;
 				}
-				if (barForTextBox.bAllowSpeCha)
+				if (cDGColStyle.bAllowSpeCha)
 				{
-					if (e.KeyChar == 42 || e.KeyChar==35 )    //"*"   "#"
+					if (e.KeyChar == '*' || e.KeyChar=='#' )
 					{
 						e.Handled = false;
 					}
@@ -1076,7 +1073,7 @@ namespace CYBEMEX
 			}
 
 		
-			if (barForTextBox.eColDataType == EColDataType.Text)
+			if (cDGColStyle.eColDataType == EColDataType.Text)
 			{
 				e.Handled = false;
 			}
@@ -1089,9 +1086,9 @@ namespace CYBEMEX
 
 		private void txtText_TextChanged(object sender, System.EventArgs e)
 		{
-			CDGColStyle barForTextBox = txtText.Tag as CDGColStyle;
-            if (barForTextBox.eColDataType == EColDataType.Number || barForTextBox.eColDataType == EColDataType.SpeCha ||
-                barForTextBox.eColDataType == EColDataType.Password)
+			CDGColStyle cDGColStyle = txtText.Tag as CDGColStyle;
+            if (cDGColStyle.eColDataType == EColDataType.Number || cDGColStyle.eColDataType == EColDataType.SpeCha ||
+                cDGColStyle.eColDataType == EColDataType.Password)
 			{
 				string strPattern ="[\\u4e00-\\u9fa5]";
 				System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(strPattern);
@@ -1108,14 +1105,14 @@ namespace CYBEMEX
         {
             CDGColStyle cDGColStyle = cboList.Tag as CDGColStyle;
 
-            object sourceO;
+            object oldValue;
             if (dtDataTable.Rows[cLastCell.row - 1].RowState == DataRowState.Added)
-                sourceO = dtDataTable.Rows[cLastCell.row - 1][cDGColStyle.strColName].ToString();
+                oldValue = dtDataTable.Rows[cLastCell.row - 1][cDGColStyle.strColName].ToString();
             else
-                sourceO = dtDataTable.Rows[cLastCell.row - 1][cDGColStyle.strColName,
+                oldValue = dtDataTable.Rows[cLastCell.row - 1][cDGColStyle.strColName,
                 DataRowVersion.Original].ToString();
 
-            if (sourceO == null) sourceO = "";
+            if (oldValue == null) oldValue = "";
 
 
             // The stored value is the first column of the selected option row, while the list
@@ -1135,7 +1132,7 @@ namespace CYBEMEX
 
         private void txtHMTime_Leave(object sender, EventArgs e)
         {
-            CDGColStyle barForTextBox = txtHMTime.Tag as CDGColStyle;
+            CDGColStyle cDGColStyle = txtHMTime.Tag as CDGColStyle;
             string strPattern = "[\\u4e00-\\u9fa5]";
             System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(strPattern);
             System.Text.RegularExpressions.Match match = reg.Match(txtHMTime.Text);
@@ -1144,7 +1141,7 @@ namespace CYBEMEX
             {
                 txtHMTime.Undo();
             }
-            dtDataTable.Rows[cLastCell.row - 1][barForTextBox.strColName] = txtHMTime.Text == "__:__" ? "" : txtHMTime.Text;
+            dtDataTable.Rows[cLastCell.row - 1][cDGColStyle.strColName] = txtHMTime.Text == "__:__" ? "" : txtHMTime.Text;
 
 
             txtHMTime.Visible = false;
@@ -1170,54 +1167,54 @@ namespace CYBEMEX
 		private void numText_Leave(object sender, System.EventArgs e)
 		{
 			
-			CDGColStyle barForTextBox = numText.Tag as CDGColStyle;
-            if (ValidationData(cLastCell.row - 1, barForTextBox.strColName, numText.Value.ToString()) < 1)
+			CDGColStyle cDGColStyle = numText.Tag as CDGColStyle;
+            if (ValidationData(cLastCell.row - 1, cDGColStyle.strColName, numText.Value.ToString()) < 1)
             {
                 numText.Undo();
                 return;
             }
 
-            object sourceO;
+            object oldValue;
             if (dtDataTable.Rows[cLastCell.row - 1].RowState == DataRowState.Added)
-                sourceO = dtDataTable.Rows[cLastCell.row - 1][barForTextBox.strColName].ToString();
+                oldValue = dtDataTable.Rows[cLastCell.row - 1][cDGColStyle.strColName].ToString();
             else
-                sourceO = dtDataTable.Rows[cLastCell.row - 1][barForTextBox.strColName,
+                oldValue = dtDataTable.Rows[cLastCell.row - 1][cDGColStyle.strColName,
                 DataRowVersion.Original].ToString();
 
-            if (barForTextBox.eColDataType == EColDataType.Number ||
-                barForTextBox.eColDataType == EColDataType.Decimal)
+            if (cDGColStyle.eColDataType == EColDataType.Number ||
+                cDGColStyle.eColDataType == EColDataType.Decimal)
             {
                 // The value is clamped into [iMinNum, iMaxNum]. For example, with a range of 1 to
                 // 10, an entry of 15 is stored as 10.
-                if (decimal.Parse(numText.Value.ToString()) < barForTextBox.iMinNum)
+                if (decimal.Parse(numText.Value.ToString()) < cDGColStyle.iMinNum)
                 {
-                    numText.Value = barForTextBox.iMinNum;
+                    numText.Value = cDGColStyle.iMinNum;
                 }
-                if (decimal.Parse(numText.Value.ToString()) > barForTextBox.iMaxNum)
+                if (decimal.Parse(numText.Value.ToString()) > cDGColStyle.iMaxNum)
                 {
-                    numText.Value = barForTextBox.iMaxNum;
+                    numText.Value = cDGColStyle.iMaxNum;
                 }
 
-                if (ValidationData(cLastCell.row - 1, barForTextBox.strColName, numText.Value.ToString()) < 1)
+                if (ValidationData(cLastCell.row - 1, cDGColStyle.strColName, numText.Value.ToString()) < 1)
                 {
                     return;
                 }
 
-                if (barForTextBox.eColDataType == EColDataType.Decimal)
+                if (cDGColStyle.eColDataType == EColDataType.Decimal)
                 {
                     decimal d = decimal.Parse(numText.Value.ToString());
                     // decimal.Round uses round-half-to-even, so 3.145 becomes 3.14 and 3.155
                     // becomes 3.16.
                     d = decimal.Round(d, 2);
-                    dtDataTable.Rows[cLastCell.row - 1][barForTextBox.strColName] = d;
+                    dtDataTable.Rows[cLastCell.row - 1][cDGColStyle.strColName] = d;
                 }
                 else
                 {
-                    dtDataTable.Rows[cLastCell.row - 1][barForTextBox.strColName] = numText.Value;
+                    dtDataTable.Rows[cLastCell.row - 1][cDGColStyle.strColName] = numText.Value;
                 }
             }
 
-            PostModifyRow(cLastCell.row - 1, barForTextBox.strColName);
+            PostModifyRow(cLastCell.row - 1, cDGColStyle.strColName);
 
 			this.numText.Visible = false;
 			if (isiImmediaSave) Save();
