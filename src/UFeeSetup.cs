@@ -1304,44 +1304,44 @@ namespace CYBEMEX
 			{
 				// Rows whose grid column 4 holds one of the built-in default entries below are
 				// kept. For those, the button does nothing and shows no message.
-				string feeName = this.uGridFLFee.fgGrid[row, 4].ToString();
-				if(feeName == "00")
+				string areaCode = this.uGridFLFee.fgGrid[row, 4].ToString();
+				if(areaCode == "00")
 				{
 					return;
 				}
-				if(feeName == "0")
+				if(areaCode == "0")
 				{
 					return;
 				}
-				if(feeName == "(默认移动)")
+				if(areaCode == "(默认移动)")
 				{
 					return;
 				}
-				if(feeName == "(默认郊县)")
+				if(areaCode == "(默认郊县)")
 				{
 					return;
 				}
-				if(feeName == "(默认信息)")
+				if(areaCode == "(默认信息)")
 				{
 					return;
 				}
-				if(feeName == "(默认IP)")
+				if(areaCode == "(默认IP)")
 				{
 					return;
 				}
-				if(feeName == "(IP市话)")
+				if(areaCode == "(IP市话)")
 				{
 					return;
 				}		
-				if(feeName == "(默认市话)")
+				if(areaCode == "(默认市话)")
 				{
 					return;
 				}
-				if(feeName == "(默认呼入)")
+				if(areaCode == "(默认呼入)")
 				{
 					return;
 				}
-				if(feeName == "(默认本局)")
+				if(areaCode == "(默认本局)")
 				{
 					return;
 				}
@@ -1356,14 +1356,14 @@ namespace CYBEMEX
 		/// <param name="e"></param>
 		private void btnModify_Click(object sender, System.EventArgs e)
 		{
-			int startCol = 0, endCol = 0;
-			if(uGridFLFee.GetSelectRow(ref startCol,ref endCol) < 1)
+			int startRow = 0, endRow = 0;
+			if(uGridFLFee.GetSelectRow(ref startRow,ref endRow) < 1)
 			{
 				return;
 			}
 			// Equal start and end mean one row is selected, which is edited in place. A wider
 			// selection goes to the grid's modify handler.
-			if(startCol == endCol) //只选了一行
+			if(startRow == endRow) //只选了一行
 			{
 				uGridFLFee.Edit();
 			}
@@ -1392,9 +1392,9 @@ namespace CYBEMEX
 			//先寻找是属于那种类型,改变当前类型
 			string sqlstr = "select fee_type from t_fee where area_code = '"
 				+(findName == null ? null : findName.Replace("'", "''"))+"' and fee_code = "+feeCode;
-			object intType = CYBEMEX.CDBService.ExecuteScalar(sqlstr);
+			object feeType = CYBEMEX.CDBService.ExecuteScalar(sqlstr);
 			// An empty scalar result means the prefix does not exist under this fee code.
-			if(intType.ToString()=="")
+			if(feeType.ToString()=="")
 			{
 				MessageBox.Show("此字头不存在!");
 				return;
@@ -1406,7 +1406,7 @@ namespace CYBEMEX
 					// Setting SelectedIndex fires cboFeeType_SelectedIndexChanged, which reloads
 					// the grid for that type before the loop below searches it. A type with no
 					// matching index is swallowed, and the search then runs on the current type.
-					this.cboFeeType.SelectedIndex = int.Parse(intType.ToString());
+					this.cboFeeType.SelectedIndex = int.Parse(feeType.ToString());
 				}catch{}
 
 				//选择到此行
@@ -1637,9 +1637,9 @@ namespace CYBEMEX
 			}
 			else
 			{
-				int a = int.Parse(aBaseDC.Value.ToString());
+				int rate = int.Parse(aBaseDC.Value.ToString());
 				// Every discount rate, normal or holiday, must lie in 0–100.
-				if((a<0)||(a>100))
+				if((rate<0)||(rate>100))
 				{
 					MessageBox.Show("时段A基本费折价率范围在 0 - 100 之间!");
 					return;
@@ -1653,8 +1653,8 @@ namespace CYBEMEX
 			}
 			else
 			{
-				int a = int.Parse(aBaseDH.Value.ToString());
-				if((a<0)||(a>100))
+				int rate = int.Parse(aBaseDH.Value.ToString());
+				if((rate<0)||(rate>100))
 				{
 					MessageBox.Show("时段A基本费折价率范围在 0 - 100 之间!");
 					return;
@@ -1668,8 +1668,8 @@ namespace CYBEMEX
 			}
 			else
 			{
-				int a = int.Parse(bBaseDC.Value.ToString());
-				if((a<0)||(a>100))
+				int rate = int.Parse(bBaseDC.Value.ToString());
+				if((rate<0)||(rate>100))
 				{
 					MessageBox.Show("时段B基本费折价率范围在 0 - 100 之间!");
 					return;
@@ -1683,8 +1683,8 @@ namespace CYBEMEX
 			}
 			else
 			{
-				int a = int.Parse(bBaseDH.Value.ToString());
-				if((a<0)||(a>100))
+				int rate = int.Parse(bBaseDH.Value.ToString());
+				if((rate<0)||(rate>100))
 				{
 					MessageBox.Show("时段B基本费折价率范围在 0 - 100 之间!");
 					return;
@@ -1698,8 +1698,8 @@ namespace CYBEMEX
 			}
 			else
 			{
-				int a = int.Parse(cBaseDC.Value.ToString());
-				if((a<0)||(a>100))
+				int rate = int.Parse(cBaseDC.Value.ToString());
+				if((rate<0)||(rate>100))
 				{
 					MessageBox.Show("时段C基本费折价率范围在 0 - 100 之间!");
 					return;
@@ -1713,8 +1713,8 @@ namespace CYBEMEX
 			}
 			else
 			{
-				int a = int.Parse(cBaseDH.Value.ToString());
-				if((a<0)||(a>100))
+				int rate = int.Parse(cBaseDH.Value.ToString());
+				if((rate<0)||(rate>100))
 				{
 					MessageBox.Show("时段C基本费折价率范围在 0 - 100 之间!");
 					return;
@@ -1886,18 +1886,18 @@ namespace CYBEMEX
 			e.Graphics.FillRectangle(solidbrush,rect);
 
 			StringFormat sf = new StringFormat();
-			SolidBrush fontBrush = new SolidBrush(CStaticManager.colorBackground);
+			SolidBrush tabBrush = new SolidBrush(CStaticManager.colorBackground);
 			Font font = new Font("宋体", 9);
 
 			for(int i=0;i<tabControl1.TabPages.Count;i++)
 			{
 				Rectangle tabRect = tabControl1.GetTabRect(i);
-				e.Graphics.FillRectangle(fontBrush,tabRect);
+				e.Graphics.FillRectangle(tabBrush,tabRect);
 				e.Graphics.DrawString(this.tabControl1.TabPages[i].Text,font,  System.Drawing.Brushes.Black, tabRect, sf);
 			}
 			solidbrush.Dispose();
 			sf.Dispose();
-			fontBrush.Dispose();
+			tabBrush.Dispose();
 			font.Dispose();
 		}
 
@@ -1927,8 +1927,8 @@ namespace CYBEMEX
 				// Duplicates are judged by prefix alone, whatever the length.
 				for(int i = 0 ; i < CSystemOptionManager.arrayBillFilter.Count ; i++)
 				{
-					FilterBill fb1 = (FilterBill)CSystemOptionManager.arrayBillFilter[i];
-					if(fb1.CodeHead == txtFilterCode.Text)
+					FilterBill existing = (FilterBill)CSystemOptionManager.arrayBillFilter[i];
+					if(existing.CodeHead == txtFilterCode.Text)
 					{
 						MessageBox.Show("字头"+txtFilterCode.Text + " 已经存在,无需重复设置");
 						return;
