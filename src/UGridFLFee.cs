@@ -131,8 +131,8 @@ namespace CYBEMEX
 		{
 			// Takes max(id) + 1 from t_fee. For example, if the highest stored ID is 41, the new
 			// row gets 42.
-			int max = CYBEMEX.Utility.CSystemOptionManager.GetMaxValue("t_fee", "id" );
-			newRow["ID"] = max;
+			int newId = CYBEMEX.Utility.CSystemOptionManager.GetMaxValue("t_fee", "id" );
+			newRow["ID"] = newId;
 			newRow["fee_type"] = feeType;
 			newRow["fee_code"] = feeCode;
 
@@ -198,24 +198,24 @@ namespace CYBEMEX
 			string sqlStr = "";
 			// Grid rows sit one below data rows. Column 1 holds the row's ID, which is empty for a
 			// row not yet saved.
-			string val = fgGrid[row + 1, 1].ToString();
+			string rowId = fgGrid[row + 1, 1].ToString();
 
 			if (colName == "area_code")					//检验区号
 			{
 				string safeValue = dataValue.Replace("'", "''");
 				// A saved row excludes its own ID, so re-entering its current prefix is not
 				// flagged.
-				if (val == "")
+				if (rowId == "")
 					sqlStr = "select count(*) from t_fee where area_code = '" +  safeValue + "' and fee_code = " + feeCode;
 				else
-					sqlStr = "select count(*) from t_fee where area_code = '" +  safeValue + "' and fee_code = " + feeCode + " and ID <> " + int.Parse(val.Trim());
+					sqlStr = "select count(*) from t_fee where area_code = '" +  safeValue + "' and fee_code = " + feeCode + " and ID <> " + int.Parse(rowId.Trim());
 
-				object obj =  CDBService.ExecuteScalar(sqlStr);
-				if (obj.ToString() != "")
+				object count =  CDBService.ExecuteScalar(sqlStr);
+				if (count.ToString() != "")
 				{
 					// Any matching row in the same fee code means the prefix is taken.
 					// Returning -1 rejects the edit.
-					if (obj.ToString() != "0")
+					if (count.ToString() != "0")
 					{
 						MessageBox.Show("此费率字头已存在,不能重复!");
 						return -1;
