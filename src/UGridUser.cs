@@ -148,18 +148,18 @@ namespace CYBEMEX
 
 		protected override void PostModifyRow(int row,string colName,string strValue)
 		{
-			int tempId;
+			int rightId;
 			string safeValue = (strValue ?? "").Replace("'", "''");
             //修改工作级别，要用到,level_id
 			if(colName=="normal_level")
 			{
-				tempId = CDBService.ExecuteScalarInt("select min(right_id) from t_right where right_name = '"+safeValue+"'");
-				dtDataTable.Rows[row]["normal_id"] = tempId;
+				rightId = CDBService.ExecuteScalarInt("select min(right_id) from t_right where right_name = '"+safeValue+"'");
+				dtDataTable.Rows[row]["normal_id"] = rightId;
 			}
 			if(colName=="delete_level")
 			{
-				tempId = CDBService.ExecuteScalarInt("select min(right_id) from t_right where right_name = '"+safeValue+"'");
-				dtDataTable.Rows[row]["delete_id"] = tempId;
+				rightId = CDBService.ExecuteScalarInt("select min(right_id) from t_right where right_name = '"+safeValue+"'");
+				dtDataTable.Rows[row]["delete_id"] = rightId;
 			}
 		}
 
