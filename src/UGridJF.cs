@@ -262,15 +262,13 @@ namespace CYBEMEX
 		private void LoadGridStyle()
 		{
 			fgGrid.Cols[0].WidthDisplay=20;
-			EColDataType eType;
 			for (int i=0;i<cDGridStyle.arrayCol.Count;i++)
 			{
-				CDGColStyle cTemp=(CDGColStyle)cDGridStyle.arrayCol[i];
-				eType=cTemp.eColDataType; 
-				fgGrid.Cols[i+1].Caption	=cTemp.strColHeader;
-				fgGrid.Cols[i+1].WidthDisplay=cTemp.iColWidth;
+				CDGColStyle cDGColStyle=(CDGColStyle)cDGridStyle.arrayCol[i];
+				fgGrid.Cols[i+1].Caption	=cDGColStyle.strColHeader;
+				fgGrid.Cols[i+1].WidthDisplay=cDGColStyle.iColWidth;
 				// A width of 0 hides the column. It still counts in the style index.
-				if (cTemp.iColWidth==0)
+				if (cDGColStyle.iColWidth==0)
 				{
 					fgGrid.Cols[i+1].Visible=false;
 				}
@@ -290,8 +288,8 @@ namespace CYBEMEX
 		{
 			for (int i=0;i<cDGridStyle.arrayCol.Count;i++)
 			{
-				CDGColStyle cTemp=cDGridStyle.arrayCol[i] as CDGColStyle;
-				if (!cTemp.bAllowNull)
+				CDGColStyle cDGColStyle=cDGridStyle.arrayCol[i] as CDGColStyle;
+				if (!cDGColStyle.bAllowNull)
 				{
 					int iResult=CheckNullText(i);
 					if (iResult<1) return iResult;
@@ -610,9 +608,9 @@ namespace CYBEMEX
 			if (currentCol<1) return;
 			// Grid column 0 is the row-header column, so grid column c maps to style c-1.
 			// LoadGridStyle uses the same offset.
-			CDGColStyle cTemp=cDGridStyle.GetColStyle(currentCol-1);
-			if (cTemp.eColProtectType==EColProtectType.AlwaysProtect) return;
-			if (cTemp.eColProtectType==EColProtectType.Protect)
+			CDGColStyle cDGColStyle=cDGridStyle.GetColStyle(currentCol-1);
+			if (cDGColStyle.eColProtectType==EColProtectType.AlwaysProtect) return;
+			if (cDGColStyle.eColProtectType==EColProtectType.Protect)
 			{
 				// A Protect column can be edited only on rows added since the last save. Once
 				// AcceptChanges runs, the row is no longer Added and the column locks.
@@ -623,34 +621,34 @@ namespace CYBEMEX
 			// its unscrolled position.
 			Point tempPoint=new Point(cCol[currentCol].Left+fgGrid.Left+ScrollPos.X,rRow[currentRow].Top+fgGrid.Top+ScrollPos.Y);
 			Size tempSize=new Size(cCol[currentCol].WidthDisplay,rRow[currentRow].HeightDisplay);
-			if (cTemp.eColDataType==EColDataType.Text || cTemp.eColDataType==EColDataType.SpeCha)
+			if (cDGColStyle.eColDataType==EColDataType.Text || cDGColStyle.eColDataType==EColDataType.SpeCha)
 			{
 				txtText.Location=tempPoint;
 				txtText.Size=tempSize;
-				txtText.MaxLength=cTemp.iLength;
-				txtText.Tag=cTemp;
+				txtText.MaxLength=cDGColStyle.iLength;
+				txtText.Tag=cDGColStyle;
 				txtText.PasswordChar='\0';
 				txtText.Visible=true;
 				txtText.BringToFront();
-				PrepareTextBox(currentRow-1,cTemp.strColName,txtText);
-				if (dtDataTable.Rows[currentRow-1][cTemp.strColName]==null) 
+				PrepareTextBox(currentRow-1,cDGColStyle.strColName,txtText);
+				if (dtDataTable.Rows[currentRow-1][cDGColStyle.strColName]==null) 
 				{
 					txtText.Text="";
 				}
 				else
 				{
-					txtText.Text=dtDataTable.Rows[currentRow-1][cTemp.strColName].ToString();
+					txtText.Text=dtDataTable.Rows[currentRow-1][cDGColStyle.strColName].ToString();
 				}
 				txtText.Focus();
 			}
-			else if (cTemp.eColDataType==EColDataType.Number || cTemp.eColDataType==EColDataType.Decimal)
+			else if (cDGColStyle.eColDataType==EColDataType.Number || cDGColStyle.eColDataType==EColDataType.Decimal)
 			{
 				numText.Location=tempPoint;
 				numText.Size=tempSize;
-				numText.Tag=cTemp;
+				numText.Tag=cDGColStyle;
 				numText.Visible=true;
 				numText.BringToFront();
-				if (cTemp.eColDataType==EColDataType.Number)
+				if (cDGColStyle.eColDataType==EColDataType.Number)
 				{
 					numText.DataType=Type.GetType("System.Int32");
 				}
@@ -658,88 +656,88 @@ namespace CYBEMEX
 				{
 					numText.DataType=Type.GetType("System.Decimal");
 				}
-				if (dtDataTable.Rows[currentRow-1][cTemp.strColName]==null || dtDataTable.Rows[currentRow-1][cTemp.strColName].ToString()=="") 
+				if (dtDataTable.Rows[currentRow-1][cDGColStyle.strColName]==null || dtDataTable.Rows[currentRow-1][cDGColStyle.strColName].ToString()=="") 
 				{
 					numText.Value=0;
 				}
 				else
 				{
-					numText.Value=Decimal.Parse(dtDataTable.Rows[currentRow-1][cTemp.strColName].ToString());
+					numText.Value=Decimal.Parse(dtDataTable.Rows[currentRow-1][cDGColStyle.strColName].ToString());
 				}
 				numText.Focus();
 			}
-			else if (cTemp.eColDataType==EColDataType.Combo)
+			else if (cDGColStyle.eColDataType==EColDataType.Combo)
 			{
 				// A combo with exactly two choices toggles the cell between them on double-click
 				// and opens no list. Any value other than the first choice becomes the first
 				// choice.
-				if (cTemp.dtTable.Rows.Count==2)
+				if (cDGColStyle.dtTable.Rows.Count==2)
 				{
-					if (cTemp.dtTable.Rows[0]["name"].ToString()==dtDataTable.Rows[currentRow-1][cTemp.strColName].ToString())
+					if (cDGColStyle.dtTable.Rows[0]["name"].ToString()==dtDataTable.Rows[currentRow-1][cDGColStyle.strColName].ToString())
 					{
-						dtDataTable.Rows[currentRow-1][cTemp.strColName]=cTemp.dtTable.Rows[1]["name"];
+						dtDataTable.Rows[currentRow-1][cDGColStyle.strColName]=cDGColStyle.dtTable.Rows[1]["name"];
 					}
 					else
 					{
-						dtDataTable.Rows[currentRow-1][cTemp.strColName]=cTemp.dtTable.Rows[0]["name"];
+						dtDataTable.Rows[currentRow-1][cDGColStyle.strColName]=cDGColStyle.dtTable.Rows[0]["name"];
 					}
 				}
 				else
 				{
 					cboList.Location=tempPoint;
 					cboList.Size=tempSize;
-					cboList.Tag=cTemp;
-					PrepareDataTable(currentRow-1,cTemp.strColName,cTemp.dtTable);
-					cboList.DataSource=cTemp.dtTable;
+					cboList.Tag=cDGColStyle;
+					PrepareDataTable(currentRow-1,cDGColStyle.strColName,cDGColStyle.dtTable);
+					cboList.DataSource=cDGColStyle.dtTable;
 					cboList.DisplayMember="name";
 					cboList.ValueMember="name";
 					cboList.Visible=true;
 					cboList.BringToFront();
-					if (dtDataTable.Rows[currentRow-1][cTemp.strColName].ToString()=="") 
+					if (dtDataTable.Rows[currentRow-1][cDGColStyle.strColName].ToString()=="") 
 					{
 						cboList.SelectedIndex=-1;
 					}
 					else
 					{
-						cboList.Text=dtDataTable.Rows[currentRow-1][cTemp.strColName].ToString();
+						cboList.Text=dtDataTable.Rows[currentRow-1][cDGColStyle.strColName].ToString();
 					}
 					cboList.Focus();
 				}
 			}
-			else if (cTemp.eColDataType==EColDataType.Password)
+			else if (cDGColStyle.eColDataType==EColDataType.Password)
 			{
 				txtText.Location=tempPoint;
 				txtText.Size=tempSize;
 				txtText.Visible=true;
 				txtText.BringToFront();
-				txtText.MaxLength=cTemp.iLength;
-				txtText.Tag=cTemp;
+				txtText.MaxLength=cDGColStyle.iLength;
+				txtText.Tag=cDGColStyle;
 				txtText.PasswordChar='*';
 				// Password cells are edited through strValueCol, not strColName. miModify_Click
 				// writes that column too.
-				if (dtDataTable.Rows[currentRow-1][cTemp.strValueCol]==null) 
+				if (dtDataTable.Rows[currentRow-1][cDGColStyle.strValueCol]==null) 
 				{
 					txtText.Text="";
 				}
 				else
 				{
-					txtText.Text=dtDataTable.Rows[currentRow-1][cTemp.strValueCol].ToString();
+					txtText.Text=dtDataTable.Rows[currentRow-1][cDGColStyle.strValueCol].ToString();
 				}
 				txtText.Focus();
 			}
-			else if (cTemp.eColDataType==EColDataType.HM)
+			else if (cDGColStyle.eColDataType==EColDataType.HM)
 			{
 				txtHMTime.Location=tempPoint;
 				txtHMTime.Size=tempSize;
 				txtHMTime.Visible=true;
 				txtHMTime.BringToFront();
-				txtHMTime.Tag=cTemp;
+				txtHMTime.Tag=cDGColStyle;
 				txtHMTime.Text="__:__";
-				if (dtDataTable.Rows[currentRow-1][cTemp.strColName]!=null)
+				if (dtDataTable.Rows[currentRow-1][cDGColStyle.strColName]!=null)
 				{
-					if (dtDataTable.Rows[currentRow-1][cTemp.strColName].ToString()!="") 
+					if (dtDataTable.Rows[currentRow-1][cDGColStyle.strColName].ToString()!="") 
 					{
-						txtHMTime.Text=dtDataTable.Rows[currentRow-1][cTemp.strColName].ToString();
+						txtHMTime.Text=dtDataTable.Rows[currentRow-1][cDGColStyle.strColName].ToString();
 					}
 				}
 				txtHMTime.Focus();
@@ -756,8 +754,7 @@ namespace CYBEMEX
 
 		private void fgGrid_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			Point downPoint=new Point(e.X,e.Y);
-			C1.Win.C1FlexGrid.HitTestInfo hitInfo=fgGrid.HitTest(downPoint.X,downPoint.Y);
+			C1.Win.C1FlexGrid.HitTestInfo hitInfo=fgGrid.HitTest(e.X,e.Y);
 			cLastCell.row=hitInfo.Row;
 			cLastCell.column=hitInfo.Column;
 		}
@@ -773,10 +770,10 @@ namespace CYBEMEX
 
 		private void txtText_Leave(object sender, System.EventArgs e)
 		{
-			CDGColStyle cTemp=txtText.Tag as CDGColStyle;	
+			CDGColStyle cDGColStyle=txtText.Tag as CDGColStyle;	
 			txtTextLeave(sender,e);
 			// 将修改的数据通知订阅此事件的用户类，由他们来处理
-			PostModifyRow(cLastCell.row-1,cTemp.strColName,"");
+			PostModifyRow(cLastCell.row-1,cDGColStyle.strColName,"");
 			this.ImeMode=ImeMode.NoControl;
 			txtText.Visible=false;
 		}
@@ -797,8 +794,8 @@ namespace CYBEMEX
 		
 		private void txtTextLeave(object sender, System.EventArgs e)
 		{
-			CDGColStyle cTemp=txtText.Tag as CDGColStyle;	
-			if (ValidationData(cLastCell.row-1,cTemp.strColName,txtText.Text)<1)
+			CDGColStyle cDGColStyle=txtText.Tag as CDGColStyle;	
+			if (ValidationData(cLastCell.row-1,cDGColStyle.strColName,txtText.Text)<1)
 			{
 				txtText.Undo();
 				return;
@@ -807,13 +804,13 @@ namespace CYBEMEX
 			// 由于存储原始数据的是副本，故要根据该数据行的状态来进行存储
 			if (dtDataTable.Rows[cLastCell.row-1].RowState==DataRowState.Added)
 			{
-				oldValue=dtDataTable.Rows[cLastCell.row-1][cTemp.strColName].ToString();
+				oldValue=dtDataTable.Rows[cLastCell.row-1][cDGColStyle.strColName].ToString();
 			}
 			else
 			{
-				oldValue=dtDataTable.Rows[cLastCell.row-1][cTemp.strColName,DataRowVersion.Original].ToString();
+				oldValue=dtDataTable.Rows[cLastCell.row-1][cDGColStyle.strColName,DataRowVersion.Original].ToString();
 			}
-			if (cTemp.eColDataType==EColDataType.SpeCha)
+			if (cDGColStyle.eColDataType==EColDataType.SpeCha)
 			{
 				// This range covers the CJK Unified Ideographs block. Any such character rejects
 				// the whole edit.
@@ -825,24 +822,24 @@ namespace CYBEMEX
 					txtText.Undo();
 					return;
 				}
-				if (cTemp.eColDataType==EColDataType.Number)
+				if (cDGColStyle.eColDataType==EColDataType.Number)
 				{
-					if (int.Parse(txtText.Text.Trim())<cTemp.iMinNum)
+					if (int.Parse(txtText.Text.Trim())<cDGColStyle.iMinNum)
 					{
-						txtText.Text=cTemp.iMinNum.ToString();
+						txtText.Text=cDGColStyle.iMinNum.ToString();
 					}
-					if (int.Parse(txtText.Text.Trim())>cTemp.iMaxNum)
+					if (int.Parse(txtText.Text.Trim())>cDGColStyle.iMaxNum)
 					{
-						txtText.Text=cTemp.iMaxNum.ToString();
+						txtText.Text=cDGColStyle.iMaxNum.ToString();
 					}
 				}
-				dtDataTable.Rows[cLastCell.row-1][cTemp.strColName]=txtText.Text;
+				dtDataTable.Rows[cLastCell.row-1][cDGColStyle.strColName]=txtText.Text;
 			}
-			else if (cTemp.eColDataType==EColDataType.Text)
+			else if (cDGColStyle.eColDataType==EColDataType.Text)
 			{
 				if (txtText.Text.Trim()=="")
 				{
-					if (!cTemp.bAllowNull)
+					if (!cDGColStyle.bAllowNull)
 					{
 						txtText.Undo();
 						return;
@@ -850,17 +847,17 @@ namespace CYBEMEX
 				}
 				// The duplicate test compares the trimmed input with the trimmed values of the
 				// other rows, but the untrimmed text is stored.
-				if (!cTemp.bAllowDuplicate)
+				if (!cDGColStyle.bAllowDuplicate)
 				{
-					if (GetIfDuplicate(cLastCell.row-1,cTemp.strColName,txtText.Text.Trim())<1)
+					if (GetIfDuplicate(cLastCell.row-1,cDGColStyle.strColName,txtText.Text.Trim())<1)
 					{
 						txtText.Undo();
 						return;
 					}
 				}
-				dtDataTable.Rows[cLastCell.row-1][cTemp.strColName]=txtText.Text;
+				dtDataTable.Rows[cLastCell.row-1][cDGColStyle.strColName]=txtText.Text;
 			}
-			else if (cTemp.eColDataType==EColDataType.Password)
+			else if (cDGColStyle.eColDataType==EColDataType.Password)
 			{
 				string spec1="[\\u4e00-\\u9fa5]";
 				System.Text.RegularExpressions.Regex reg1 = new System.Text.RegularExpressions.Regex(spec1);
@@ -870,15 +867,15 @@ namespace CYBEMEX
 					txtText.Undo();
 					return;
 				}
-				dtDataTable.Rows[cLastCell.row-1][cTemp.strValueCol]=txtText.Text;
+				dtDataTable.Rows[cLastCell.row-1][cDGColStyle.strValueCol]=txtText.Text;
 				// 由于存储原始数据的是副本，故要根据该数据行的状态来进行存储
 				if (dtDataTable.Rows[cLastCell.row-1].RowState==DataRowState.Added)
 				{
-					oldValue=dtDataTable.Rows[cLastCell.row-1][cTemp.strValueCol].ToString();
+					oldValue=dtDataTable.Rows[cLastCell.row-1][cDGColStyle.strValueCol].ToString();
 				}
 				else
 				{
-					oldValue=dtDataTable.Rows[cLastCell.row-1][cTemp.strValueCol,DataRowVersion.Original].ToString();
+					oldValue=dtDataTable.Rows[cLastCell.row-1][cDGColStyle.strValueCol,DataRowVersion.Original].ToString();
 				}
 			}
 			// Every committed text edit is written to the database at once. If the write fails,
@@ -888,8 +885,8 @@ namespace CYBEMEX
 
 		private void txtText_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			CDGColStyle cTemp=txtText.Tag as CDGColStyle;	
-			if (cTemp.eColDataType==EColDataType.Number || cTemp.eColDataType==EColDataType.SpeCha || cTemp.eColDataType==EColDataType.Password)
+			CDGColStyle cDGColStyle=txtText.Tag as CDGColStyle;	
+			if (cDGColStyle.eColDataType==EColDataType.Number || cDGColStyle.eColDataType==EColDataType.SpeCha || cDGColStyle.eColDataType==EColDataType.Password)
 			{
 				// Ctrl+V empties the system clipboard, so the paste inserts nothing. Whatever the
 				// user had copied is gone.
@@ -903,8 +900,8 @@ namespace CYBEMEX
 			// accept only digits and backspace (8). Enter commits instead of being typed. The Text
 			// rule runs last and allows every key.
 			e.Handled=true;
-			CDGColStyle cTemp=txtText.Tag as CDGColStyle;	
-			if (cTemp.eColDataType==EColDataType.Number || cTemp.eColDataType==EColDataType.Password || cTemp.eColDataType==EColDataType.Text)
+			CDGColStyle cDGColStyle=txtText.Tag as CDGColStyle;	
+			if (cDGColStyle.eColDataType==EColDataType.Number || cDGColStyle.eColDataType==EColDataType.Password || cDGColStyle.eColDataType==EColDataType.Text)
 			{
 				if (e.KeyChar=='\r') 
 				{
@@ -916,13 +913,13 @@ namespace CYBEMEX
 					e.Handled=false;
 				}
 			}
-			if (cTemp.eColDataType==EColDataType.SpeCha)
+			if (cDGColStyle.eColDataType==EColDataType.SpeCha)
 			{
 				if ((e.KeyChar>='0' && e.KeyChar<='9') || e.KeyChar==(char)8 || e.KeyChar==(char)13)
 				{
 					e.Handled=false;
 				}
-				if (cTemp.bAllowSpeCha)
+				if (cDGColStyle.bAllowSpeCha)
 				{
 					if (e.KeyChar=='*' || e.KeyChar=='#')
 					{
@@ -930,7 +927,7 @@ namespace CYBEMEX
 					}
 				}
 			}
-			if (cTemp.eColDataType==EColDataType.Text)
+			if (cDGColStyle.eColDataType==EColDataType.Text)
 			{
 				e.Handled=false;
 			}
@@ -939,8 +936,8 @@ namespace CYBEMEX
 
 		private void txtText_TextChanged(object sender, System.EventArgs e)
 		{
-			CDGColStyle cTemp=txtText.Tag as CDGColStyle;	
-			if (cTemp.eColDataType==EColDataType.Number || cTemp.eColDataType==EColDataType.SpeCha || cTemp.eColDataType==EColDataType.Password)
+			CDGColStyle cDGColStyle=txtText.Tag as CDGColStyle;	
+			if (cDGColStyle.eColDataType==EColDataType.Number || cDGColStyle.eColDataType==EColDataType.SpeCha || cDGColStyle.eColDataType==EColDataType.Password)
 			{
 				string spec1="[\\u4e00-\\u9fa5]";
 				System.Text.RegularExpressions.Regex reg1 = new System.Text.RegularExpressions.Regex(spec1);
@@ -954,22 +951,22 @@ namespace CYBEMEX
 
 		private void cboList_Leave(object sender, System.EventArgs e)
 		{
-			CDGColStyle cTemp=cboList.Tag as CDGColStyle;	
+			CDGColStyle cDGColStyle=cboList.Tag as CDGColStyle;	
 			string oldValue="";
 			// 由于存储原始数据的是副本，故要根据该数据行的状态来进行存储
 			if (dtDataTable.Rows[cLastCell.row-1].RowState==DataRowState.Added)
 			{
-				oldValue=dtDataTable.Rows[cLastCell.row-1][cTemp.strColName].ToString();
+				oldValue=dtDataTable.Rows[cLastCell.row-1][cDGColStyle.strColName].ToString();
 			}
 			else
 			{
-				oldValue=dtDataTable.Rows[cLastCell.row-1][cTemp.strColName,DataRowVersion.Original].ToString();
+				oldValue=dtDataTable.Rows[cLastCell.row-1][cDGColStyle.strColName,DataRowVersion.Original].ToString();
 			}
 			if (oldValue==null) oldValue="";
-			if (cboList.SelectedItem!=null) dtDataTable.Rows[cLastCell.row-1][cTemp.strColName]=((DataRowView)cboList.SelectedItem).Row[0].ToString();
+			if (cboList.SelectedItem!=null) dtDataTable.Rows[cLastCell.row-1][cDGColStyle.strColName]=((DataRowView)cboList.SelectedItem).Row[0].ToString();
 			cboList.Visible=false;
 			// 将修改的数据通知订阅此事件的用户类，由他们来处理
-			PostModifyRow(cLastCell.row-1,cTemp.strColName,oldValue);
+			PostModifyRow(cLastCell.row-1,cDGColStyle.strColName,oldValue);
 		}
 
 		/// <summary>
@@ -981,7 +978,7 @@ namespace CYBEMEX
 
 		private void txtHMTime_Leave(object sender, System.EventArgs e)
 		{
-			CDGColStyle cTemp=txtHMTime.Tag as CDGColStyle;	
+			CDGColStyle cDGColStyle=txtHMTime.Tag as CDGColStyle;	
 			string spec1="[\\u4e00-\\u9fa5]";
 			System.Text.RegularExpressions.Regex reg1 = new System.Text.RegularExpressions.Regex(spec1);
 			System.Text.RegularExpressions.Match match1 = reg1.Match(txtHMTime.Text);		
@@ -989,7 +986,7 @@ namespace CYBEMEX
 			{
 				txtHMTime.Undo();
 			}
-			dtDataTable.Rows[cLastCell.row-1][cTemp.strColName]=txtHMTime.Text=="__:__" ? "" : txtHMTime.Text;		
+			dtDataTable.Rows[cLastCell.row-1][cDGColStyle.strColName]=txtHMTime.Text=="__:__" ? "" : txtHMTime.Text;		
 			txtHMTime.Visible=false;
 		}
 
@@ -1005,8 +1002,8 @@ namespace CYBEMEX
 
 		private void numText_Leave(object sender, System.EventArgs e)
 		{
-			CDGColStyle cTemp=numText.Tag as CDGColStyle;	
-			if (ValidationData(cLastCell.row-1,cTemp.strColName,numText.Value.ToString())<1)
+			CDGColStyle cDGColStyle=numText.Tag as CDGColStyle;	
+			if (ValidationData(cLastCell.row-1,cDGColStyle.strColName,numText.Value.ToString())<1)
 			{
 				numText.Undo();
 				return;
@@ -1015,45 +1012,45 @@ namespace CYBEMEX
 			// 由于存储原始数据的是副本，故要根据该数据行的状态来进行存储
 			if (dtDataTable.Rows[cLastCell.row-1].RowState==DataRowState.Added)
 			{
-				oldValue=dtDataTable.Rows[cLastCell.row-1][cTemp.strColName].ToString();
+				oldValue=dtDataTable.Rows[cLastCell.row-1][cDGColStyle.strColName].ToString();
 			}
 			else
 			{
-				oldValue=dtDataTable.Rows[cLastCell.row-1][cTemp.strColName,DataRowVersion.Original].ToString();
+				oldValue=dtDataTable.Rows[cLastCell.row-1][cDGColStyle.strColName,DataRowVersion.Original].ToString();
 			}
-			if (cTemp.eColDataType==EColDataType.Number || cTemp.eColDataType==EColDataType.Decimal)
+			if (cDGColStyle.eColDataType==EColDataType.Number || cDGColStyle.eColDataType==EColDataType.Decimal)
 			{
 				// The value is clamped to [iMinNum, iMaxNum], then validated again. If the clamped
 				// value fails, the cell stays unchanged and the editor stays visible.
-				if (Decimal.Parse(numText.Value.ToString())<cTemp.iMinNum)
+				if (Decimal.Parse(numText.Value.ToString())<cDGColStyle.iMinNum)
 				{
-					numText.Value=cTemp.iMinNum;
+					numText.Value=cDGColStyle.iMinNum;
 				}
-				if (Decimal.Parse(numText.Value.ToString())>cTemp.iMaxNum)
+				if (Decimal.Parse(numText.Value.ToString())>cDGColStyle.iMaxNum)
 				{
-					numText.Value=cTemp.iMaxNum;
+					numText.Value=cDGColStyle.iMaxNum;
 				}
-				if (ValidationData(cLastCell.row-1,cTemp.strColName,numText.Value.ToString())<1) 
+				if (ValidationData(cLastCell.row-1,cDGColStyle.strColName,numText.Value.ToString())<1) 
 				{
 					return ;
 				}
 				// 如果是实数的话，处理一下
-				if (cTemp.eColDataType==EColDataType.Decimal)
+				if (cDGColStyle.eColDataType==EColDataType.Decimal)
 				{
-					decimal a=Decimal.Parse(numText.Value.ToString());
+					decimal value=Decimal.Parse(numText.Value.ToString());
 					// decimal.Round uses banker's rounding by default: 2.345 becomes 2.34 and
 					// 2.355 becomes 2.36.
-					a=decimal.Round(a,2);
-					dtDataTable.Rows[cLastCell.row-1][cTemp.strColName]=a;
+					value=decimal.Round(value,2);
+					dtDataTable.Rows[cLastCell.row-1][cDGColStyle.strColName]=value;
 				}
 				else
 				{
-					dtDataTable.Rows[cLastCell.row-1][cTemp.strColName]=numText.Value;
+					dtDataTable.Rows[cLastCell.row-1][cDGColStyle.strColName]=numText.Value;
 				}
 			}
 			// Here the third argument is the new value. The text editor passes "" and the combo
 			// passes the old value.
-			PostModifyRow(cLastCell.row-1,cTemp.strColName,numText.Value.ToString());
+			PostModifyRow(cLastCell.row-1,cDGColStyle.strColName,numText.Value.ToString());
 			numText.Visible=false;			
 		}
 
@@ -1089,12 +1086,12 @@ namespace CYBEMEX
 
 		private void miModify_Click(object sender, System.EventArgs e)
 		{
-			CDGColStyle cTemp=cDGridStyle.GetColStyle(cLastCell.column-1);
+			CDGColStyle cDGColStyle=cDGridStyle.GetColStyle(cLastCell.column-1);
 			int startRow=0;
 			int endRow=0;
 			if (GetSelectRow(ref startRow,ref endRow)<1) return;
-			PrepareDataTable(startRow,cTemp.strColName,cTemp.dtTable);
-			WParaModify wModify=new WParaModify (cTemp);
+			PrepareDataTable(startRow,cDGColStyle.strColName,cDGColStyle.dtTable);
+			WParaModify wModify=new WParaModify (cDGColStyle);
 			wModify.ShowDialog(this);
 			// A null rtnObj means the dialog set no value, and nothing is changed.
 			if (wModify.rtnObj==null) return;
@@ -1102,15 +1099,15 @@ namespace CYBEMEX
 			// PostModifyRow is called once per row.
 			for (int i=startRow;i<=endRow ;i++ )
 			{
-				if (cTemp.eColDataType==EColDataType.Password)
+				if (cDGColStyle.eColDataType==EColDataType.Password)
 				{
-					dtDataTable.Rows[i][cTemp.strValueCol]=wModify.rtnObj;
+					dtDataTable.Rows[i][cDGColStyle.strValueCol]=wModify.rtnObj;
 				}
 				else
 				{
-					dtDataTable.Rows[i][cTemp.strColName]=wModify.rtnObj;
+					dtDataTable.Rows[i][cDGColStyle.strColName]=wModify.rtnObj;
 				}
-				PostModifyRow(i,cTemp.strColName,wModify.rtnObj.ToString());
+				PostModifyRow(i,cDGColStyle.strColName,wModify.rtnObj.ToString());
 			}
 		}
 
@@ -1121,8 +1118,8 @@ namespace CYBEMEX
 				int column=fgGrid.HitTest(new Point(e.X,e.Y)).Column;
 				if (column>0)
 				{
-					CDGColStyle cTemp=cDGridStyle.GetColStyle(column-1);
-					ContextMenu cSelectionPopMenu=GetModifyContextMenu(cTemp.strColName);
+					CDGColStyle cDGColStyle=cDGridStyle.GetColStyle(column-1);
+					ContextMenu cSelectionPopMenu=GetModifyContextMenu(cDGColStyle.strColName);
 					// A null menu from GetModifyContextMenu means the column has no right-click
 					// menu.
 					if (cSelectionPopMenu==null) return;
