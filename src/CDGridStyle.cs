@@ -29,14 +29,12 @@ namespace CYBEMEX
 
 		public void RegisterColKey(string key)
 		{
-			string [] key1 = new string[]{key};
-			RegisterColKey(key1);
+			RegisterColKey(new string[]{key});
 		}
 
 		public void RegisterColKey(string key,string key1)
 		{
-			string [] key2 = new string[]{key,key1};
-			RegisterColKey(key2);
+			RegisterColKey(new string[]{key,key1});
 		}
 
 
