@@ -83,12 +83,12 @@ namespace CYBEMEX
 		{
 			try
 			{
-				string str="";
+				string key="";
 				for (int i=0;i<uParent.cDGridStyle.arrayKey.Length;i++)
 				{
-					str=str+"-"+uParent.dtDataTable.Rows[rowNum][uParent.cDGridStyle.arrayKey[i]].ToString();
+					key=key+"-"+uParent.dtDataTable.Rows[rowNum][uParent.cDGridStyle.arrayKey[i]].ToString();
 				}
-				return (str+"-").ToLower();
+				return (key+"-").ToLower();
 			}
 			catch(Exception ex)
 			{
@@ -105,11 +105,11 @@ namespace CYBEMEX
 		}
 		public Color GetDisplayColor(int rowNum,string colName)
 		{
-			string str=GetValue(rowNum, colName);
+			string cellKey=GetValue(rowNum, colName);
 			// Changed outranks checked; Color.Empty means neither.
-			if (arrayModifyData.Contains(str))
+			if (arrayModifyData.Contains(cellKey))
 				return Color.Aqua;
-			else if (arrayVerifyData.Contains(str))
+			else if (arrayVerifyData.Contains(cellKey))
 				return Color.Wheat;
 			else
 				return Color.Empty;
