@@ -124,22 +124,22 @@ namespace CYBEMEX
             this.panel2.Dock = DockStyle.Fill;
             this.panel2.Location = new Point(0, 0);
             this.panel2.Name = "panel2";
-            this.panel2.Size = new Size(0x2a0, 0x1c0);
+            this.panel2.Size = new Size(672, 448);
             this.panel2.TabIndex = 1;
             this.panel4.Controls.Add(this.fgBill);
             this.panel4.Dock = DockStyle.Fill;
             this.panel4.Location = new Point(0, 0);
             this.panel4.Name = "panel4";
-            this.panel4.Size = new Size(0x2a0, 0x178);
+            this.panel4.Size = new Size(672, 376);
             this.panel4.TabIndex = 1;
             this.fgBill.AllowEditing = false;
             this.fgBill.ColumnInfo = "10,1,0,0,0,0,Columns:";
             this.fgBill.Dock = DockStyle.Fill;
             this.fgBill.Location = new Point(0, 0);
             this.fgBill.Name = "fgBill";
-            this.fgBill.Size = new Size(0x2a0, 0x178);
+            this.fgBill.Size = new Size(672, 376);
             this.fgBill.Styles = new CellStyleCollection(manager.GetString("fgBill.Styles"));
-            this.fgBill.TabIndex = 0x26;
+            this.fgBill.TabIndex = 38;
             this.panel3.Controls.Add(this.lbQuery);
             this.panel3.Controls.Add(this.btnClose);
             this.panel3.Controls.Add(this.btnSaveAs);
@@ -147,43 +147,43 @@ namespace CYBEMEX
             this.panel3.Controls.Add(this.btnQuery);
             this.panel3.Controls.Add(this.btnHelp);
             this.panel3.Dock = DockStyle.Bottom;
-            this.panel3.Location = new Point(0, 0x178);
+            this.panel3.Location = new Point(0, 376);
             this.panel3.Name = "panel3";
-            this.panel3.Size = new Size(0x2a0, 0x48);
+            this.panel3.Size = new Size(672, 72);
             this.panel3.TabIndex = 0;
-            this.lbQuery.Font = new Font("宋体", 9f, FontStyle.Bold, GraphicsUnit.Point, 0x86);
-            this.lbQuery.Location = new Point(0x10, 0x10);
+            this.lbQuery.Font = new Font("宋体", 9f, FontStyle.Bold, GraphicsUnit.Point, 134);
+            this.lbQuery.Location = new Point(16, 16);
             this.lbQuery.Name = "lbQuery";
-            this.lbQuery.Size = new Size(0x1f8, 0x10);
-            this.lbQuery.TabIndex = 0x2d;
+            this.lbQuery.Size = new Size(504, 16);
+            this.lbQuery.TabIndex = 45;
             this.btnClose.Location = new Point(3, 40);
             this.btnClose.Name = "btnClose";
-            this.btnClose.Size = new Size(0x4b, 0x17);
-            this.btnClose.TabIndex = 0x2c;
+            this.btnClose.Size = new Size(75, 23);
+            this.btnClose.TabIndex = 44;
             this.btnClose.Text = "关闭";
             this.btnClose.Click += new EventHandler(this.btnClose_Click);
-            this.btnSaveAs.Location = new Point(0x12f, 40);
+            this.btnSaveAs.Location = new Point(303, 40);
             this.btnSaveAs.Name = "btnSaveAs";
-            this.btnSaveAs.Size = new Size(0x70, 0x17);
-            this.btnSaveAs.TabIndex = 0x2b;
+            this.btnSaveAs.Size = new Size(112, 23);
+            this.btnSaveAs.TabIndex = 43;
             this.btnSaveAs.Text = "话单另存为Excel";
             this.btnSaveAs.Click += new EventHandler(this.btnSaveAs_Click);
-            this.btnPrint.Location = new Point(0xc4, 40);
+            this.btnPrint.Location = new Point(196, 40);
             this.btnPrint.Name = "btnPrint";
-            this.btnPrint.Size = new Size(0x66, 0x17);
-            this.btnPrint.TabIndex = 0x2a;
+            this.btnPrint.Size = new Size(102, 23);
+            this.btnPrint.TabIndex = 42;
             this.btnPrint.Text = "打印选中行话单";
             this.btnPrint.Click += new EventHandler(this.btnPrint_Click);
-            this.btnQuery.Location = new Point(0x74, 40);
+            this.btnQuery.Location = new Point(116, 40);
             this.btnQuery.Name = "btnQuery";
-            this.btnQuery.Size = new Size(0x4b, 0x17);
-            this.btnQuery.TabIndex = 0x29;
+            this.btnQuery.Size = new Size(75, 23);
+            this.btnQuery.TabIndex = 41;
             this.btnQuery.Text = "查询";
             this.btnQuery.Click += new EventHandler(this.btnQuery_Click);
-            this.btnHelp.Location = new Point(0x1a8, 40);
+            this.btnHelp.Location = new Point(424, 40);
             this.btnHelp.Name = "btnHelp";
-            this.btnHelp.Size = new Size(0x4b, 0x17);
-            this.btnHelp.TabIndex = 0x2e;
+            this.btnHelp.Size = new Size(75, 23);
+            this.btnHelp.TabIndex = 46;
             this.btnHelp.Text = "帮助";
             this.btnHelp.Visible = false;
             this.btnHelp.Click += new EventHandler(this.btnHelp_Click);
@@ -192,7 +192,7 @@ namespace CYBEMEX
             this.dsQuery.SchemaSerializationMode = SchemaSerializationMode.IncludeSchema;
             base.Controls.Add(this.panel2);
             base.Name = "UQueryRecv";
-            base.Size = new Size(0x2a0, 0x1c0);
+            base.Size = new Size(672, 448);
             this.panel2.ResumeLayout(false);
             this.panel4.ResumeLayout(false);
             this.fgBill.EndInit();
@@ -234,7 +234,7 @@ namespace CYBEMEX
             this.fgBill.Cols[12].Format = "0.00";
             this.fgBill.Cols[13].Caption = "服务评价";
             this.fgBill.Cols[13].WidthDisplay = 100;
-            this.fgBill.Styles.Alternate.BackColor = Color.FromArgb(0xc5, 0xcc, 0x66);
+            this.fgBill.Styles.Alternate.BackColor = Color.FromArgb(197, 204, 102);
             this.fgBill.Styles.EmptyArea.BackColor = CStaticManager.colorBackground;
         }
 
@@ -265,7 +265,7 @@ namespace CYBEMEX
                     adapter2.Fill(this.dtTable);
                 }
                 this.PostRetrieve();
-                this.fgBill.Styles.Alternate.BackColor = Color.FromArgb(0xc5, 0xcc, 0x66);
+                this.fgBill.Styles.Alternate.BackColor = Color.FromArgb(197, 204, 102);
             }
             catch (Exception exception)
             {
