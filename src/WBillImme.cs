@@ -59,8 +59,8 @@ namespace CYBEMEX
             this.btnClose.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnClose.Location = new System.Drawing.Point(0, 4);
             this.btnClose.Name = "btnClose";
-            this.btnClose.Size = new System.Drawing.Size(0x4b, 0x17);
-            this.btnClose.TabIndex = 0x2f;
+            this.btnClose.Size = new System.Drawing.Size(75, 23);
+            this.btnClose.TabIndex = 47;
             this.btnClose.Text = "关闭";
             this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
             this.fgBill.AllowEditing = false;
@@ -69,26 +69,26 @@ namespace CYBEMEX
             this.fgBill.Dock = System.Windows.Forms.DockStyle.Fill;
             this.fgBill.Location = new System.Drawing.Point(0, 0);
             this.fgBill.Name = "fgBill";
-            this.fgBill.Size = new System.Drawing.Size(0x3d0, 0x266);
+            this.fgBill.Size = new System.Drawing.Size(976, 614);
             this.fgBill.Styles = new C1.Win.C1FlexGrid.CellStyleCollection(resources.GetString("fgBill.Styles"));
-            this.fgBill.TabIndex = 0x30;
+            this.fgBill.TabIndex = 48;
             this.timer1.Enabled = true;
-            this.timer1.Interval = 0x3e8;
+            this.timer1.Interval = 1000;
             this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
             this.panel1.Controls.Add(this.btnClose);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.panel1.Location = new System.Drawing.Point(0, 0x266);
+            this.panel1.Location = new System.Drawing.Point(0, 614);
             this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(0x3d0, 0x20);
-            this.panel1.TabIndex = 0x31;
+            this.panel1.Size = new System.Drawing.Size(976, 32);
+            this.panel1.TabIndex = 49;
             this.panel2.Controls.Add(this.fgBill);
             this.panel2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panel2.Location = new System.Drawing.Point(0, 0);
             this.panel2.Name = "panel2";
-            this.panel2.Size = new System.Drawing.Size(0x3d0, 0x266);
+            this.panel2.Size = new System.Drawing.Size(976, 614);
             this.panel2.TabIndex = 50;
             base.AutoScaleBaseSize = new System.Drawing.Size(6, 14);
-            base.ClientSize = new System.Drawing.Size(0x3d0, 0x286);
+            base.ClientSize = new System.Drawing.Size(976, 646);
             base.ControlBox = false;
             base.Controls.Add(this.panel2);
             base.Controls.Add(this.panel1);
@@ -143,11 +143,11 @@ namespace CYBEMEX
             this.fgBill.Cols[13].WidthDisplay = 50;
             this.fgBill.Cols[14].Caption = "主叫端口编址";
             this.fgBill.Cols[15].Caption = "被叫端口编址";
-            this.fgBill.Cols[0x10].Caption = "服务评价";
-            this.fgBill.Cols[0x10].WidthDisplay = 80;
-            this.fgBill.Cols[0x11].Caption = "工号/卡号";
-            this.fgBill.Cols[0x11].WidthDisplay = 90;
-            this.fgBill.Cols[0x12].Caption = "设备IP";
+            this.fgBill.Cols[16].Caption = "服务评价";
+            this.fgBill.Cols[16].WidthDisplay = 80;
+            this.fgBill.Cols[17].Caption = "工号/卡号";
+            this.fgBill.Cols[17].WidthDisplay = 90;
+            this.fgBill.Cols[18].Caption = "设备IP";
         }
 
         private void btnClose_Click(object sender, EventArgs e)
