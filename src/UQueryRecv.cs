@@ -50,26 +50,26 @@ namespace CYBEMEX
             if (this.dtTable.Rows.Count != 0)
             {
                 CGridPrinter printer = new CGridPrinter(this.fgBill, this.strTime);
-                int num = Math.Min(this.fgBill.Row, this.fgBill.RowSel);
-                if (num == 0)
+                int startRow = Math.Min(this.fgBill.Row, this.fgBill.RowSel);
+                if (startRow == 0)
                 {
-                    num = 1;
+                    startRow = 1;
                 }
-                int num2 = Math.Max(this.fgBill.Row, this.fgBill.RowSel);
-                printer.startRow = num;
-                printer.endRow = num2;
+                int endRow = Math.Max(this.fgBill.Row, this.fgBill.RowSel);
+                printer.startRow = startRow;
+                printer.endRow = endRow;
                 printer.PrintBillRecv();
             }
         }
 
         private void btnQuery_Click(object sender, EventArgs e)
         {
-            WFindBillRecv recv = new WFindBillRecv();
-            if (recv.ShowDialog(this) == DialogResult.OK)
+            WFindBillRecv findDlg = new WFindBillRecv();
+            if (findDlg.ShowDialog(this) == DialogResult.OK)
             {
-                this.lbQuery.Text = recv.displayText;
-                this.strTime = recv.timeText;
-                this.Retrieve(this.strSelect + recv.strSql);
+                this.lbQuery.Text = findDlg.displayText;
+                this.strTime = findDlg.timeText;
+                this.Retrieve(this.strSelect + findDlg.strSql);
             }
         }
 
@@ -101,7 +101,7 @@ namespace CYBEMEX
 
         private void InitializeComponent()
         {
-            ComponentResourceManager manager = new ComponentResourceManager(typeof(UQueryRecv));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(UQueryRecv));
             this.panel2 = new Panel();
             this.panel4 = new Panel();
             this.fgBill = new C1FlexGrid();
@@ -138,7 +138,7 @@ namespace CYBEMEX
             this.fgBill.Location = new Point(0, 0);
             this.fgBill.Name = "fgBill";
             this.fgBill.Size = new Size(672, 376);
-            this.fgBill.Styles = new CellStyleCollection(manager.GetString("fgBill.Styles"));
+            this.fgBill.Styles = new CellStyleCollection(resources.GetString("fgBill.Styles"));
             this.fgBill.TabIndex = 38;
             this.panel3.Controls.Add(this.lbQuery);
             this.panel3.Controls.Add(this.btnClose);
@@ -260,9 +260,9 @@ namespace CYBEMEX
                 }
                 else
                 {
-                    SqlDataAdapter adapter2 = new SqlDataAdapter(strSql, CDBService.connectString);
+                    SqlDataAdapter adapter = new SqlDataAdapter(strSql, CDBService.connectString);
                     this.dtTable.Clear();
-                    adapter2.Fill(this.dtTable);
+                    adapter.Fill(this.dtTable);
                 }
                 this.PostRetrieve();
                 this.fgBill.Styles.Alternate.BackColor = Color.FromArgb(197, 204, 102);
