@@ -534,10 +534,10 @@ namespace CYBEMEX {
 
             public t_YJRow this[int index] { get { return ((t_YJRow)(this.Rows[index])); } }
 
-            public event t_YJRowChangeEventHandler bm;
-            public event t_YJRowChangeEventHandler bn;
-            public event t_YJRowChangeEventHandler bo;
-            public event t_YJRowChangeEventHandler bp;
+            public event t_YJRowChangeEventHandler t_YJRowChanging;
+            public event t_YJRowChangeEventHandler t_YJRowChanged;
+            public event t_YJRowChangeEventHandler t_YJRowDeleting;
+            public event t_YJRowChangeEventHandler t_YJRowDeleted;
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public t_YJRow Addt_YJRow(string userName, decimal befpay_amount, decimal pay_amount, string pay_way, System.DateTime pay_time, string userID) {
@@ -620,32 +620,32 @@ namespace CYBEMEX {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanged(e);
-                if ((this.bn != null)) {
-                    this.bn(this, new t_YJRowChangeEvent(((t_YJRow)(e.Row)), e.Action));
+                if ((this.t_YJRowChanged != null)) {
+                    this.t_YJRowChanged(this, new t_YJRowChangeEvent(((t_YJRow)(e.Row)), e.Action));
                 }
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanging(e);
-                if ((this.bm != null)) {
-                    this.bm(this, new t_YJRowChangeEvent(((t_YJRow)(e.Row)), e.Action));
+                if ((this.t_YJRowChanging != null)) {
+                    this.t_YJRowChanging(this, new t_YJRowChangeEvent(((t_YJRow)(e.Row)), e.Action));
                 }
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleted(e);
-                if ((this.bp != null)) {
-                    this.bp(this, new t_YJRowChangeEvent(((t_YJRow)(e.Row)), e.Action));
+                if ((this.t_YJRowDeleted != null)) {
+                    this.t_YJRowDeleted(this, new t_YJRowChangeEvent(((t_YJRow)(e.Row)), e.Action));
                 }
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleting(e);
-                if ((this.bo != null)) {
-                    this.bo(this, new t_YJRowChangeEvent(((t_YJRow)(e.Row)), e.Action));
+                if ((this.t_YJRowDeleting != null)) {
+                    this.t_YJRowDeleting(this, new t_YJRowChangeEvent(((t_YJRow)(e.Row)), e.Action));
                 }
             }
 
