@@ -102,18 +102,18 @@ namespace CYBEMEX
                 {
                     // Columns A to E take source columns 0 to 4, and column F takes the start time
                     // from source column 6. Source column 5 is not exported.
-                    string[] dr1 = new string[7];
+                    string[] textCells = new string[7];
                     range = ws.get_Range(ws.Cells[k+2,1],ws.Cells[k+2,6]);
                     for(int j =0; j < 5; j ++)
                     {
-                        dr1[j] = dtTable.Rows[k][j].ToString();
+                        textCells[j] = dtTable.Rows[k][j].ToString();
                     }
                     // Source column 6 must hold a DateTime. DBNull or any other type throws
                     // InvalidCastException and aborts the export with a message.
-                    dr1[5] = ((DateTime)dtTable.Rows[k][6]).ToString("yyyy-MM-dd HH:mm:ss"); 
-                    range.set_Value(Type.Missing, dr1);
+                    textCells[5] = ((DateTime)dtTable.Rows[k][6]).ToString("yyyy-MM-dd HH:mm:ss"); 
+                    range.set_Value(Type.Missing, textCells);
 
-                    double[] dr2 = new double[5];
+                    double[] numberCells = new double[5];
                     // Source columns 7 to 11 fill columns G to K.
                     range = ws.get_Range(ws.Cells[k+2,7],ws.Cells[k+2,11]);
                     for(int j = 7; j < 12; j ++)
@@ -123,17 +123,17 @@ namespace CYBEMEX
                             // A value that does not parse becomes 0 instead of stopping the export.
                             // This includes DBNull, whose text is empty. Parsing uses the current
                             // culture's number format.
-                            dr2[j-7] = double.Parse(dtTable.Rows[k][j].ToString());
+                            numberCells[j-7] = double.Parse(dtTable.Rows[k][j].ToString());
                         }
                         catch
                         {
-                            dr2[j-7] = 0;
+                            numberCells[j-7] = 0;
                         }
                         // Math.Round rounds halves to even, so 0.125 becomes 0.12 and 0.375 becomes
                         // 0.38.
-                        dr2[j-7] = Math.Round(dr2[j-7],2);//保留2位小数
+                        numberCells[j-7] = Math.Round(numberCells[j-7],2);//保留2位小数
                     }
-                    range.set_Value(Type.Missing, dr2);
+                    range.set_Value(Type.Missing, numberCells);
                 }
            
                 // SaveCopyAs writes to the chosen path without renaming the workbook. Marking it
@@ -187,30 +187,30 @@ namespace CYBEMEX
 
                 for(int k=0;k<dtTable.Rows.Count;k ++ )
                 {
-                    string[] dr1 = new string[7];
+                    string[] textCells = new string[7];
                     range = ws.get_Range(ws.Cells[k+2,1],ws.Cells[k+2,6]);
                     for(int j =0; j < 5; j ++)
                     {
-                        dr1[j] = dtTable.Rows[k][j].ToString();
+                        textCells[j] = dtTable.Rows[k][j].ToString();
                     }
-                    dr1[5] = ((DateTime)dtTable.Rows[k][6]).ToString("yyyy-MM-dd HH:mm:ss"); 
-                    range.set_Value(Type.Missing, dr1);
+                    textCells[5] = ((DateTime)dtTable.Rows[k][6]).ToString("yyyy-MM-dd HH:mm:ss"); 
+                    range.set_Value(Type.Missing, textCells);
 
-                    double[] dr2 = new double[5];
+                    double[] numberCells = new double[5];
                     range = ws.get_Range(ws.Cells[k+2,7],ws.Cells[k+2,11]);
                     for(int j = 7; j < 12; j ++)
                     {
                         try
                         {
-                            dr2[j-7] = double.Parse(dtTable.Rows[k][j].ToString());
+                            numberCells[j-7] = double.Parse(dtTable.Rows[k][j].ToString());
                         }
                         catch
                         {
-                            dr2[j-7] = 0;
+                            numberCells[j-7] = 0;
                         }
-                        dr2[j-7] = Math.Round(dr2[j-7],2);//保留2位小数
+                        numberCells[j-7] = Math.Round(numberCells[j-7],2);//保留2位小数
                     }
-                    range.set_Value(Type.Missing, dr2);
+                    range.set_Value(Type.Missing, numberCells);
                 }
            
                 wb.SaveCopyAs(sFileName);
@@ -257,14 +257,14 @@ namespace CYBEMEX
                 range.set_Value(Type.Missing, sHead);
 
                 Excel.Range myRange = ws.get_Range(ws.Cells[2,1],ws.Cells[2,13]);
-                string[]  dr2 = new string[13] ;
+                string[]  sumCells = new string[13] ;
                 for(int j = 0; j < 13; j ++)
                 {
                     // On an empty table Rows[0] throws IndexOutOfRangeException, after Excel has
                     // already been started; the message is shown and Excel is still ended.
-                    dr2[j] = dtTable.Rows[0][j].ToString();
+                    sumCells[j] = dtTable.Rows[0][j].ToString();
                 }
-                myRange.set_Value(Type.Missing, dr2);
+                myRange.set_Value(Type.Missing, sumCells);
                 wb.SaveCopyAs(sFileName);
                 wb.Saved=true;
                 excelApp.UserControl = false;
@@ -311,30 +311,30 @@ namespace CYBEMEX
 
                 for(int k=0;k<dtTable.Rows.Count;k ++ )
                 {
-                    string[] dr1 = new string[7];
+                    string[] textCells = new string[7];
                     range = ws.get_Range(ws.Cells[k+2,1],ws.Cells[k+2,6]);
                     for(int j =0; j < 5; j ++)
                     {
-                        dr1[j] = dtTable.Rows[k][j].ToString();
+                        textCells[j] = dtTable.Rows[k][j].ToString();
                     }
-                    dr1[5] = ((DateTime)dtTable.Rows[k][6]).ToString("yyyy-MM-dd HH:mm:ss"); 
-                    range.set_Value(Type.Missing, dr1);
+                    textCells[5] = ((DateTime)dtTable.Rows[k][6]).ToString("yyyy-MM-dd HH:mm:ss"); 
+                    range.set_Value(Type.Missing, textCells);
 
-                    double[] dr2 = new double[5];
+                    double[] numberCells = new double[5];
                     range = ws.get_Range(ws.Cells[k+2,7],ws.Cells[k+2,11]);
                     for(int j = 7; j < 12; j ++)
                     {
                         try
                         {
-                            dr2[j-7] = double.Parse(dtTable.Rows[k][j].ToString());
+                            numberCells[j-7] = double.Parse(dtTable.Rows[k][j].ToString());
                         }
                         catch
                         {
-                            dr2[j-7] = 0;
+                            numberCells[j-7] = 0;
                         }
-                        dr2[j-7] = Math.Round(dr2[j-7],2);//保留2位小数
+                        numberCells[j-7] = Math.Round(numberCells[j-7],2);//保留2位小数
                     }
-                    range.set_Value(Type.Missing, dr2);
+                    range.set_Value(Type.Missing, numberCells);
                 }
            
                 wb.SaveCopyAs(sFileName);
@@ -383,30 +383,30 @@ namespace CYBEMEX
 
                 for(int k=0;k<dtTable.Rows.Count;k ++ )
                 {
-                    string[] dr1 = new string[7];
+                    string[] textCells = new string[7];
                     range = ws.get_Range(ws.Cells[k+2,1],ws.Cells[k+2,6]);
                     for(int j =0; j < 5; j ++)
                     {
-                        dr1[j] = dtTable.Rows[k][j].ToString();
+                        textCells[j] = dtTable.Rows[k][j].ToString();
                     }
-                    dr1[5] = ((DateTime)dtTable.Rows[k][6]).ToString("yyyy-MM-dd HH:mm:ss"); 
-                    range.set_Value(Type.Missing, dr1);
+                    textCells[5] = ((DateTime)dtTable.Rows[k][6]).ToString("yyyy-MM-dd HH:mm:ss"); 
+                    range.set_Value(Type.Missing, textCells);
 
-                    double[] dr2 = new double[5];
+                    double[] numberCells = new double[5];
                     range = ws.get_Range(ws.Cells[k+2,7],ws.Cells[k+2,11]);
                     for(int j = 7; j < 12; j ++)
                     {
                         try
                         {
-                            dr2[j-7] = double.Parse(dtTable.Rows[k][j].ToString());
+                            numberCells[j-7] = double.Parse(dtTable.Rows[k][j].ToString());
                         }
                         catch
                         {
-                            dr2[j-7] = 0;
+                            numberCells[j-7] = 0;
                         }
-                        dr2[j-7] = Math.Round(dr2[j-7],2);//保留2位小数
+                        numberCells[j-7] = Math.Round(numberCells[j-7],2);//保留2位小数
                     }
-                    range.set_Value(Type.Missing, dr2);
+                    range.set_Value(Type.Missing, numberCells);
                 }
            
                 wb.SaveCopyAs(sFileName);
@@ -489,54 +489,54 @@ namespace CYBEMEX
                 for(int k=0;k<dtTable.Rows.Count;k ++ )
                 {
                     // Columns A to D come from source columns 1 to 4. Source column 0 is not exported.
-                    string[] dr1 = new string[4];
+                    string[] textCells = new string[4];
                     range = ws.get_Range(ws.Cells[k+2,1],ws.Cells[k+2,4]);
                     for(int j =0; j < 4; j ++)
                     {
-                        dr1[j] = dtTable.Rows[k][j+1].ToString();
+                        textCells[j] = dtTable.Rows[k][j+1].ToString();
                     }
-                    range.set_Value(Type.Missing, dr1);
+                    range.set_Value(Type.Missing, textCells);
 
-                    double[] dr2;
+                    double[] numberCells;
                     if( containBj )
                     {
                         // With containBj, 14 numbers fill columns E to R from source columns 5 to 18.
                         // Each source index is one more than its loop index.
-                        dr2 = new double[12+iCount];
+                        numberCells = new double[12+iCount];
                         range = ws.get_Range(ws.Cells[k+2,5],ws.Cells[k+2,16+iCount]);
                         for(int j = 4; j < 16+iCount; j ++)
                         {
                             try
                             {
-                                dr2[j-4] = double.Parse(dtTable.Rows[k][j+1].ToString());
+                                numberCells[j-4] = double.Parse(dtTable.Rows[k][j+1].ToString());
                             }
                             catch
                             {
-                                dr2[j-4] = 0;
+                                numberCells[j-4] = 0;
                             }
-                            dr2[j-4] = Math.Round(dr2[j-4],2);//保留2位小数
+                            numberCells[j-4] = Math.Round(numberCells[j-4],2);//保留2位小数
                         }
                     }
                     else
                     {
                         // Without containBj, 13 numbers fill columns E to Q from source columns 5 to
                         // 17.
-                        dr2 = new double[11+iCount];
+                        numberCells = new double[11+iCount];
                         range = ws.get_Range(ws.Cells[k+2,5],ws.Cells[k+2,15+iCount]);
                         for(int j = 4; j < 15+iCount; j ++)
                         {
                             try
                             {
-                                dr2[j-4] = double.Parse(dtTable.Rows[k][j+1].ToString());
+                                numberCells[j-4] = double.Parse(dtTable.Rows[k][j+1].ToString());
                             }
                             catch
                             {
-                                dr2[j-4] = 0;
+                                numberCells[j-4] = 0;
                             }
-                            dr2[j-4] = Math.Round(dr2[j-4],2);//保留2位小数
+                            numberCells[j-4] = Math.Round(numberCells[j-4],2);//保留2位小数
                         }
                     }
-                    range.set_Value(Type.Missing, dr2);
+                    range.set_Value(Type.Missing, numberCells);
                 }
            
                 wb.SaveCopyAs(sFileName);
