@@ -245,47 +245,47 @@ namespace CYBEMEX
 
 		private void btnQueryPay_Click(object sender, System.EventArgs e)
 		{
-			string[] SUserNo;
-			string UserNo = "";
+			string[] pickedIds;
+			string userWhere = "";
 			ArrayList UserIDs = new ArrayList();
 			// Widens the picked days to whole days, 00:00:00 on the first through 23:59:59 on the
 			// last.
-			string S1 = dateTimePicker1.Value.ToString("yyyy-MM-dd") + " 00:00:00";
-			string S2 = dateTimePicker2.Value.ToString("yyyy-MM-dd") + " 23:59:59";
-            string DataTable0 = "";
+			string strStart = dateTimePicker1.Value.ToString("yyyy-MM-dd") + " 00:00:00";
+			string strEnd = dateTimePicker2.Value.ToString("yyyy-MM-dd") + " 23:59:59";
+            string strSql = "";
 			// Access date literals need # delimiters, while SQL Server takes quoted strings.
 			if (CDBService.UseDBType == "access" )
 			{
-				DataTable0 = "SELECT userName, befpay_amount, pay_amount,pay_way, pay_time,userID FROM t_YJ WHERE (pay_time>=#" + S1 + "# and pay_time<=#" + S2 + "#) ";
+				strSql = "SELECT userName, befpay_amount, pay_amount,pay_way, pay_time,userID FROM t_YJ WHERE (pay_time>=#" + strStart + "# and pay_time<=#" + strEnd + "#) ";
 
 			}
 			else
 			{
-				DataTable0 = "SELECT userName, befpay_amount, pay_amount,pay_way, pay_time,userID FROM t_YJ WHERE (pay_time>='" + S1 + "' and pay_time<='" + S2 + "') ";
+				strSql = "SELECT userName, befpay_amount, pay_amount,pay_way, pay_time,userID FROM t_YJ WHERE (pay_time>='" + strStart + "' and pay_time<='" + strEnd + "') ";
 			}
 			if(txtcardPayQuery.Tag.ToString() != "")
 			{				
 				// Tag holds '|'-separated user IDs. Empty entries are skipped, so "3||5|" yields
 				// two conditions.
-				SUserNo = txtcardPayQuery.Tag.ToString().Split('|');				
-				for ( int i = 0; i < SUserNo.Length; i++ )                           //处理选择的用户，生成SQL Where语句
+				pickedIds = txtcardPayQuery.Tag.ToString().Split('|');				
+				for ( int i = 0; i < pickedIds.Length; i++ )                           //处理选择的用户，生成SQL Where语句
 				{
-					if( SUserNo[i]!=""  && SUserNo!=null)
+					if( pickedIds[i]!=""  && pickedIds!=null)
 					{						
-						if(UserNo != "") UserNo += " or " ;
+						if(userWhere != "") userWhere += " or " ;
 						// OleDb binds "?" by position, so values must be added in the same order
 						// the placeholders appear. SqlClient names them @userID0, @userID1…,
 						// taking the index from UserIDs.Count before the Add.
 						if (CDBService.UseDBType == "access")
-							UserNo += "userID = ?";
+							userWhere += "userID = ?";
 						else
-							UserNo += "userID = @userID" + UserIDs.Count;
-						UserIDs.Add(SUserNo[i].ToString());
+							userWhere += "userID = @userID" + UserIDs.Count;
+						UserIDs.Add(pickedIds[i]);
 					}
 				}
 			}
 			// The parentheses keep the ORed user conditions under the AND with the date range.
-			if(UserNo!="")DataTable0 += " and (" + UserNo + ")";
+			if(userWhere!="")strSql += " and (" + userWhere + ")";
 
 			try 
 			{
@@ -294,17 +294,17 @@ namespace CYBEMEX
 				dsQuery.t_YJ.Clear();
 				if (CDBService.UseDBType == "access")
 				{
-					OleDbDataAdapter d1 = new OleDbDataAdapter(DataTable0, CDBService.oleDbConnectionPara);
+					OleDbDataAdapter adapter = new OleDbDataAdapter(strSql, CDBService.oleDbConnectionPara);
 					for (int j = 0; j < UserIDs.Count; j++)
-						d1.SelectCommand.Parameters.AddWithValue("?", UserIDs[j]);
-					d1.Fill(dsQuery.t_YJ);
+						adapter.SelectCommand.Parameters.AddWithValue("?", UserIDs[j]);
+					adapter.Fill(dsQuery.t_YJ);
 				}
 				else
 				{
-					SqlDataAdapter d1 = new SqlDataAdapter(DataTable0, CDBService.connectString);
+					SqlDataAdapter adapter = new SqlDataAdapter(strSql, CDBService.connectString);
 					for (int j = 0; j < UserIDs.Count; j++)
-						d1.SelectCommand.Parameters.AddWithValue("@userID" + j, UserIDs[j]);
-					d1.Fill(dsQuery.t_YJ);
+						adapter.SelectCommand.Parameters.AddWithValue("@userID" + j, UserIDs[j]);
+					adapter.Fill(dsQuery.t_YJ);
 				}
 			}
 			catch (Exception ie)
