@@ -368,8 +368,8 @@ namespace CYBEMEX
 			// together, because a change of code closes the current group.
 			strSql += " order by recv_code";
 			this.fgBill.Rows.Count = 1;
-			int[] nArray = new int[5];
-			string patch = "";
+			int[] ratingCounts = new int[5];
+			string userName = "";
 			int score = 0;
 			int index = 0;
 			// Sentinel meaning no group has started yet.
@@ -381,7 +381,7 @@ namespace CYBEMEX
 				OleDbDataReader dataReader =
 					CDBService.ExecuteReader (
 					"SELECT user_name, recv_code, fwpj FROM t_billrecv   " +strSql);
-				for (int i = 0; i < 5; i++) nArray[i] = 0; 
+				for (int i = 0; i < 5; i++) ratingCounts[i] = 0; 
 				if (dataReader == null) return;
 				try
 				{
@@ -398,39 +398,39 @@ namespace CYBEMEX
 								if (recv_code == "####****") {
 									recv_code = Convert.ToString (dataReader.GetValue(1));
 									if (score > 0 && score < 5)
-										nArray[score] = nArray[score] + 1; 
+										ratingCounts[score] = ratingCounts[score] + 1; 
 									else 
-										nArray[0] = nArray[0] + 1; 
+										ratingCounts[0] = ratingCounts[0] + 1; 
 								}
 								else if (recv_code != Convert.ToString (dataReader.GetValue(1))) {
 									// index counts data rows. Row 0 is the header, so the first group
 									// lands in row 1.
 									index++;
 									this.fgBill.Rows.Add();
-									this.fgBill[index, 1] = patch;
+									this.fgBill[index, 1] = userName;
 									this.fgBill[index, 2] = recv_code;
-									this.fgBill[index, 3] = nArray[0] + nArray[1] + nArray[2] + nArray[3] + nArray[4];
-									this.fgBill[index, 4] = nArray[1];
-									this.fgBill[index, 5] = nArray[2];
-									this.fgBill[index, 6] = nArray[3];
-									this.fgBill[index, 7] = nArray[4];
-									this.fgBill[index, 8] = nArray[0];
-									for (int i = 0; i < 5; i++) nArray[i] = 0; 
+									this.fgBill[index, 3] = ratingCounts[0] + ratingCounts[1] + ratingCounts[2] + ratingCounts[3] + ratingCounts[4];
+									this.fgBill[index, 4] = ratingCounts[1];
+									this.fgBill[index, 5] = ratingCounts[2];
+									this.fgBill[index, 6] = ratingCounts[3];
+									this.fgBill[index, 7] = ratingCounts[4];
+									this.fgBill[index, 8] = ratingCounts[0];
+									for (int i = 0; i < 5; i++) ratingCounts[i] = 0; 
 									recv_code = Convert.ToString (dataReader.GetValue(1));
 
 									if (score > 0 && score < 5)
-										nArray[score] = nArray[score] + 1; 
+										ratingCounts[score] = ratingCounts[score] + 1; 
 									else 
-										nArray[0] = nArray[0] + 1; 
+										ratingCounts[0] = ratingCounts[0] + 1; 
 								}
 								else {
 									if (score > 0 && score < 5)
-										nArray[score] = nArray[score] + 1; 							
+										ratingCounts[score] = ratingCounts[score] + 1; 							
 									else 
-										nArray[0] = nArray[0] + 1; 
+										ratingCounts[0] = ratingCounts[0] + 1; 
 								}
 								if (dataReader.GetValue(0) != null)
-									patch = Convert.ToString (dataReader.GetValue(0));
+									userName = Convert.ToString (dataReader.GetValue(0));
 							}
 						}
 					}
@@ -445,7 +445,7 @@ namespace CYBEMEX
 				SqlDataReader dataReader =
 					CDBService.ExecuteReaderSQL (
 					"SELECT user_name, recv_code, fwpj FROM t_billrecv   " +strSql);
-				for (int i = 0; i < 5; i++) nArray[i] = 0; 
+				for (int i = 0; i < 5; i++) ratingCounts[i] = 0; 
 				if (dataReader == null) return;
 				try
 				{
@@ -459,42 +459,42 @@ namespace CYBEMEX
 								//记录工号  
 								if (recv_code == "####****") {
 									// Scores 1 to 4 count at their own level. Any other value,
-									// including 0, counts as unrated in nArray[0].
+									// including 0, counts as unrated in ratingCounts[0].
 									recv_code = Convert.ToString (dataReader.GetValue(1));
 									if (score > 0 && score < 5)
-										nArray[score] = nArray[score] + 1; 
+										ratingCounts[score] = ratingCounts[score] + 1; 
 									else 
-										nArray[0] = nArray[0] + 1; 
+										ratingCounts[0] = ratingCounts[0] + 1; 
 								}
 								else if (recv_code != Convert.ToString (dataReader.GetValue(1))) {
 									index++;
 									this.fgBill.Rows.Add();
-									this.fgBill[index, 1] = patch;
+									this.fgBill[index, 1] = userName;
 									this.fgBill[index, 2] = recv_code;
-									this.fgBill[index, 3] = nArray[0] + nArray[1] + nArray[2] + nArray[3] + nArray[4];
-									this.fgBill[index, 4] = nArray[1];
-									this.fgBill[index, 5] = nArray[2];
-									this.fgBill[index, 6] = nArray[3];
-									this.fgBill[index, 7] = nArray[4];
-									this.fgBill[index, 8] = nArray[0];
+									this.fgBill[index, 3] = ratingCounts[0] + ratingCounts[1] + ratingCounts[2] + ratingCounts[3] + ratingCounts[4];
+									this.fgBill[index, 4] = ratingCounts[1];
+									this.fgBill[index, 5] = ratingCounts[2];
+									this.fgBill[index, 6] = ratingCounts[3];
+									this.fgBill[index, 7] = ratingCounts[4];
+									this.fgBill[index, 8] = ratingCounts[0];
 									// Counters are cleared before the current row is counted as the
 									// first of its new group.
-									for (int i = 0; i < 5; i++) nArray[i] = 0; 
+									for (int i = 0; i < 5; i++) ratingCounts[i] = 0; 
 									recv_code = Convert.ToString (dataReader.GetValue(1));
 
 									if (score > 0 && score < 5)
-										nArray[score] = nArray[score] + 1; 
+										ratingCounts[score] = ratingCounts[score] + 1; 
 									else 
-										nArray[0] = nArray[0] + 1; 
+										ratingCounts[0] = ratingCounts[0] + 1; 
 								}
 								else {
 									if (score > 0 && score < 5)
-										nArray[score] = nArray[score] + 1; 
+										ratingCounts[score] = ratingCounts[score] + 1; 
 									else 
-										nArray[0] = nArray[0] + 1; 							
+										ratingCounts[0] = ratingCounts[0] + 1; 							
 								}
 								if (dataReader.GetValue(0) != null)
-									patch = Convert.ToString (dataReader.GetValue(0));
+									userName = Convert.ToString (dataReader.GetValue(0));
 							}
 						}
 					}
@@ -509,14 +509,14 @@ namespace CYBEMEX
 			if (recv_code == "####****") return;
 			index++;
 			this.fgBill.Rows.Add();
-			this.fgBill[index, 1] = patch;
+			this.fgBill[index, 1] = userName;
 			this.fgBill[index, 2] = recv_code;
-			this.fgBill[index, 3] = nArray[0] + nArray[1] + nArray[2] + nArray[3] + nArray[4];
-			this.fgBill[index, 4] = nArray[1];
-			this.fgBill[index, 5] = nArray[2];
-			this.fgBill[index, 6] = nArray[3];
-			this.fgBill[index, 7] = nArray[4];
-			this.fgBill[index, 8] = nArray[0];
+			this.fgBill[index, 3] = ratingCounts[0] + ratingCounts[1] + ratingCounts[2] + ratingCounts[3] + ratingCounts[4];
+			this.fgBill[index, 4] = ratingCounts[1];
+			this.fgBill[index, 5] = ratingCounts[2];
+			this.fgBill[index, 6] = ratingCounts[3];
+			this.fgBill[index, 7] = ratingCounts[4];
+			this.fgBill[index, 8] = ratingCounts[0];
 		}
 
 		/// <summary>
