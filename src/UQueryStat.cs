@@ -1601,15 +1601,15 @@ namespace CYBEMEX
 
 
 
-			string myday = CYBEMEX.Utility.CSystemOptionManager.GetValue("每月结算日");
+			string settleDay = CYBEMEX.Utility.CSystemOptionManager.GetValue("每月结算日");
 
-			if (myday == null || myday=="") 
+			if (settleDay == null || settleDay=="") 
 
 				numPayDate.Value = 1;
 
 			else
 
-				numPayDate.Value = myday;
+				numPayDate.Value = settleDay;
 
 
 
@@ -2096,7 +2096,7 @@ namespace CYBEMEX
 
 
 
-			// dtDept is kept for GetDeptId and QueryDeptTree. The typed Int32 columns make item
+			// dtDept is kept for CheckChildDepts and QueryDeptTree. The typed Int32 columns make item
 			// Tags hold ints and make Select on parent_dept compare numbers.
 			dtDept = new DataTable();
 
@@ -2836,9 +2836,9 @@ namespace CYBEMEX
 
 			bool isLastPayDate = chkLastPayDate.Checked;
 
-			int myday = int.Parse(numPayDate.Value.ToString());
+			int settleDay = int.Parse(numPayDate.Value.ToString());
 
-			DateTime dtDelete;
+			DateTime dtLastSettleDay;
 
 
 
@@ -2847,10 +2847,10 @@ namespace CYBEMEX
 
 			DateTime dtEnd = DateTime.Parse(dptEndDate.Value.ToString("yyyy-MM-dd") + " " + ((DateTime)deEndTime.Value).ToString("HH:mm:ss"));
 
-            // dtDelete is midnight on the settle day in the month of the picker end date. It is
+            // dtLastSettleDay is midnight on the settle day in the month of the picker end date. It is
             // computed before chkNow replaces dtEnd. For example, an end on the 20th with settle
             // day 5 gives the 5th of that month at 00:00.
-            dtDelete = new DateTime(dtEnd.Year, dtEnd.Month, myday);
+            dtLastSettleDay = new DateTime(dtEnd.Year, dtEnd.Month, settleDay);
 
 			
 
@@ -2894,9 +2894,9 @@ namespace CYBEMEX
 						// ListUser ran is seen. An empty value falls back to a fixed early start.
 						string strSql = "select last_paydate from t_user where user_id = " + userInfo.userId;
 
-						object va = CDBService.ExecuteScalar(strSql);
+						object lastPaydate = CDBService.ExecuteScalar(strSql);
 
-						if (va == null || va.ToString()=="")
+						if (lastPaydate == null || lastPaydate.ToString()=="")
 
 						{
 
@@ -2908,7 +2908,7 @@ namespace CYBEMEX
 
 						{
 
-							dtStart = DateTime.Parse(va.ToString());
+							dtStart = DateTime.Parse(lastPaydate.ToString());
 
 						}
 
@@ -2929,9 +2929,9 @@ namespace CYBEMEX
 
 						string strSql = "select last_paydate from t_user where user_id = " + userInfo.userId;
 
-						object va = CDBService.ExecuteScalar(strSql);
+						object lastPaydate = CDBService.ExecuteScalar(strSql);
 
-						if (va == null || va.ToString()=="")
+						if (lastPaydate == null || lastPaydate.ToString()=="")
 
 						{
 
@@ -2943,7 +2943,7 @@ namespace CYBEMEX
 
 						{
 
-							dtStart = DateTime.Parse(va.ToString());
+							dtStart = DateTime.Parse(lastPaydate.ToString());
 
 						}
 
@@ -2956,29 +2956,29 @@ namespace CYBEMEX
 					// from sharing a second, since both query bounds are inclusive. Take a start on
 					// the 10th, settle day 5, and an end on the 20th two months later. The loop below
 					// adds 10th→4th 23:59:59 and 5th→4th 23:59:59, each with full rent. Only with
-					// chkForce is 5th→20th added as well. If no whole period fits before dtDelete and
+					// chkForce is 5th→20th added as well. If no whole period fits before dtLastSettleDay and
 					// chkForce is off, the user gets no row.
-					DateTime dtTemp = dtStart.AddMonths(1);
+					DateTime dtNextMonth = dtStart.AddMonths(1);
 
-					DateTime dtTempEnd = new DateTime(dtTemp.Year, dtTemp.Month, myday,0,0,0);
+					DateTime dtPeriodEnd = new DateTime(dtNextMonth.Year, dtNextMonth.Month, settleDay,0,0,0);
 
-					dtTempEnd = dtTempEnd.AddSeconds(-1.0);
+					dtPeriodEnd = dtPeriodEnd.AddSeconds(-1.0);
 
-					DateTime dtTempStart = dtStart;
+					DateTime dtPeriodStart = dtStart;
 
 					if (chkForce.Checked)
 
 					{
 
-						while (dtTempEnd <= dtDelete)
+						while (dtPeriodEnd <= dtLastSettleDay)
 
 						{
 
-							if (dtTempEnd >= dtEnd)
+							if (dtPeriodEnd >= dtEnd)
 
 							{
 
-								QueryPayUser(userInfo.userId, userInfo.userName, dtTempStart, dtEnd, userInfo.rent, userInfo.usertel,userInfo.newrent,userInfo.lxrent);
+								QueryPayUser(userInfo.userId, userInfo.userName, dtPeriodStart, dtEnd, userInfo.rent, userInfo.usertel,userInfo.newrent,userInfo.lxrent);
 
 							}
 
@@ -2986,15 +2986,15 @@ namespace CYBEMEX
 
 							{
 
-								QueryPayUser(userInfo.userId, userInfo.userName, dtTempStart, dtTempEnd, userInfo.rent, userInfo.usertel, userInfo.newrent, userInfo.lxrent);
+								QueryPayUser(userInfo.userId, userInfo.userName, dtPeriodStart, dtPeriodEnd, userInfo.rent, userInfo.usertel, userInfo.newrent, userInfo.lxrent);
 
 							}
 
-							dtTempStart = dtTempEnd.AddSeconds(1.0); 
+							dtPeriodStart = dtPeriodEnd.AddSeconds(1.0); 
 
-							dtTempEnd = dtTempStart.AddMonths(1);
+							dtPeriodEnd = dtPeriodStart.AddMonths(1);
 
-							dtTempEnd = dtTempEnd.AddSeconds(-1.0);
+							dtPeriodEnd = dtPeriodEnd.AddSeconds(-1.0);
 
 						}
 
@@ -3002,9 +3002,9 @@ namespace CYBEMEX
 
 						// With chkForce, the partial period after the last settle day up to dtEnd
 						// is also charged full rent.
-						if (dtEnd > dtDelete)
+						if (dtEnd > dtLastSettleDay)
 
-							QueryPayUser(userInfo.userId, userInfo.userName, dtTempStart, dtEnd, userInfo.rent, userInfo.usertel, userInfo.newrent, userInfo.lxrent);
+							QueryPayUser(userInfo.userId, userInfo.userName, dtPeriodStart, dtEnd, userInfo.rent, userInfo.usertel, userInfo.newrent, userInfo.lxrent);
 
 					}
 
@@ -3012,17 +3012,17 @@ namespace CYBEMEX
 
 					{
 
-						while (dtTempEnd <= dtDelete)
+						while (dtPeriodEnd <= dtLastSettleDay)
 
 						{
 
-							QueryPayUser(userInfo.userId, userInfo.userName, dtTempStart, dtTempEnd, userInfo.rent, userInfo.usertel, userInfo.newrent, userInfo.lxrent);
+							QueryPayUser(userInfo.userId, userInfo.userName, dtPeriodStart, dtPeriodEnd, userInfo.rent, userInfo.usertel, userInfo.newrent, userInfo.lxrent);
 
-							dtTempStart = dtTempEnd.AddSeconds(1.0); 
+							dtPeriodStart = dtPeriodEnd.AddSeconds(1.0); 
 
-							dtTempEnd = dtTempStart.AddMonths(1);
+							dtPeriodEnd = dtPeriodStart.AddMonths(1);
 
-							dtTempEnd = dtTempEnd.AddSeconds(-1.0);
+							dtPeriodEnd = dtPeriodEnd.AddSeconds(-1.0);
 
 						}
 
@@ -3040,9 +3040,9 @@ namespace CYBEMEX
 
 						string strSql = "select last_paydate from t_user where user_id = " + userInfo.userId;
 
-						object va = CDBService.ExecuteScalar(strSql);
+						object lastPaydate = CDBService.ExecuteScalar(strSql);
 
-						if (va == null || va.ToString()=="")
+						if (lastPaydate == null || lastPaydate.ToString()=="")
 
 						{
 
@@ -3054,7 +3054,7 @@ namespace CYBEMEX
 
 						{
 
-							dtStart = DateTime.Parse(va.ToString());
+							dtStart = DateTime.Parse(lastPaydate.ToString());
 
 						}
 
@@ -3278,12 +3278,12 @@ namespace CYBEMEX
 
 			bool isLastPayDate = chkLastPayDate.Checked;
 
-			int myday = int.Parse(numPayDate.Value.ToString());
+			int settleDay = int.Parse(numPayDate.Value.ToString());
 
-			DateTime dtDelete; 
+			DateTime dtLastSettleDay; 
 
-			// Here dtDelete uses today's month, not the month of the end date as in QueryPay.
-			dtDelete = new DateTime(DateTime.Now.Year, DateTime.Now.Month, myday);
+			// Here dtLastSettleDay uses today's month, not the month of the end date as in QueryPay.
+			dtLastSettleDay = new DateTime(DateTime.Now.Year, DateTime.Now.Month, settleDay);
 			DateTime dtStart = DateTime.Parse(dptStartDate.Value.ToString("yyyy-MM-dd") + " " + ((DateTime)deStartTime.Value).ToString("HH:mm:ss"));
 
 			DateTime dtEnd = DateTime.Parse(dptEndDate.Value.ToString("yyyy-MM-dd") + " " + ((DateTime)deEndTime.Value).ToString("HH:mm:ss"));
@@ -3368,42 +3368,42 @@ namespace CYBEMEX
 
 
 
-					DateTime dtTemp = dtStart.AddMonths(1);
+					DateTime dtNextMonth = dtStart.AddMonths(1);
 
-					DateTime dtTempEnd = new DateTime(dtTemp.Year, dtTemp.Month, myday,0,0,0);
+					DateTime dtPeriodEnd = new DateTime(dtNextMonth.Year, dtNextMonth.Month, settleDay,0,0,0);
 
 					// Periods end one second before midnight of the settle day. Both query bounds
 					// are inclusive, so this keeps neighbouring periods from sharing a second. The
 					// next start is this end plus one second.
-					dtTempEnd = dtTempEnd.AddSeconds(-1.0);
+					dtPeriodEnd = dtPeriodEnd.AddSeconds(-1.0);
 
-					DateTime dtTempStart = dtStart;
+					DateTime dtPeriodStart = dtStart;
 
 					if (chkForce.Checked)
 
 					{
 
-						while (dtTempEnd <= dtEnd)
+						while (dtPeriodEnd <= dtEnd)
 
 						{
 
-							QueryPayUser(deptId, userInfo.userId, userInfo.userName, dtTempStart, dtTempEnd, userInfo.rent, userInfo.usertel, userInfo.newrent, userInfo.lxrent);
+							QueryPayUser(deptId, userInfo.userId, userInfo.userName, dtPeriodStart, dtPeriodEnd, userInfo.rent, userInfo.usertel, userInfo.newrent, userInfo.lxrent);
 
 							
 
-							dtTempStart = dtTempEnd.AddSeconds(1.0); 
+							dtPeriodStart = dtPeriodEnd.AddSeconds(1.0); 
 
-							dtTempEnd = dtTempStart.AddMonths(1);
+							dtPeriodEnd = dtPeriodStart.AddMonths(1);
 
-							dtTempEnd = dtTempEnd.AddSeconds(-1.0);
+							dtPeriodEnd = dtPeriodEnd.AddSeconds(-1.0);
 
 						}
 
 
 
-						if (dtEnd > dtTempStart)
+						if (dtEnd > dtPeriodStart)
 
-							QueryPayUser(deptId, userInfo.userId, userInfo.userName, dtTempStart, dtEnd, userInfo.rent, userInfo.usertel, userInfo.newrent, userInfo.lxrent);
+							QueryPayUser(deptId, userInfo.userId, userInfo.userName, dtPeriodStart, dtEnd, userInfo.rent, userInfo.usertel, userInfo.newrent, userInfo.lxrent);
 
 					}
 
@@ -3411,19 +3411,19 @@ namespace CYBEMEX
 
 					{
 
-						while (dtTempEnd <= dtDelete)
+						while (dtPeriodEnd <= dtLastSettleDay)
 
 						{
 
-							QueryPayUser(deptId, userInfo.userId, userInfo.userName, dtTempStart, dtTempEnd, userInfo.rent, userInfo.usertel, userInfo.newrent, userInfo.lxrent);
+							QueryPayUser(deptId, userInfo.userId, userInfo.userName, dtPeriodStart, dtPeriodEnd, userInfo.rent, userInfo.usertel, userInfo.newrent, userInfo.lxrent);
 
 							
 
-							dtTempStart = dtTempEnd.AddSeconds(1.0); 
+							dtPeriodStart = dtPeriodEnd.AddSeconds(1.0); 
 
-							dtTempEnd = dtTempStart.AddMonths(1);
+							dtPeriodEnd = dtPeriodStart.AddMonths(1);
 
-							dtTempEnd = dtTempEnd.AddSeconds(-1.0);
+							dtPeriodEnd = dtPeriodEnd.AddSeconds(-1.0);
 
 						}
 
@@ -4158,18 +4158,18 @@ namespace CYBEMEX
 
 		{
 
-			int MyDay=0;
+			int settleDay=0;
 
 			try
 
 			{
 
-				MyDay = int.Parse(numPayDate.Value.ToString());
+				settleDay = int.Parse(numPayDate.Value.ToString());
 
 				// The settle day is kept to 1..28 because QueryPay and QueryPaySingleDept call new
-				// DateTime(year, month, myday) for arbitrary months. A day of 29 or more would
+				// DateTime(year, month, settleDay) for arbitrary months. A day of 29 or more would
 				// throw in a short February.
-				if (MyDay < 1 || MyDay > 28)
+				if (settleDay < 1 || settleDay > 28)
 
 				{
 
@@ -4347,7 +4347,7 @@ namespace CYBEMEX
 
 				// ItemCheck is raised before the item's Checked state changes, so !Checked is the
 				// state the item is about to take. Child departments are set to that same state.
-				GetDeptId(int.Parse(listView.Items[e.Index].Tag.ToString()), !listView.Items[e.Index].Checked);
+				CheckChildDepts(int.Parse(listView.Items[e.Index].Tag.ToString()), !listView.Items[e.Index].Checked);
 
 			}
 
@@ -4363,7 +4363,7 @@ namespace CYBEMEX
 
 		/// <param name="deptId"></param>
 
-		public void GetDeptId(int deptId, bool isCheck)
+		public void CheckChildDepts(int deptId, bool isCheck)
 
 		{
 
@@ -4394,7 +4394,7 @@ namespace CYBEMEX
 
 
 				// parent_dept must form a tree. A cycle would recurse without end.
-				GetDeptId(int.Parse(drList[i]["dept_id"].ToString()), isCheck);
+				CheckChildDepts(int.Parse(drList[i]["dept_id"].ToString()), isCheck);
 
 			}
 
