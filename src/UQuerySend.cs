@@ -345,15 +345,15 @@ namespace CYBEMEX
 			double extraFee		= 0;
 			double totalFee		= 0;
 
-			double fee0			= 0;
-			double fee1			= 0;
-			double fee2			= 0;
-			double fee3			= 0;
-			double fee4			= 0;
-			double fee5			= 0;
-			double fee6			= 0;
-			double fee7			= 0;
-			double fee8			= 0;
+			double feeGJ		= 0;
+			double feeGN		= 0;
+			double feeJX		= 0;
+			double feeXX		= 0;
+			double feeSH		= 0;
+			double feeYD		= 0;
+			double feeGAT		= 0;
+			double feeIP		= 0;
+			double feeBJ		= 0;
             
 			double dTotalFee	= 0;
 			int    iBillKind	;
@@ -372,46 +372,46 @@ namespace CYBEMEX
 				switch(iBillKind)
 				{
 					case 0:
-						fee0 += dTotalFee;
+						feeGJ += dTotalFee;
 						break;
 					case 1:
-						fee1 += dTotalFee;
+						feeGN += dTotalFee;
 						break;
 					case 2:
-						fee2 += dTotalFee;
+						feeJX += dTotalFee;
 						break;
 					case 3:
-						fee3 += dTotalFee;
+						feeXX += dTotalFee;
 						break;
 					case 4:
-						fee4 += dTotalFee;
+						feeSH += dTotalFee;
 						break;
 					case 5:
-						fee5 += dTotalFee;
+						feeYD += dTotalFee;
 						break;
 					case 6:
-						fee6 += dTotalFee;
+						feeGAT += dTotalFee;
 						break;
 					case 7:
-						fee7 += dTotalFee;
+						feeIP += dTotalFee;
 						break;
 					case 8:
-						fee8 += dTotalFee;
+						feeBJ += dTotalFee;
 						break;
 				}
 			}
 
 			dtSum.Clear();
 			DataRow newRow = dtSum.NewRow();
-			newRow[0] = fee0.ToString("0.00");
-			newRow[1] = fee1.ToString("0.00");
-			newRow[2] = fee6.ToString("0.00");
-			newRow[3] = fee4.ToString("0.00");
-			newRow[4] = fee2.ToString("0.00");
-			newRow[5] = fee3.ToString("0.00");
-			newRow[6] = fee5.ToString("0.00");
-			newRow[7] = fee7.ToString("0.00");
-			newRow[8] = fee8.ToString("0.00");
+			newRow[0] = feeGJ.ToString("0.00");
+			newRow[1] = feeGN.ToString("0.00");
+			newRow[2] = feeGAT.ToString("0.00");
+			newRow[3] = feeSH.ToString("0.00");
+			newRow[4] = feeJX.ToString("0.00");
+			newRow[5] = feeXX.ToString("0.00");
+			newRow[6] = feeYD.ToString("0.00");
+			newRow[7] = feeIP.ToString("0.00");
+			newRow[8] = feeBJ.ToString("0.00");
 			newRow[9]  = telFee.ToString("0.00");
 			newRow[10] = poundageFee.ToString("0.00");
 			newRow[11] = extraFee.ToString("0.00");
