@@ -181,13 +181,13 @@ namespace CYBEMEX
                     // ever holds one query view.
                     if (this.uCurrent != null) this.uCurrent.Dispose();
 
-                    UQuerySend uWish = new UQuerySend();
-                    uWish.Init();
+                    UQuerySend uQuery = new UQuerySend();
+                    uQuery.Init();
 
-                    uWish.Parent = this.pnDG;
-                    uWish.Dock = DockStyle.Fill;
-                    uWish.Show();
-                    this.uCurrent = uWish;
+                    uQuery.Parent = this.pnDG;
+                    uQuery.Dock = DockStyle.Fill;
+                    uQuery.Show();
+                    this.uCurrent = uQuery;
                 }
 				break;
 
@@ -197,13 +197,13 @@ namespace CYBEMEX
 
                     if (this.uCurrent != null) this.uCurrent.Dispose();
 
-                    UQueryRecv uWish = new UQueryRecv();
-                    uWish.Init();
+                    UQueryRecv uQuery = new UQueryRecv();
+                    uQuery.Init();
 
-                    uWish.Parent = this.pnDG;
-                    uWish.Dock = DockStyle.Fill;
-                    uWish.Show();
-                    this.uCurrent = uWish;
+                    uQuery.Parent = this.pnDG;
+                    uQuery.Dock = DockStyle.Fill;
+                    uQuery.Show();
+                    this.uCurrent = uQuery;
                 }
                 break;
 
@@ -213,16 +213,16 @@ namespace CYBEMEX
 
                     if (this.uCurrent != null) this.uCurrent.Dispose();
 
-                    UQueryStat uWish = new UQueryStat();
-                    uWish.Init();
+                    UQueryStat uQuery = new UQueryStat();
+                    uQuery.Init();
 
-                    uWish.Parent = this.pnDG;
-                    uWish.Dock = DockStyle.Fill;
-                    uWish.Show();
-                    this.uCurrent = uWish;
+                    uQuery.Parent = this.pnDG;
+                    uQuery.Dock = DockStyle.Fill;
+                    uQuery.Show();
+                    this.uCurrent = uQuery;
 
                     // Assigned after Init and Show, so Init never sees the frame manager.
-                    uWish.cFrameManager = cFrameManager;
+                    uQuery.cFrameManager = cFrameManager;
                 }
                 break;
                 case "服务评价统计":
@@ -231,12 +231,12 @@ namespace CYBEMEX
 
                     if (this.uCurrent != null) this.uCurrent.Dispose();
 
-                    UQueryFWPJ uWish = new UQueryFWPJ();
+                    UQueryFWPJ uQuery = new UQueryFWPJ();
 
-                    uWish.Parent = this.pnDG;
-                    uWish.Dock = DockStyle.Fill;
-                    uWish.Show();
-                    this.uCurrent = uWish;                   
+                    uQuery.Parent = this.pnDG;
+                    uQuery.Dock = DockStyle.Fill;
+                    uQuery.Show();
+                    this.uCurrent = uQuery;                   
                 }
                 break;
 			}
