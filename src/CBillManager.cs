@@ -362,11 +362,11 @@ namespace CYBEMEX
 			for(int m = 0; m < arrayFrame.Count; m++)
 			{
 				bool isDiffer = false;
-				StruFrame recvFrame = (StruFrame)arrayFrame[m];
-				byte[] frame = recvFrame.recvFrame;
+				StruFrame cached = (StruFrame)arrayFrame[m];
+				byte[] cachedFrame = cached.recvFrame;
 				for(int j = 6; j < frameValue.Length; j++)
 				{
-					if(frame[j] != frameValue[j])
+					if(cachedFrame[j] != frameValue[j])
 					{
 						isDiffer= true;
 						break;
@@ -431,13 +431,11 @@ namespace CYBEMEX
 				else
 					cBillMain.dutyType = DutyType.Tel;
 
-				DateTime t1 = DateTime.Now;
-                
 				cBillMain.sendDate = GetSendDate(frameValue);//获取话单的时间
 				
 				//得到话单类型
-				BillType bt = (BillType)(frameValue[58] - 1);
-				cBillMain.billType = bt;
+				BillType billType = (BillType)(frameValue[58] - 1);
+				cBillMain.billType = billType;
 
 				//得到主叫号码，被叫号码，卡号
 				cBillMain.sendCode = GetSendCode(frameValue,cBillMain);
@@ -462,18 +460,17 @@ namespace CYBEMEX
 				}
 			
 			
-				// GetSendDate returns 0 for a repeat, which is logged to chongfu.txt and
+				// CheckIfDuplicateSendBill returns 0 for a repeat, which is logged to chongfu.txt and
 				// acknowledged. A negative result throws into the handler, which still
 				// acknowledges the frame.
-				int ifDuplicate = CheckIfDuplicateSendBill(bt,cBillMain.sendCode,cBillMain.recvCode,cBillMain.sendDate,frameValue);
+				int ifDuplicate = CheckIfDuplicateSendBill(billType,cBillMain.sendCode,cBillMain.recvCode,cBillMain.sendDate,frameValue);
 				if(ifDuplicate == 0)
 				{
 					string strpath = Application.StartupPath + @"\chongfu.txt";
 					using (System.IO.StreamWriter sw = new System.IO.StreamWriter(strpath, true))
 					{
 					
-						string s = cBillMain.sendCode+"--"+cBillMain.sendDate.ToString()+"--"+cBillMain.recvCode+"--"+CStaticManager.strIP[modNum]+"--"+WMain.PBXSerilNo[modNum];
-						sw.WriteLine(s);
+						sw.WriteLine(cBillMain.sendCode+"--"+cBillMain.sendDate.ToString()+"--"+cBillMain.recvCode+"--"+CStaticManager.strIP[modNum]+"--"+WMain.PBXSerilNo[modNum]);
 					}
 					ConfirmAcceptBill(modNum,frameValue);
 					return;
@@ -504,23 +501,23 @@ namespace CYBEMEX
 						// the number, before rating. With "12|34", "125551" becomes "5551".
 						if(cFee.strIP != "")
 						{
-							string[] ws1 = cFee.strIP.Split('|');
-							for(int m = 0;m < ws1.Length;m++)
+							string[] prefixes = cFee.strIP.Split('|');
+							for(int m = 0;m < prefixes.Length;m++)
 							{
-								if(ws1[m].Trim() == "")
+								if(prefixes[m].Trim() == "")
 									continue;
-								if(ws1[m].Length >= cBillMain.recvCode.Length)
+								if(prefixes[m].Length >= cBillMain.recvCode.Length)
 									continue;
-								string headCode = cBillMain.recvCode.Substring(0,ws1[m].Length);
-								if(headCode == ws1[m])
+								string headCode = cBillMain.recvCode.Substring(0,prefixes[m].Length);
+								if(headCode == prefixes[m])
 								{
-									cBillMain.recvCode = cBillMain.recvCode.Substring(ws1[m].Length,cBillMain.recvCode.Length - ws1[m].Length);
+									cBillMain.recvCode = cBillMain.recvCode.Substring(prefixes[m].Length,cBillMain.recvCode.Length - prefixes[m].Length);
 									break;
 								}
 							}
 
 						}
-						if(bt == BillType.BJHD)
+						if(billType == BillType.BJHD)
 						{
 							cBillMain.areaName = "本局";
 							cBillMain.billKind = BillKind.BJHD;
@@ -555,7 +552,7 @@ namespace CYBEMEX
 						}
 
 						//calculate
-						if(bt == BillType.CJHD)
+						if(billType == BillType.CJHD)
 						{
 							// isFree is only filled by GetSendCode when the caller is found.
 							if(cBillMain.isFree == "呼出不计费")
@@ -585,7 +582,7 @@ namespace CYBEMEX
 							}
 						}
 
-						if(bt == BillType.RJHD)
+						if(billType == BillType.RJHD)
 						{
 							// The area for incoming bills comes from the caller's number.
 							CRatio cRatio = GetBillRatio(cBillMain.sendCode,cBillMain.feeCode);
@@ -601,7 +598,7 @@ namespace CYBEMEX
 								cBillMain.extraFee2Recv = cBillFee.extraFee2;
 							}
 						}
-						if(bt == BillType.HJHD)
+						if(billType == BillType.HJHD)
 						{						
 							CalBillFee(cBillMain,cBillFee,BillKind.SHHD,modNum);
 							cBillMain.areaCode = cBillFee.areaCode;
@@ -657,17 +654,17 @@ namespace CYBEMEX
 					cBillMain.extraFee1Recv = 0;
 					cBillMain.extraFee2Recv = 0;
 				}
-				bool isOK = true;
+				bool showInMonitor = true;
 				string strSql;
 				// CJHD, HJHD and BJHD go to t_bill, and RJHD, HJHD and BJHD go to t_billRecv, so
 				// HJHD and BJHD write both.
-				switch(bt)
+				switch(billType)
 				{
 					case BillType.CJHD:
 					case BillType.HJHD:
 					case BillType.BJHD:
 						strSql = cBillMain.GetSaveSendString();
-						if(bt == BillType.CJHD)
+						if(billType == BillType.CJHD)
 						{
 							for(int i = 0;i < CSystemOptionManager.arrayBillFilter.Count;i++)
 							{
@@ -679,34 +676,34 @@ namespace CYBEMEX
 								if(filterBill.CodeHead == cBillMain.recvCode.Substring(0,1) && filterBill.CodeLen == cBillMain.recvCode.Length)
 								{
 									strSql = cBillMain.GetSaveSendStringFilter();
-									isOK = false;
+									showInMonitor = false;
 									break;
 								}
 							}
 						}
-						ifDuplicate = CDBService.ExecuteNonQuery(strSql);
+						int insertedRows = CDBService.ExecuteNonQuery(strSql);
 						// A failed insert throws. The frame is still acknowledged below, so the
 						// exchange will not resend it.
-						if(ifDuplicate <= 0)
+						if(insertedRows <= 0)
 						{
 							throw(new Exception("访问数据库失败2" + strSql));
 						}
 						break;
 				}
-				switch(bt)
+				switch(billType)
 				{
 					case BillType.RJHD:
 					case BillType.HJHD:
 					case BillType.BJHD:
 						strSql = cBillMain.GetSaveRecvString();
-						ifDuplicate = CDBService.ExecuteNonQuery(strSql);
-						if(ifDuplicate <= 0)
+						int insertedRows = CDBService.ExecuteNonQuery(strSql);
+						if(insertedRows <= 0)
 						{
 							throw(new Exception("访问数据库失败3"));
 						}
 						break;
 				}
-				if(isOK)
+				if(showInMonitor)
 					cBillMain.AddBillImme();
 				// Acknowledged only after every insert, so a failure in between goes through the
 				// handler instead.
@@ -720,8 +717,7 @@ namespace CYBEMEX
 					using (System.IO.StreamWriter sw = new System.IO.StreamWriter(strpath, true))
 					{
 					
-						string s = BitConverter.ToString(frameValue)+ ex.ToString();
-						sw.WriteLine(s);
+						sw.WriteLine(BitConverter.ToString(frameValue)+ ex.ToString());
 					}
 					ConfirmAcceptBill(modNum,frameValue);
 
@@ -733,8 +729,7 @@ namespace CYBEMEX
 				using (System.IO.StreamWriter sw = new System.IO.StreamWriter(strpath, true))
 				{
 					
-					string s = BitConverter.ToString(frameValue)+ ex.ToString();
-					sw.WriteLine(s);
+					sw.WriteLine(BitConverter.ToString(frameValue)+ ex.ToString());
 				}
 				ConfirmAcceptBill(modNum,frameValue);
 			}
@@ -800,15 +795,15 @@ namespace CYBEMEX
 					// the same cBillFee, on top of the charge already computed.
 					if(cFee.isIPIP && cBill.billKind == BillKind.IPHD)
 					{
-						CRatio cRatio1 = GetBillRatioByAreaCode("(IP市话)",cBill.feeCode);
-						if(fSeconds <= cRatio1.firstTime)
+						CRatio ipLocalRatio = GetBillRatioByAreaCode("(IP市话)",cBill.feeCode);
+						if(fSeconds <= ipLocalRatio.firstTime)
 						{
-							CalFee(cBill.sendDate,cBill.timeLong,cRatio1,true,false,cBill.feeCode,cBillFee);
+							CalFee(cBill.sendDate,cBill.timeLong,ipLocalRatio,true,false,cBill.feeCode,cBillFee);
 						}
 						else
 						{
-							CalFee(cBill.sendDate,cRatio1.firstTime,cRatio1,true,false,cBill.feeCode,cBillFee);
-							CalFee(cBill.sendDate.AddSeconds(cRatio1.firstTime),fSeconds - cRatio1.firstTime,cRatio1,false,true,cBill.feeCode,cBillFee);
+							CalFee(cBill.sendDate,ipLocalRatio.firstTime,ipLocalRatio,true,false,cBill.feeCode,cBillFee);
+							CalFee(cBill.sendDate.AddSeconds(ipLocalRatio.firstTime),fSeconds - ipLocalRatio.firstTime,ipLocalRatio,false,true,cBill.feeCode,cBillFee);
 						}
 					}
 				}
@@ -824,9 +819,9 @@ namespace CYBEMEX
 				{
 					int normalId = 0;
 					int deleteId = 0;
-					int dLevel = DeductDeposit(cBill.userId,cBillFee.totalFee,ref normalId,ref deleteId);
+					int depositResult = DeductDeposit(cBill.userId,cBillFee.totalFee,ref normalId,ref deleteId);
 
-					if(dLevel == 0 && deleteId >= 0)
+					if(depositResult == 0 && deleteId >= 0)
 					{
 						return cFrameManager.DedustUserLevel(cBill.sendCode,deleteId,deviceID);
 					}
@@ -842,13 +837,12 @@ namespace CYBEMEX
 		/// <returns></returns>
 		private string GetCardNo(byte[] frameValue)
 		{
-			byte[] bTemp = new byte[8];
-			for(int i = 0; i < bTemp.Length; i++)
+			byte[] cardBcd = new byte[8];
+			for(int i = 0; i < cardBcd.Length; i++)
 			{
-				bTemp[i] = frameValue[i + 48];
+				cardBcd[i] = frameValue[i + 48];
 			}
-			string strReturn = CDataTrans.BcdToStr(bTemp);
-			return strReturn;
+			return CDataTrans.BcdToStr(cardBcd);
 		}
 
 		/// <summary>
@@ -858,14 +852,14 @@ namespace CYBEMEX
 		/// <returns></returns>
 		private string GetSendCode(byte[] frameValue,CBill cBill)
 		{
-			byte[] bTemp = new byte[12];
-			for(int i = 0; i < bTemp.Length; i++)
+			byte[] codeBcd = new byte[12];
+			for(int i = 0; i < codeBcd.Length; i++)
 			{
-				bTemp[i] = frameValue[i + 16];
+				codeBcd[i] = frameValue[i + 16];
 			}
-			string strReturn = CDataTrans.BcdToStr(bTemp);
+			string sendCode = CDataTrans.BcdToStr(codeBcd);
 
-			if(strReturn.Trim() == "")
+			if(sendCode.Trim() == "")
 			{
 				cBill.userId = -1;
 				return "";
@@ -875,8 +869,8 @@ namespace CYBEMEX
 				cBill.userId = -1;
 				cBill.deptId =-1;
 				//得到ID
-				string strSql = "select user_id, user_name, dept_id, pay_type, delete_id, is_free from t_user where tel1 = '" + EscapeSql(strReturn) 
-					+ "'or  tel2 = '" + EscapeSql(strReturn) + "'or  tel3 = '" + EscapeSql(strReturn) + "' or  tel4 = '" + EscapeSql(strReturn) + "'";
+				string strSql = "select user_id, user_name, dept_id, pay_type, delete_id, is_free from t_user where tel1 = '" + EscapeSql(sendCode) 
+					+ "'or  tel2 = '" + EscapeSql(sendCode) + "'or  tel3 = '" + EscapeSql(sendCode) + "' or  tel4 = '" + EscapeSql(sendCode) + "'";
 				if(CDBService.UseDBType == "access")
 				{
 					OleDbDataReader reader = CDBService.ExecuteReader(strSql);
@@ -914,7 +908,7 @@ namespace CYBEMEX
 					}
 				}
 			}
-			return strReturn;
+			return sendCode;
 		}
 
 		/// <summary>
@@ -924,13 +918,13 @@ namespace CYBEMEX
 		/// <returns></returns>
 		private string GetRecvCode(byte[] frameValue,CBill cBill)
 		{
-			byte[] bTemp = new byte[12];
-			for(int i = 0; i < bTemp.Length; i++)
+			byte[] codeBcd = new byte[12];
+			for(int i = 0; i < codeBcd.Length; i++)
 			{
-				bTemp[i] = frameValue[i + 34];
+				codeBcd[i] = frameValue[i + 34];
 			}
-			string strReturn = CDataTrans.BcdToStr(bTemp);
-			if(strReturn.Trim() == "")
+			string recvCode = CDataTrans.BcdToStr(codeBcd);
+			if(recvCode.Trim() == "")
 			{
 				cBill.userIdRecv = -1;
 				return "";
@@ -938,8 +932,8 @@ namespace CYBEMEX
 
 			if(cBill.billType == BillType.RJHD || cBill.billType == BillType.BJHD)
 			{
-				string strSql = "select user_id, user_name, dept_id, pay_type, delete_id from t_user where tel1 = '" + EscapeSql(strReturn) 
-					+ "' or tel2 = '" + EscapeSql(strReturn) + "' or tel3 = '" + EscapeSql(strReturn) + "' or tel4 = '" + EscapeSql(strReturn) + "'";
+				string strSql = "select user_id, user_name, dept_id, pay_type, delete_id from t_user where tel1 = '" + EscapeSql(recvCode) 
+					+ "' or tel2 = '" + EscapeSql(recvCode) + "' or tel3 = '" + EscapeSql(recvCode) + "' or tel4 = '" + EscapeSql(recvCode) + "'";
 				cBill.userIdRecv = -1;
 				cBill.deptIdRecv = -1;
 				if(CDBService.UseDBType == "access")
@@ -977,7 +971,7 @@ namespace CYBEMEX
 					}
 				}
 			}
-			return strReturn;
+			return recvCode;
 		}
 
 		/// <summary>
@@ -988,30 +982,23 @@ namespace CYBEMEX
 		private DateTime GetSendDate(byte[] frameValue)		//获取话单的时间
 		{
 			int year, mon, day, hour, min, sec;
-			int i = CDataTrans.BcdToInt(frameValue[76]);
-			year = i+2000;
-			i = CDataTrans.BcdToInt(frameValue[77]);
-			mon = i;
-			i = CDataTrans.BcdToInt(frameValue[78]);
-			day = i;
-			i = CDataTrans.BcdToInt(frameValue[79]);
-			i = CDataTrans.BcdToInt(frameValue[80]);
-			hour = i;
-			i = CDataTrans.BcdToInt(frameValue[81]);
-			min = i;
-			i = CDataTrans.BcdToInt(frameValue[82]);
-			sec = i;
+			year = CDataTrans.BcdToInt(frameValue[76])+2000;
+			mon = CDataTrans.BcdToInt(frameValue[77]);
+			day = CDataTrans.BcdToInt(frameValue[78]);
+			hour = CDataTrans.BcdToInt(frameValue[80]);
+			min = CDataTrans.BcdToInt(frameValue[81]);
+			sec = CDataTrans.BcdToInt(frameValue[82]);
 
-			DateTime tTime;
+			DateTime sendDate;
 			try
 			{
-				tTime = new DateTime(year, mon, day, hour, min, sec);
+				sendDate = new DateTime(year, mon, day, hour, min, sec);
 			}
 			catch
 			{
-				tTime = new DateTime(2015, 1, 1, 1, 1, 1);
+				sendDate = new DateTime(2015, 1, 1, 1, 1, 1);
 			}
-			return tTime;
+			return sendDate;
 		}
 
 		/// <summary>
@@ -1062,7 +1049,7 @@ namespace CYBEMEX
 		private CRatio GetBillRatioLocal(string recvCode,int feeCode)
 		{
 			string areaCode = ""; //区域编码
-			string sqlStr = "SELECT max(area_code) FROM t_fee WHERE area_code = left('" + EscapeSql(recvCode) + "', len(area_code)) and fee_type = " + 8 + " and fee_Code = " + feeCode;
+			string sqlStr = "SELECT max(area_code) FROM t_fee WHERE area_code = left('" + EscapeSql(recvCode) + "', len(area_code)) and fee_type = " + (int)BillKind.BJHD + " and fee_Code = " + feeCode;
 			object perObject = CDBService.ExecuteScalar(sqlStr);
 			if(perObject.ToString() == "")
 			{
@@ -1080,7 +1067,7 @@ namespace CYBEMEX
 			CRatio cRatio = new CRatio();
 			cRatio.feeCode = feeCode;
 			string strSql = "SELECT Fee_Type, Area_Code, Area_Name, First_Price, First_Time, Price, Time_Long, Poundage, Extra_Fee, Extra_Time, Discount_Mode FROM t_fee WHERE Area_Code = '" 
-				+ EscapeSql(areaCode) + "'  and fee_type = " + 8 + "  and fee_Code =" + feeCode;
+				+ EscapeSql(areaCode) + "'  and fee_type = " + (int)BillKind.BJHD + "  and fee_Code =" + feeCode;
 			if(CDBService.UseDBType == "access")
 			{
 				OleDbDataReader reader = CDBService.ExecuteReader(strSql);
@@ -1237,7 +1224,7 @@ namespace CYBEMEX
 		private CRatio GetBillRatio(string recvCode,int feeCode)
 		{
 			string areaCode = ""; //区域编码
-			string sqlStr = "SELECT max(area_code) FROM t_fee WHERE area_code = left('" + EscapeSql(recvCode) + "', len(area_code))  and fee_type <> " + 8 + " and fee_Code = " + feeCode;
+			string sqlStr = "SELECT max(area_code) FROM t_fee WHERE area_code = left('" + EscapeSql(recvCode) + "', len(area_code))  and fee_type <> " + (int)BillKind.BJHD + " and fee_Code = " + feeCode;
 			object perObject = CDBService.ExecuteScalar(sqlStr);
 			if(perObject.ToString() == "")
 			{
@@ -1339,29 +1326,29 @@ namespace CYBEMEX
 		{
 			if(isNew)
 			{
-				StruFrame fr;
-				fr.recvFrame = frameValue;
-				fr.modNum = modNum;
+				StruFrame cached;
+				cached.recvFrame = frameValue;
+				cached.modNum = modNum;
 				if(arrayFrame.Count < 30)
 				{
-					arrayFrame.Add(fr);
+					arrayFrame.Add(cached);
 				}
 				else
 				{
 					arrayFrame.RemoveAt(0);
-					arrayFrame.Add(fr);
+					arrayFrame.Add(cached);
 				}
 			}
 			frameValue[2] = 0;
 			frameValue[5] = 1;
 			frameValue[7] = 1;
 
-			int temp = 0;
+			int sum = 0;
 			for(int i = 0; i < frameValue.Length - 2; i++)
 			{
-				temp += frameValue[i];
+				sum += frameValue[i];
 			}
-			frameValue[frameValue.Length - 1] = (byte)(temp % 256);
+			frameValue[frameValue.Length - 1] = (byte)(sum % 256);
 			cFrameManager.cUdp.send(frameValue,modNum);
 		}
 		/// <summary>
@@ -1421,15 +1408,15 @@ namespace CYBEMEX
 		/// <summary>
 		/// Rounds half up at 1 or 2 decimals: 1.25 with length 1 gives 12.5, then 13, then 1.3.
 		/// </summary>
-		private decimal GetRountFee(decimal dValue,int length)
+		private decimal GetRountFee(decimal fee,int length)
 		{
 			int value;
-			decimal rValue;
+			decimal scaled;
 			if(length == 1)
 			{
-				rValue = (decimal)(dValue * 10);
-				value = (int)rValue;
-				if((rValue - value) >= 0.5m)
+				scaled = fee * 10;
+				value = (int)scaled;
+				if((scaled - value) >= 0.5m)
 				{
 					value += 1;
 				}
@@ -1437,9 +1424,9 @@ namespace CYBEMEX
 			}
 			else
 			{
-				rValue = (decimal)(dValue * 100);
-				value = (int)rValue;
-				if((rValue - value) >= 0.5m)
+				scaled = fee * 100;
+				value = (int)scaled;
+				if((scaled - value) >= 0.5m)
 				{
 					value += 1;
 				}
@@ -1476,8 +1463,8 @@ namespace CYBEMEX
 		/// </summary>
 		private bool GetIfHoliday(DateTime sendDate,int discount,int feeCode)
 		{ 
-			string CheckDate = sendDate.ToString("MM-dd");
-			string strSql = "SELECT holiday FROM t_holiday WHERE Discount = " + discount + " and holiday = '" + CheckDate + "' and fee_Code = " + feeCode;
+			string monthDay = sendDate.ToString("MM-dd");
+			string strSql = "SELECT holiday FROM t_holiday WHERE Discount = " + discount + " and holiday = '" + monthDay + "' and fee_Code = " + feeCode;
 			object perObject = CDBService.ExecuteScalar(strSql);
 			if(perObject.ToString() != "")
 			{
@@ -1485,8 +1472,8 @@ namespace CYBEMEX
 			}
 			else
 			{
-				int i = (int)sendDate.DayOfWeek;
-				if(i == 0)
+				DayOfWeek dayOfWeek = sendDate.DayOfWeek;
+				if(dayOfWeek == DayOfWeek.Sunday)
 				{
 					//判断费率是否周日折扣
 					CFee cFee = CFeeManager.GetFee(feeCode);
@@ -1495,7 +1482,7 @@ namespace CYBEMEX
 						return true;
 					}
 				}
-				else if (i == 6)
+				else if (dayOfWeek == DayOfWeek.Saturday)
 				{
 					//判断费率是否周六折扣
 					CFee cFee = CFeeManager.GetFee(feeCode);
@@ -1613,7 +1600,7 @@ namespace CYBEMEX
 		/// charged. Otherwise units are the ceiling of seconds over cRatio.time: 130 s with a 60 s
 		/// unit gives 3.
 		/// </summary>
-		private int CalFee(DateTime sendDate, int continuesec, CRatio cRatio, bool isFirst, bool CheckDate,int feeCode,CBillFee cBillFee)
+		private int CalFee(DateTime sendDate, int continuesec, CRatio cRatio, bool isFirst, bool splitAtMidnight,int feeCode,CBillFee cBillFee)
 		{
 			ArrayList readDsDiscount;
 			int i;
@@ -1647,9 +1634,9 @@ namespace CYBEMEX
 				// A call that runs past midnight is split there. The first part is padded up to
 				// whole units, and the rest starts that many seconds into the next day. For
 				// example, 70 s left before midnight with a 60 s unit adds 50, so 120 s is charged
-				// and the next day starts at 00:00:50. The first part recurses with CheckDate
+				// and the next day starts at 00:00:50. The first part recurses with splitAtMidnight
 				// false so it is not split again.
-				if(CheckDate)
+				if(splitAtMidnight)
 				{
 					//判断是否超过一天，如果超过一天则分段计算
 					if(continuesec > cRatio.time)
@@ -1690,16 +1677,16 @@ namespace CYBEMEX
 						// end.
 						if((curTime + continuesec) <= endTime + cRatio.time)
 						{
-							int i1;
+							int units;
 							if(continuesec % cRatio.time == 0)
 							{
-								i1 = continuesec / cRatio.time;
+								units = continuesec / cRatio.time;
 							}
 							else
 							{
-								i1 = (continuesec - continuesec % cRatio.time) / cRatio.time + 1;
+								units = (continuesec - continuesec % cRatio.time) / cRatio.time + 1;
 							}
-							DirectCalFee (i1,cRatio,cDis,false,cBillFee);
+							DirectCalFee (units,cRatio,cDis,false,cBillFee);
 							return 1;
 						}
 						else
@@ -1718,16 +1705,16 @@ namespace CYBEMEX
 							sendDate = tDate.AddSeconds(tempAdd + 1);
 							if(tempTime + tempAdd > cRatio.time)
 							{
-								int i1;
+								int units;
 								if((tempTime + tempAdd) % cRatio.time == 0)
 								{
-									i1 = (tempTime + tempAdd) / cRatio.time;
+									units = (tempTime + tempAdd) / cRatio.time;
 								}
 								else
 								{
-									i1 = (tempTime + tempAdd) / cRatio.time + 1;
+									units = (tempTime + tempAdd) / cRatio.time + 1;
 								}
-								DirectCalFee (i1,cRatio,cDis,false,cBillFee);
+								DirectCalFee (units,cRatio,cDis,false,cBillFee);
 							}
 							else
 							{
@@ -1768,10 +1755,10 @@ namespace CYBEMEX
 			{
 				fee = fee * cDiscount.dNormalRate / 100;
 			}
-			decimal fee1 = fee * cRatio.extraFee / 100;
+			decimal extraFee = fee * cRatio.extraFee / 100;
 			cBillFee.telFee = cBillFee.telFee + fee;
-			cBillFee.extraFee2 = cBillFee.extraFee2 + fee1;
-			cBillFee.totalFee = cBillFee.totalFee + fee + fee1;
+			cBillFee.extraFee2 = cBillFee.extraFee2 + extraFee;
+			cBillFee.totalFee = cBillFee.totalFee + fee + extraFee;
 			cBillFee.calCount = calCount + cBillFee.calCount;
 			return 1;
 		}
@@ -1798,7 +1785,7 @@ namespace CYBEMEX
 			cBillMain.sendDate = dtSendDate;
 			cBillMain.timeLong = continueSec;
 			cBillMain.feeCode = feeCode;
-			int feIntValue = CalBillFee(cBillMain,cBillFee,BillKind.SHHD,0);//0在直接输入费率时没有用，只有在扣押金时会执行
+			CalBillFee(cBillMain,cBillFee,BillKind.SHHD,0);//0在直接输入费率时没有用，只有在扣押金时会执行
 
 
 			cBillMain.areaCode = cBillFee.areaCode;
