@@ -368,16 +368,16 @@ namespace CYBEMEX
 		 [STAThread]
 		static void Main ()
 		{
-			bool p;
-			// p is true only when this call created the named mutex. Otherwise another copy is
+			bool createdNew;
+			// createdNew is true only when this call created the named mutex. Otherwise another copy is
 			// taken as running and this one does not start.
-			Mutex mu = new Mutex(true, "MWJF", out p);
-			if (p)
+			Mutex mutex = new Mutex(true, "MWJF", out createdNew);
+			if (createdNew)
 			{
-				mu.ReleaseMutex();
+				mutex.ReleaseMutex();
 				Application.Run (new WMain ());
 				// Keeps the mutex from being collected, and so closed, while the program runs.
-				GC.KeepAlive(mu);
+				GC.KeepAlive(mutex);
 			}
 			else
 			{
@@ -559,16 +559,16 @@ namespace CYBEMEX
 			else
 			{
 				CDBService.GetConnectString();  // 先获取连接字符串
-				int iHaveOpen = CDBService.OpenDataBase();
+				int openResult = CDBService.OpenDataBase();
 				// OpenDataBase returns less than 1 on failure. The connection dialog allows one
 				// retry before the program exits.
-				if (iHaveOpen < 1)
+				if (openResult < 1)
 				{
 					WConnect wConnect = new WConnect();
 					wConnect.ShowDialog(this);
-					iHaveOpen = CDBService.OpenDataBase();
+					openResult = CDBService.OpenDataBase();
 				}
-				if (iHaveOpen < 1)
+				if (openResult < 1)
 				{
 					MessageBox.Show("无法连接数据库,程序即将退出.请确认您安装了SQL Server并附加了数据库 mwJF ");
 					System.Environment.Exit(0);
@@ -603,12 +603,12 @@ namespace CYBEMEX
 
 			
 			// 读注册表中的上次所处步骤。
-			RegistryKey myreg = Registry.LocalMachine;
-			RegistryKey myitem = myreg.OpenSubKey("SOFTWARE\\MWBill");
-			if (myitem == null)
+			RegistryKey localMachine = Registry.LocalMachine;
+			RegistryKey billKey = localMachine.OpenSubKey("SOFTWARE\\MWBill");
+			if (billKey == null)
 			{
-				myitem = myreg.CreateSubKey("SOFTWARE\\MWBill");
-				myitem.Flush();
+				billKey = localMachine.CreateSubKey("SOFTWARE\\MWBill");
+				billKey.Flush();
 			}
 
 			CStaticManager.PBXCount = 0;
@@ -638,11 +638,11 @@ namespace CYBEMEX
 				for (int i = 0; i < 8 ; i++)
 				{		
 					if (CStaticManager.strIP[i] != "")
-						CStaticManager.MyBillSign[i] = Convert.ToInt32(myitem.GetValue(CStaticManager.strIP[i] +"JF", "-1"));
+						CStaticManager.MyBillSign[i] = Convert.ToInt32(billKey.GetValue(CStaticManager.strIP[i] +"JF", "-1"));
 
 				}
 			}
-			myitem.Close();
+			billKey.Close();
 
 
 			WCheckUser wCheckUser = new WCheckUser();
@@ -897,38 +897,37 @@ namespace CYBEMEX
 					
 					try
 					{
-						DateTime dt = DateTime.Now;	
+						DateTime cutoff = DateTime.Now;	
 						// A SaveBillTime of 3 keeps three months of records: everything before
 						// midnight of the same day three months ago is deleted.
-						dt = dt.AddMonths(  CStaticManager.SaveBillTime * -1);
-						string mDate = dt.ToString("yyyy-MM-dd") + " 00:00:00";
+						cutoff = cutoff.AddMonths(  CStaticManager.SaveBillTime * -1);
+						string cutoffDate = cutoff.ToString("yyyy-MM-dd") + " 00:00:00";
 						string LogInfo = "";
-						int iNum = 0 ; 
+						int deletedRows = 0 ; 
 
 						if  (CDBService.UseDBType == "access") 
-							iNum = CDBService.ExecuteNonQuery("DELETE FROM t_bill WHERE send_date<#" + mDate + "#"); 
+							deletedRows = CDBService.ExecuteNonQuery("DELETE FROM t_bill WHERE send_date<#" + cutoffDate + "#"); 
 						else
-							iNum = CDBService.ExecuteNonQuery("DELETE FROM t_bill WHERE send_date<'" + mDate + "'" );
+							deletedRows = CDBService.ExecuteNonQuery("DELETE FROM t_bill WHERE send_date<'" + cutoffDate + "'" );
 						// "Fail" only means no rows were deleted, which also happens when nothing
 						// was old enough.
-						if (iNum > 0)  LogInfo = "清除呼出话单表-OK";
+						if (deletedRows > 0)  LogInfo = "清除呼出话单表-OK";
 						else LogInfo = "清除呼出话单表-Fail";
 
 						if  (CDBService.UseDBType == "access") 
-							iNum = CDBService.ExecuteNonQuery("DELETE FROM t_billrecv WHERE send_date<#" + mDate + "#"); 
+							deletedRows = CDBService.ExecuteNonQuery("DELETE FROM t_billrecv WHERE send_date<#" + cutoffDate + "#"); 
 						else
-							iNum = CDBService.ExecuteNonQuery("DELETE FROM t_billrecv WHERE send_date<'" + mDate + "'");
-						if (iNum > 0)  LogInfo += "|清除呼入话单表-OK";
+							deletedRows = CDBService.ExecuteNonQuery("DELETE FROM t_billrecv WHERE send_date<'" + cutoffDate + "'");
+						if (deletedRows > 0)  LogInfo += "|清除呼入话单表-OK";
 						else LogInfo += "|清除呼入话单表-Fail";
 
 						string strSQL = "INSERT INTO t_userlog (operid, opername,user_id, opertime, operremark) VALUES ('sys','auto', 'clear', '" +
 							DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "', '" + LogInfo + "')" ;
 						CDBService.ExecuteNonQuery(strSQL);
 
-						DateTime dt1 = DateTime.Now;
 						// Sets the next purge time to the end of today, so the purge runs again on
 						// the first tick after that.
-						CStaticManager.SaveBillTimeDate = DateTime.Parse(dt1.ToString("yyyy-MM-dd") + " 23:59:59");
+						CStaticManager.SaveBillTimeDate = DateTime.Parse(DateTime.Now.ToString("yyyy-MM-dd") + " 23:59:59");
 						CSystemOptionManager.SetValue("SaveBillTimeDate", CStaticManager.SaveBillTimeDate.ToString("yyyy-MM-dd"));
 						ProcessAutoDel = false;
 					}
@@ -947,15 +946,13 @@ namespace CYBEMEX
 			// 设备时间自动校正
 			if (CStaticManager.UserAutoDownDate == "Y")
 			{
-				DateTime dt  = DateTime.Now;
-				string dString = dt.ToString("yyyy-MM-dd");
+				string today = DateTime.Now.ToString("yyyy-MM-dd");
 				// Runs at most once per calendar day, on the first tick after that day's
 				// DownDateTime.
-				if (dString != CStaticManager.LastDownTime)
+				if (today != CStaticManager.LastDownTime)
 				{
-					string dTime = dString + " " + CStaticManager.DownDateTime;
-					DateTime eTime = DateTime.Parse(dTime);
-					if (DateTime.Now > eTime)
+					DateTime adjustTime = DateTime.Parse(today + " " + CStaticManager.DownDateTime);
+					if (DateTime.Now > adjustTime)
 					{
 						try
 						{
@@ -970,8 +967,8 @@ namespace CYBEMEX
 							// LastDownTime is saved only after the loop and log succeed. If an
 							// exception is swallowed here, the adjustment runs again on the next
 							// 10-second tick.
-							CStaticManager.LastDownTime = dString;
-							CSystemOptionManager.SetValue("LastDownTime", dString);
+							CStaticManager.LastDownTime = today;
+							CSystemOptionManager.SetValue("LastDownTime", today);
 						}
 						catch
 						{
@@ -997,14 +994,14 @@ namespace CYBEMEX
 			sendFrame[2] = 0;        
 			sendFrame[3] = 0;
 
-			sendFrame[4] = (byte)2;
-			sendFrame[5] = (byte)1;
+			sendFrame[4] = 2;
+			sendFrame[5] = 1;
 
 			sendFrame[6] = 0xfe;
-			sendFrame[7] = (byte)1;
+			sendFrame[7] = 1;
 
-			sendFrame[9]  = (byte)0X01;
-			sendFrame[10] = (byte)0X07;
+			sendFrame[9]  = 0x01;
+			sendFrame[10] = 0x07;
 
 			DateTime dt = DateTime.Now;
 			
@@ -1019,7 +1016,7 @@ namespace CYBEMEX
 			sendFrame[16] = IntToBcd(dt.Minute);
 			sendFrame[17] = IntToBcd(dt.Second);
 			
-			sendFrame[18] = (byte)0;
+			sendFrame[18] = 0;
 			
 			
 			int sum = 0;
@@ -1046,21 +1043,21 @@ namespace CYBEMEX
 		public byte IntToBcd(int data)
 		{
 			if (data >= 255)  return 255;	
-			byte HByte;
-			byte LByte;
+			byte highNibble;
+			byte lowNibble;
 
-			HByte = (byte) ((data/10)*16);
-			LByte = (byte) (data % 10);
+			highNibble = (byte) ((data/10)*16);
+			lowNibble = (byte) (data % 10);
 
-			return (byte)(HByte+LByte);			
+			return (byte)(highNibble+lowNibble);			
 		}
 
 		private void tBPBXRed_Click(object sender, System.EventArgs e)
 		{
-			ToolStripButton cTool = (ToolStripButton) sender;
+			ToolStripButton button = (ToolStripButton) sender;
 			// Passes the button's Name, so the case labels in CurrentFormChange must match the
 			// designer names.
-			CurrentFormChange(cTool.Name);
+			CurrentFormChange(button.Name);
 		}
 
 	}
