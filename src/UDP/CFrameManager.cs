@@ -160,7 +160,7 @@ namespace CYBEMEX.UDP
             BoxByte(sendData, 92, 15, 1);
             BoxByte(sendData, 95, 17, 1);
             //***双打卡部分***
-            sendData[98] = (byte)0;
+            sendData[98] = 0;
             //*** 
             
             int sum = 0;
@@ -429,7 +429,7 @@ namespace CYBEMEX.UDP
 
             for (int i = 0; i < length; i++)
             {
-                data[startIndex + 2 + i] = (byte)0;
+                data[startIndex + 2 + i] = 0;
             }
         }
         //*****格式化*********'
@@ -449,26 +449,23 @@ namespace CYBEMEX.UDP
         }
         public static int SingleBcdToInt(byte data)
         {
-            int intData;
-            byte remainder = (byte)(data & 0x0f);
-            byte mod = (byte)((data & 0xf0) >> 4);
+            byte units = (byte)(data & 0x0f);
+            byte tens = (byte)((data & 0xf0) >> 4);
             // Nibble 10 stands for the digit 0, and a low nibble of 0 means only one digit is
             // present: 0x35 → 35, 0x30 → 3, 0x3A → 30, 0xA5 → 5, 0xA0 → 0.
-            if (mod == 10)
+            if (tens == 10)
             {
-                mod = 0;
+                tens = 0;
             }
-            if (remainder == 10)
+            if (units == 10)
             {
-                remainder = 0;
+                units = 0;
             }
-            else if (remainder == 0)
+            else if (units == 0)
             {
-                return mod;
+                return tens;
             }
-            intData = remainder + mod * 10;
-
-            return intData;
+            return units + tens * 10;
         }
         public static byte SingleIntToBcd(int data)
         {
@@ -480,18 +477,18 @@ namespace CYBEMEX.UDP
                 return 0xa0;
             if (data < 10)
                 return (byte)(data * 16);
-            byte mod = (byte)(data / 10);
+            byte tens = (byte)(data / 10);
 
-            byte remainder = (byte)(data % 10);
-            if (remainder == 0)
+            byte units = (byte)(data % 10);
+            if (units == 0)
             {
-                remainder = 10;
+                units = 10;
             }
-            if (mod == 0)
+            if (tens == 0)
             {
-                mod = 10;
+                tens = 10;
             }
-            return (byte)(mod * 16 + remainder);
+            return (byte)(tens * 16 + units);
         }
         public static byte[] StrToBcd(string data, int length)
         {
