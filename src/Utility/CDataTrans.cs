@@ -16,8 +16,7 @@ namespace CYBEMEX.Utility
 		{
 			// The high nibble is tens and the low nibble is units, so 0x42 gives 42. Nibbles above
 			// 9 are not rejected: 0x1A gives 20.
-			int result = (data & 0x0F) + ((data & 0xf0) >> 4) * 10;
-			return result;
+			return (data & 0x0F) + ((data & 0xf0) >> 4) * 10;
 		}
 
 		/// <summary>
@@ -31,11 +30,9 @@ namespace CYBEMEX.Utility
 			{
 				return 255;
 			}
-			byte result;
-			byte b1 = (byte)(data / 10 * 16);
-			byte b2 = (byte)(data % 10);
-			result = (byte)(b1 + b2); 
-			return result;
+			byte highNibble = (byte)(data / 10 * 16);
+			byte lowNibble = (byte)(data % 10);
+			return (byte)(highNibble + lowNibble);
 		}
 
 		/// <summary>
@@ -71,12 +68,12 @@ namespace CYBEMEX.Utility
 			
 			for(int i = 0; i < data.Length / 2; i++)
 			{
-				string temp = data.Substring(i*2,1);
-				byte data1 = GetByteFromStr(temp);
+				string highChar = data.Substring(i*2,1);
+				byte highNibble = GetByteFromStr(highChar);
 
-				string temp2 = data.Substring(i*2+1,1);
-				byte data2 = GetByteFromStr(temp2);
-				result[i] = (byte)(data1 * 16 + data2);
+				string lowChar = data.Substring(i*2+1,1);
+				byte lowNibble = GetByteFromStr(lowChar);
+				result[i] = (byte)(highNibble * 16 + lowNibble);
 
 			}
 			if(isHaveRemainder)
