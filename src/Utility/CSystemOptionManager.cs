@@ -28,20 +28,20 @@ namespace CYBEMEX.Utility
 		{
 			// Starts empty, so a missing setting or a failed query yields "". Callers treat "" as
 			// unset.
-			object obj = "" ;
+			object value = "" ;
 			try
 			{
 				string sqlStr = "SELECT set_value FROM t_system WHERE id = '"+EscapeSql(id)+"';" ;
-				obj = CDBService.ExecuteScalar(sqlStr) ;
-				if(obj.ToString() == "")
-					obj = "" ;
+				value = CDBService.ExecuteScalar(sqlStr) ;
+				if(value.ToString() == "")
+					value = "" ;
 			}
 			catch(Exception ex)
 			{
 				CErrorService.ProcessDBError("获取" + id + "失败!" + ex.Message) ;
 			}
 
-			return obj.ToString() ;
+			return value.ToString() ;
 		}
 
 		//<summary>
@@ -51,9 +51,9 @@ namespace CYBEMEX.Utility
 		{
 			// Counts first, then inserts or updates, so each id keeps one row.
 			string sqlStr = "SELECT COUNT(*) FROM t_system WHERE id = '"+EscapeSql(id)+"';" ;
-			object obj = CDBService.ExecuteScalar(sqlStr); 
-			int num = int.Parse(obj.ToString());
-			if (num == 0)
+			object count = CDBService.ExecuteScalar(sqlStr); 
+			int rowCount = int.Parse(count.ToString());
+			if (rowCount == 0)
 			{
 				//不存在
 				sqlStr ="INSERT INTO t_system VALUES('"+EscapeSql(id)+"','"+ EscapeSql(setValue) +"');" ;
@@ -188,9 +188,7 @@ namespace CYBEMEX.Utility
 		{
 			// Table and column names are inserted as given, so only fixed identifiers belong here.
 			string sqlStr = "select max("+ idName +") from " + tableName ;
-			int max_tmp = CDBService.ExecuteScalarInt(sqlStr) ;
-			int iReturn = max_tmp + 1 ;
-			return iReturn ;
+			return CDBService.ExecuteScalarInt(sqlStr) + 1 ;
 		}
 
 		/// <summary>
@@ -207,12 +205,12 @@ namespace CYBEMEX.Utility
 			// The first call stores 1 and returns 1. Later calls return stored + 1, and any result
 			// under 30000 is stored plus 30000. Example: 1 returns 2 and stores 30002; the next
 			// call returns 30003. Errors return -1.
-			object obj="";
+			object stored="";
 			try
 			{
 				string sqlStr = "SELECT max_value FROM t_max_value WHERE Max_Name = '"+EscapeSql(maxName)+"';";
-				obj = CDBService.ExecuteScalar(sqlStr);
-				if(obj.ToString() == "")
+				stored = CDBService.ExecuteScalar(sqlStr);
+				if(stored.ToString() == "")
 				{
 					sqlStr = "INSERT INTO t_max_value VALUES('"+ EscapeSql(maxName) + "', 1);";
 					CDBService.ExecuteNonQuery(sqlStr);
@@ -220,7 +218,7 @@ namespace CYBEMEX.Utility
 				}
 				else
 				{
-					int val=int.Parse(obj.ToString());
+					int val=int.Parse(stored.ToString());
 					val=val+1;
 					sqlStr = "UPDATE t_max_value SET max_value = '" + val +"' WHERE Max_Name = '" + EscapeSql(maxName) +"';";
 					CDBService.ExecuteNonQuery(sqlStr);
