@@ -13,9 +13,9 @@ namespace CYBEMEX
 		}
 		public void SetFee(CFee cFee)
 		{
-			int index2 = listFee.IndexOfKey(cFee.feeCode);
-			if (index2 < 0)return;
-			CFee fee = (CFee)listFee.GetByIndex(index2);
+			int index = listFee.IndexOfKey(cFee.feeCode);
+			if (index < 0)return;
+			CFee fee = (CFee)listFee.GetByIndex(index);
 			fee.isDiscountSeven = cFee.isDiscountSeven;
 			fee.isDiscountSix = cFee.isDiscountSix;
 			fee.isIPIP = cFee.isIPIP;
@@ -43,9 +43,9 @@ namespace CYBEMEX
 			string strSQL;
 			strSQL = "SELECT COUNT(*) FROM t_systemdiscount WHERE fee_code = "+feeCode
 				+" and value_id = '"+QuoteSQL(valueID)+"';";
-			Object obj = (Object)CDBService.ExecuteScalar(strSQL);
-			int iCC = int.Parse(obj.ToString());
-			if(iCC == 0)
+			Object count = CDBService.ExecuteScalar(strSQL);
+			int rowCount = int.Parse(count.ToString());
+			if(rowCount == 0)
 			{
 				strSQL = "INSERT INTO t_systemdiscount VALUES("+feeCode
 					+",'"+QuoteSQL(valueID)+"','"+QuoteSQL(setData)+"');";
@@ -116,14 +116,14 @@ namespace CYBEMEX
 		{
 			string strSQL;
 			listFee = new SortedList();
-			for(int iRow = 0; iRow < 4;  iRow ++)
+			for(int code = 0; code < 4;  code ++)
 			{
 				CFee fee = new CFee();
-				fee.feeCode = iRow;
+				fee.feeCode = code;
 				OleDbDataReader oReader;		
 				if(CDBService.UseDBType == "access")
 				{
-					strSQL = "Select * from t_systemdiscount where fee_code = "+iRow;
+					strSQL = "Select * from t_systemdiscount where fee_code = "+code;
 					oReader = CDBService.ExecuteReader(strSQL);	
 					if(oReader != null)
 					{
@@ -220,7 +220,7 @@ namespace CYBEMEX
 				else
 				{
 					SqlDataReader sqlReader ;
-					strSQL = "Select * from t_systemdiscount where fee_code = "+iRow;
+					strSQL = "Select * from t_systemdiscount where fee_code = "+code;
 					sqlReader = CDBService.ExecuteReaderSQL(strSQL);	
 					if(sqlReader != null)
 					{
@@ -314,7 +314,7 @@ namespace CYBEMEX
 						sqlReader.Close();
 					}
 				}
-				listFee.Add(iRow,fee);
+				listFee.Add(code,fee);
 			}
 		}
 	}
