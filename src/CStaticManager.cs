@@ -43,7 +43,7 @@ namespace CYBEMEX
 		}
 
 		//记录用户日志
-		public static void WriteLog(string str,string logstr)
+		public static void WriteLog(string userId,string logstr)
 		{
 			string StrSql;
 
@@ -52,8 +52,8 @@ namespace CYBEMEX
 			StrSql="INSERT INTO t_userlog (operid, opername,user_id, opertime, operremark) VALUES ('";
 			StrSql+=EscapeSql(CDBService.userId)+"', '";
 			StrSql+=EscapeSql(CDBService.userName)+"',";
-			// The str argument goes into the user_id column.
-			StrSql+="'"+EscapeSql(str)+"', '";
+			// The userId argument goes into the user_id column.
+			StrSql+="'"+EscapeSql(userId)+"', '";
 			// Timestamp uses the local clock in 24-hour form.
 			StrSql+=System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")+"', '";
 			StrSql+=EscapeSql(logstr)+"')";
