@@ -82,76 +82,75 @@ namespace CYBEMEX
         private void DrawBillSend(object sender, PrintPageEventArgs ev)
         {
             // Continuation pages start the table at y 50 with no title block.
-            float num = 50f;
+            float y = 50f;
             if (this.isNewPage)
             {
-                num = this.DrawReportHeader(ev, "话费清单", 300);
-                RectangleF bounds = new RectangleF(300f, num, 400f, this.m_NormorFont.SizeInPoints + 10f);
+                y = this.DrawReportHeader(ev, "话费清单", 300);
+                RectangleF bounds = new RectangleF(300f, y, 400f, this.m_NormorFont.SizeInPoints + 10f);
                 // The query-time line is drawn only when statTime is non-empty; the print-time
                 // line is always drawn.
                 if (this.m_StatTime != "")
                 {
                     this.DrawText(ev, "查询时间: " + this.m_StatTime, bounds);
                 }
-                num = (bounds.Y + bounds.Height) + 20f;
-                bounds = new RectangleF(500f, num, 200f, this.m_NormorFont.SizeInPoints + 10f);
+                y = (bounds.Y + bounds.Height) + 20f;
+                bounds = new RectangleF(500f, y, 200f, this.m_NormorFont.SizeInPoints + 10f);
                 this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), bounds);
-                num = (bounds.Y + bounds.Height) + 20f;
+                y = (bounds.Y + bounds.Height) + 20f;
             }
             // The hotel layout is chosen on every page, including continuation pages.
             if (CStaticManager.isHotel)
             {
-                this.DrawBillSendTableHotel(ev, num);
+                this.DrawBillSendTableHotel(ev, y);
             }
             else
             {
-                this.DrawBillSendTable(ev, num);
+                this.DrawBillSendTable(ev, y);
             }
         }
 
         private void DrawBillSendTableHotel(PrintPageEventArgs ev, float startY)
         {
-            string[] strArray = new string[] { "房间号", "主叫", "被叫", "开始时间", "时长(秒)", "话费" };
-            string[] strArray2 = new string[] { "", "", "", "yyyy-MM-dd HH:mm:ss", "n", "#####0.00" };
-            string[] strArray3 = new string[] { "user_name", "send_code", "recv_code", "send_date", "time_long", "total_fee" };
-            int[] numArray = new int[] { 80, 70, 130, 160, 58, 0x41 };
-            int num = 0x10;
-            int[] numArray2 = new int[6];
-            numArray2[0] = num;
+            string[] captions = new string[] { "房间号", "主叫", "被叫", "开始时间", "时长(秒)", "话费" };
+            string[] formats = new string[] { "", "", "", "yyyy-MM-dd HH:mm:ss", "n", "#####0.00" };
+            string[] fields = new string[] { "user_name", "send_code", "recv_code", "send_date", "time_long", "total_fee" };
+            int[] widths = new int[] { 80, 70, 130, 160, 58, 0x41 };
+            int[] columnX = new int[6];
+            columnX[0] = 0x10;
             // Column x positions are the running sum of widths starting at 16: here 16, 96, 166,
             // 296, 456 and 514, so the table ends at 579.
-            for (int m = 1; m < numArray2.Length; m++)
+            for (int m = 1; m < columnX.Length; m++)
             {
-                numArray2[m] = numArray2[m - 1] + numArray[m - 1];
+                columnX[m] = columnX[m - 1] + widths[m - 1];
             }
-            int num3 = 20;
+            int rowHeight = 20;
             for (int n = 0; n < 6; n++)
             {
-                RectangleF bounds = new RectangleF((float) numArray2[n], startY, (float) numArray[n], (float) num3);
-                this.DrawText(ev, strArray[n], bounds);
+                RectangleF bounds = new RectangleF((float) columnX[n], startY, (float) widths[n], (float) rowHeight);
+                this.DrawText(ev, captions[n], bounds);
             }
-            startY += num3;
+            startY += rowHeight;
             // Page subtotal; it starts at zero on every page.
-            double num5 = 0.0;
+            double pageFee = 0.0;
             // endRow is inclusive. startRow and endRow are grid row indexes that the caller sets
             // before printing.
             for (int i = this.RowCount; i <= this.endRow; i++)
             {
-                for (int num7 = 0; num7 < 6; num7++)
+                for (int j = 0; j < 6; j++)
                 {
-                    RectangleF bounds = new RectangleF((float) numArray2[num7], startY, (float) numArray[num7], (float) num3);
-                    this.DrawText(ev, this.c1FlexGrid[i, strArray3[num7]], bounds, strArray2[num7]);
+                    RectangleF bounds = new RectangleF((float) columnX[j], startY, (float) widths[j], (float) rowHeight);
+                    this.DrawText(ev, this.c1FlexGrid[i, fields[j]], bounds, formats[j]);
                 }
                 // The fee cell is read again here for the sum. An empty or database-null cell counts
                 // as 0, while a non-numeric one makes double.Parse throw.
-                object obj2 = this.c1FlexGrid[i, strArray3[5]];
-                string text = "0";
-                if ((obj2 != null) && !(obj2 is DBNull))
+                object feeCell = this.c1FlexGrid[i, fields[5]];
+                string feeText = "0";
+                if ((feeCell != null) && !(feeCell is DBNull))
                 {
-                    text = obj2.ToString();
+                    feeText = feeCell.ToString();
                 }
-                num5 += double.Parse(text);
-                startY += num3;
+                pageFee += double.Parse(feeText);
+                startY += rowHeight;
                 // This is the 50-unit bottom margin; PaperSize heights are in hundredths of an
                 // inch, the printer's default drawing unit. The check runs after a row is drawn,
                 // so the last row may end up to 20 below the line.
@@ -159,7 +158,7 @@ namespace CYBEMEX
                 {
                     // This page's subtotal is added before the page break; the total is rounded up
                     // once after the last page, so pages of 10.20 and 5.30 give 16.
-                    this.detotalfee += (decimal) num5;
+                    this.detotalfee += (decimal) pageFee;
                     ev.HasMorePages = true;
                     // Sets the resume point for the next PrintPage call. Clearing isNewPage makes
                     // later pages skip the title block and start the column headers at y 50.
@@ -168,12 +167,12 @@ namespace CYBEMEX
                     return;
                 }
             }
-            this.detotalfee = this.GetTotalFee(this.detotalfee + ((decimal) num5));
-            startY += num3;
-            RectangleF tf2 = new RectangleF((float) numArray2[0], startY, (float) numArray[0], (float) num3);
-            this.DrawText(ev, "合计:", tf2, "");
-            tf2 = new RectangleF((float) numArray2[1], startY, (float) numArray[1], (float) num3);
-            this.DrawText(ev, "￥: " + this.detotalfee.ToString() + " 元", tf2, "");
+            this.detotalfee = this.GetTotalFee(this.detotalfee + ((decimal) pageFee));
+            startY += rowHeight;
+            RectangleF totalBounds = new RectangleF((float) columnX[0], startY, (float) widths[0], (float) rowHeight);
+            this.DrawText(ev, "合计:", totalBounds, "");
+            totalBounds = new RectangleF((float) columnX[1], startY, (float) widths[1], (float) rowHeight);
+            this.DrawText(ev, "￥: " + this.detotalfee.ToString() + " 元", totalBounds, "");
             ev.HasMorePages = false;
         }
 
@@ -194,34 +193,33 @@ namespace CYBEMEX
 
         private void DrawBillSendTable(PrintPageEventArgs ev, float startY)
         {
-            string[] strArray = new string[] { "部门", "用户", "主叫", "被叫", "地名", "开始时间", "时长(秒)", "话费", "通话费", "手续费", "附加费" };
-            string[] strArray2 = new string[] { "", "", "", "", "", "yyyy-MM-dd HH:mm:ss", "n", "#####0.00", "#####0.00", "#####0.00", "#####0.00" };
-            string[] strArray3 = new string[] { "dept_name", "user_name", "send_code", "recv_code", "area_name", "send_date", "time_long", "total_fee", "tel_fee", "poundage_fee", "extra_fee" };
-            int[] numArray = new int[] { 70, 70, 60, 120, 80, 120, 58, 0x37, 50, 0x2d, 0x2d };
-            int num = 0x10;
-            int[] numArray2 = new int[11];
-            numArray2[0] = num;
+            string[] captions = new string[] { "部门", "用户", "主叫", "被叫", "地名", "开始时间", "时长(秒)", "话费", "通话费", "手续费", "附加费" };
+            string[] formats = new string[] { "", "", "", "", "", "yyyy-MM-dd HH:mm:ss", "n", "#####0.00", "#####0.00", "#####0.00", "#####0.00" };
+            string[] fields = new string[] { "dept_name", "user_name", "send_code", "recv_code", "area_name", "send_date", "time_long", "total_fee", "tel_fee", "poundage_fee", "extra_fee" };
+            int[] widths = new int[] { 70, 70, 60, 120, 80, 120, 58, 0x37, 50, 0x2d, 0x2d };
+            int[] columnX = new int[11];
+            columnX[0] = 0x10;
             // The running sum puts the 11 columns at x 16 through 744, and the last one ends at
             // 789.
-            for (int m = 1; m < numArray2.Length; m++)
+            for (int m = 1; m < columnX.Length; m++)
             {
-                numArray2[m] = numArray2[m - 1] + numArray[m - 1];
+                columnX[m] = columnX[m - 1] + widths[m - 1];
             }
-            int num3 = 20;
+            int rowHeight = 20;
             for (int n = 0; n < 11; n++)
             {
-                RectangleF bounds = new RectangleF((float) numArray2[n], startY, (float) numArray[n], (float) num3);
-                this.DrawText(ev, strArray[n], bounds);
+                RectangleF bounds = new RectangleF((float) columnX[n], startY, (float) widths[n], (float) rowHeight);
+                this.DrawText(ev, captions[n], bounds);
             }
-            startY += num3;
+            startY += rowHeight;
             for (int i = this.RowCount; i <= this.endRow; i++)
             {
-                for (int num7 = 0; num7 < 11; num7++)
+                for (int j = 0; j < 11; j++)
                 {
-                    RectangleF bounds = new RectangleF((float) numArray2[num7], startY, (float) numArray[num7], (float) num3);
-                    this.DrawText(ev, this.c1FlexGrid[i, strArray3[num7]], bounds, strArray2[num7]);
+                    RectangleF bounds = new RectangleF((float) columnX[j], startY, (float) widths[j], (float) rowHeight);
+                    this.DrawText(ev, this.c1FlexGrid[i, fields[j]], bounds, formats[j]);
                 }
-                startY += num3;
+                startY += rowHeight;
                 if (startY > (this.m_PageHeight - 50))
                 {
                     ev.HasMorePages = true;
@@ -242,52 +240,51 @@ namespace CYBEMEX
 
         private void DrawBillSum(object sender, PrintPageEventArgs ev)
         {
-            float num = 50f;
+            float y = 50f;
             if (this.isNewPage)
             {
-                num = this.DrawReportHeader(ev, "话费汇总", 300);
-                RectangleF bounds = new RectangleF(300f, num, 400f, this.m_NormorFont.SizeInPoints + 10f);
+                y = this.DrawReportHeader(ev, "话费汇总", 300);
+                RectangleF bounds = new RectangleF(300f, y, 400f, this.m_NormorFont.SizeInPoints + 10f);
                 this.DrawText(ev, "查询时间: " + this.m_StatTime, bounds);
-                num = (bounds.Y + bounds.Height) + 20f;
-                bounds = new RectangleF(500f, num, 200f, this.m_NormorFont.SizeInPoints + 10f);
+                y = (bounds.Y + bounds.Height) + 20f;
+                bounds = new RectangleF(500f, y, 200f, this.m_NormorFont.SizeInPoints + 10f);
                 this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), bounds);
-                num = (bounds.Y + bounds.Height) + 20f;
+                y = (bounds.Y + bounds.Height) + 20f;
             }
-            this.DrawBillSumTable(ev, num);
+            this.DrawBillSumTable(ev, y);
         }
 
         private void DrawBillSumTable(PrintPageEventArgs ev, float startY)
         {
-            string[] strArray = new string[] { "国际", "国内", "市话", "郊县", "信息台", "移动", "IP", "通话费", "手续费", "附加费", "合计" };
-            string[] strArray2 = new string[] { "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00" };
-            string[] strArray3 = new string[] { "GJ", "GN", "SH", "JX", "XX", "YD", "IP", "tel_fee", "poundage_fee", "extra_fee", "total_fee" };
+            string[] captions = new string[] { "国际", "国内", "市话", "郊县", "信息台", "移动", "IP", "通话费", "手续费", "附加费", "合计" };
+            string[] formats = new string[] { "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00" };
+            string[] fields = new string[] { "GJ", "GN", "SH", "JX", "XX", "YD", "IP", "tel_fee", "poundage_fee", "extra_fee", "total_fee" };
             // Eleven equal 60-wide columns start at x 16 and end at 676, with each header and
             // value cell boxed.
-            int[] numArray = new int[] { 60, 60, 60, 60, 60, 60, 60, 60, 60, 60, 60 };
-            int num = 0x10;
-            int[] numArray2 = new int[11];
-            numArray2[0] = num;
-            for (int m = 1; m < numArray2.Length; m++)
+            int[] widths = new int[] { 60, 60, 60, 60, 60, 60, 60, 60, 60, 60, 60 };
+            int[] columnX = new int[11];
+            columnX[0] = 0x10;
+            for (int m = 1; m < columnX.Length; m++)
             {
-                numArray2[m] = numArray2[m - 1] + numArray[m - 1];
+                columnX[m] = columnX[m - 1] + widths[m - 1];
             }
-            int num3 = 20;
+            int rowHeight = 20;
             for (int n = 0; n < 11; n++)
             {
-                RectangleF rectangle = new RectangleF((float) numArray2[n], startY, (float) numArray[n], (float) num3);
-                this.DrawText(ev, strArray[n], rectangle);
+                RectangleF rectangle = new RectangleF((float) columnX[n], startY, (float) widths[n], (float) rowHeight);
+                this.DrawText(ev, captions[n], rectangle);
                 this.DrawRectangle(ev, rectangle);
             }
-            startY += num3;
+            startY += rowHeight;
             for (int i = this.RowCount; i < this.m_DataTable.Rows.Count; i++)
             {
-                for (int num7 = 0; num7 < 11; num7++)
+                for (int j = 0; j < 11; j++)
                 {
-                    RectangleF rectangle = new RectangleF((float) numArray2[num7], startY, (float) numArray[num7], (float) num3);
-                    this.DrawText(ev, this.m_DataTable.Rows[i][strArray3[num7]], rectangle, strArray2[num7]);
+                    RectangleF rectangle = new RectangleF((float) columnX[j], startY, (float) widths[j], (float) rowHeight);
+                    this.DrawText(ev, this.m_DataTable.Rows[i][fields[j]], rectangle, formats[j]);
                     this.DrawRectangle(ev, rectangle);
                 }
-                startY += num3;
+                startY += rowHeight;
             }
             ev.HasMorePages = false;
         }
@@ -302,50 +299,49 @@ namespace CYBEMEX
 
         private void DrawBillRecv(object sender, PrintPageEventArgs ev)
         {
-            float num = 50f;
+            float y = 50f;
             if (this.isNewPage)
             {
-                num = this.DrawReportHeader(ev, "呼入清单", 300);
-                RectangleF bounds = new RectangleF(300f, num, 400f, this.m_NormorFont.SizeInPoints + 10f);
+                y = this.DrawReportHeader(ev, "呼入清单", 300);
+                RectangleF bounds = new RectangleF(300f, y, 400f, this.m_NormorFont.SizeInPoints + 10f);
                 this.DrawText(ev, "查询时间: " + this.m_StatTime, bounds);
-                num = (bounds.Y + bounds.Height) + 20f;
-                bounds = new RectangleF(500f, num, 200f, this.m_NormorFont.SizeInPoints + 10f);
+                y = (bounds.Y + bounds.Height) + 20f;
+                bounds = new RectangleF(500f, y, 200f, this.m_NormorFont.SizeInPoints + 10f);
                 this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), bounds);
-                num = (bounds.Y + bounds.Height) + 20f;
+                y = (bounds.Y + bounds.Height) + 20f;
             }
-            this.DrawBillRecvTable(ev, num);
+            this.DrawBillRecvTable(ev, y);
         }
 
         private void DrawBillRecvTable(PrintPageEventArgs ev, float startY)
         {
-            string[] strArray = new string[] { "部门", "用户", "来电号码", "被叫号码", "地名", "开始时间", "时长(秒)", "话费", "通话费", "手续费", "附加费", "服务评价" };
-            string[] strArray2 = new string[] { "", "", "", "", "", "yyyy-MM-dd HH:mm:ss", "n", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "" };
-            string[] strArray3 = new string[] { "dept_name", "user_name", "send_code", "recv_code", "area_name", "send_date", "time_long", "total_fee", "tel_fee", "poundage_fee", "extra_fee", "fwpj" };
+            string[] captions = new string[] { "部门", "用户", "来电号码", "被叫号码", "地名", "开始时间", "时长(秒)", "话费", "通话费", "手续费", "附加费", "服务评价" };
+            string[] formats = new string[] { "", "", "", "", "", "yyyy-MM-dd HH:mm:ss", "n", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "" };
+            string[] fields = new string[] { "dept_name", "user_name", "send_code", "recv_code", "area_name", "send_date", "time_long", "total_fee", "tel_fee", "poundage_fee", "extra_fee", "fwpj" };
             // Same layout as the outgoing list plus a 50-wide rating column, so the right edge is
             // at 839.
-            int[] numArray = new int[] { 70, 70, 60, 120, 80, 120, 58, 0x37, 50, 0x2d, 0x2d, 50 };
-            int num = 0x10;
-            int[] numArray2 = new int[12];
-            numArray2[0] = num;
-            for (int m = 1; m < numArray2.Length; m++)
+            int[] widths = new int[] { 70, 70, 60, 120, 80, 120, 58, 0x37, 50, 0x2d, 0x2d, 50 };
+            int[] columnX = new int[12];
+            columnX[0] = 0x10;
+            for (int m = 1; m < columnX.Length; m++)
             {
-                numArray2[m] = numArray2[m - 1] + numArray[m - 1];
+                columnX[m] = columnX[m - 1] + widths[m - 1];
             }
-            int num3 = 20;
+            int rowHeight = 20;
             for (int n = 0; n < 12; n++)
             {
-                RectangleF bounds = new RectangleF((float) numArray2[n], startY, (float) numArray[n], (float) num3);
-                this.DrawText(ev, strArray[n], bounds);
+                RectangleF bounds = new RectangleF((float) columnX[n], startY, (float) widths[n], (float) rowHeight);
+                this.DrawText(ev, captions[n], bounds);
             }
-            startY += num3;
+            startY += rowHeight;
             for (int i = this.RowCount; i <= this.endRow; i++)
             {
-                for (int num7 = 0; num7 < 12; num7++)
+                for (int j = 0; j < 12; j++)
                 {
-                    RectangleF bounds = new RectangleF((float) numArray2[num7], startY, (float) numArray[num7], (float) num3);
-                    this.DrawText(ev, this.c1FlexGrid[i, strArray3[num7]], bounds, strArray2[num7]);
+                    RectangleF bounds = new RectangleF((float) columnX[j], startY, (float) widths[j], (float) rowHeight);
+                    this.DrawText(ev, this.c1FlexGrid[i, fields[j]], bounds, formats[j]);
                 }
-                startY += num3;
+                startY += rowHeight;
                 if (startY > (this.m_PageHeight - 50))
                 {
                     ev.HasMorePages = true;
@@ -568,48 +564,47 @@ namespace CYBEMEX
 
         private void DrawBillStat(object sender, PrintPageEventArgs ev)
         {
-            float num = 50f;
+            float y = 50f;
             if (this.isNewPage)
             {
-                num = this.DrawReportHeader(ev, "结算单", 300);
-                RectangleF bounds = new RectangleF(500f, num, 200f, this.m_NormorFont.SizeInPoints + 10f);
+                y = this.DrawReportHeader(ev, "结算单", 300);
+                RectangleF bounds = new RectangleF(500f, y, 200f, this.m_NormorFont.SizeInPoints + 10f);
                 this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), bounds);
-                num = (bounds.Y + bounds.Height) + 20f;
+                y = (bounds.Y + bounds.Height) + 20f;
             }
-            this.DrawBillStatTable(ev, num);
+            this.DrawBillStatTable(ev, y);
         }
 
         private void DrawBillStatTable(PrintPageEventArgs ev, float startY)
         {
-            string[] strArray = new string[] { "用户名称", "起始日期", "终了日期", "总话费", "月租费", "市话", "郊县", "信息台", "移动", "国际", "国内", "港澳台", "IP", "被叫" };
-            string[] strArray2 = new string[] { "", "", "", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00" };
-            string[] strArray3 = new string[] { "user_name", "start_date", "end_date", "total_fee", "rent", "SH", "JX", "XX", "YD", "GJ", "GN", "GAT", "IP", "BJ" };
-            int[] numArray = new int[] { 80, 120, 120, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d };
-            int num = 0x10;
+            string[] captions = new string[] { "用户名称", "起始日期", "终了日期", "总话费", "月租费", "市话", "郊县", "信息台", "移动", "国际", "国内", "港澳台", "IP", "被叫" };
+            string[] formats = new string[] { "", "", "", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00" };
+            string[] fields = new string[] { "user_name", "start_date", "end_date", "total_fee", "rent", "SH", "JX", "XX", "YD", "GJ", "GN", "GAT", "IP", "BJ" };
+            int[] widths = new int[] { 80, 120, 120, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d };
             // The 14th column (BJ) prints only when containRecv is set. Thirteen columns end at
             // 786 and fourteen at 831.
-            int num2 = this.containRecv ? 14 : 13;
-            int[] numArray2 = new int[num2];
-            numArray2[0] = num;
-            for (int m = 1; m < numArray2.Length; m++)
+            int columnCount = this.containRecv ? 14 : 13;
+            int[] columnX = new int[columnCount];
+            columnX[0] = 0x10;
+            for (int m = 1; m < columnX.Length; m++)
             {
-                numArray2[m] = numArray2[m - 1] + numArray[m - 1];
+                columnX[m] = columnX[m - 1] + widths[m - 1];
             }
-            int num3 = 20;
-            for (int n = 0; n < num2; n++)
+            int rowHeight = 20;
+            for (int n = 0; n < columnCount; n++)
             {
-                RectangleF bounds = new RectangleF((float) numArray2[n], startY, (float) numArray[n], (float) num3);
-                this.DrawText(ev, strArray[n], bounds);
+                RectangleF bounds = new RectangleF((float) columnX[n], startY, (float) widths[n], (float) rowHeight);
+                this.DrawText(ev, captions[n], bounds);
             }
-            startY += num3;
+            startY += rowHeight;
             for (int i = this.RowCount; i < this.m_DataTable.Rows.Count; i++)
             {
-                for (int num7 = 0; num7 < num2; num7++)
+                for (int j = 0; j < columnCount; j++)
                 {
-                    RectangleF bounds = new RectangleF((float) numArray2[num7], startY, (float) numArray[num7], (float) num3);
-                    this.DrawText(ev, this.m_DataTable.Rows[i][strArray3[num7]], bounds, strArray2[num7]);
+                    RectangleF bounds = new RectangleF((float) columnX[j], startY, (float) widths[j], (float) rowHeight);
+                    this.DrawText(ev, this.m_DataTable.Rows[i][fields[j]], bounds, formats[j]);
                 }
-                startY += num3;
+                startY += rowHeight;
                 if (startY > (this.m_PageHeight - 50))
                 {
                     ev.HasMorePages = true;
@@ -643,10 +638,10 @@ namespace CYBEMEX
         /// </summary>
         private float DrawReportHeader(PrintPageEventArgs ev, string header, int left)
         {
-            float num = 50f + (this.m_CaptionFont.SizeInPoints + 10f);
-            RectangleF layoutRectangle = new RectangleF((float) (50 + left), 50f, 200f, num);
+            float titleBottom = 50f + (this.m_CaptionFont.SizeInPoints + 10f);
+            RectangleF layoutRectangle = new RectangleF((float) (50 + left), 50f, 200f, titleBottom);
             ev.Graphics.DrawString(header, this.m_CaptionFont, Brushes.Black, layoutRectangle);
-            return num;
+            return titleBottom;
         }
 
         private void DrawText(PrintPageEventArgs ev, object printText, RectangleF bounds, string strFormat)
