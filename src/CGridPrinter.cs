@@ -371,180 +371,180 @@ namespace CYBEMEX
         {
             // Slip grid: label columns at x 100 and 410 (120 wide), value columns at x 220 and 530
             // (190 wide), and rows 35 high.
-            int num = 100;
-            int num2 = 220;
-            int num3 = 410;
-            int num4 = 530;
-            int num5 = 120;
-            int num6 = 190;
-            int num7 = 0x23;
+            int leftLabelX = 100;
+            int leftValueX = 220;
+            int rightLabelX = 410;
+            int rightValueX = 530;
+            int labelWidth = 120;
+            int valueWidth = 190;
+            int rowHeight = 0x23;
             for (int i = this.RowCount; i < this.m_DataTable.Rows.Count; i++)
             {
-                RectangleF bounds = new RectangleF((float) (num + 220), startY, 300f, this.m_CaptionFont.SizeInPoints + 10f);
+                RectangleF bounds = new RectangleF((float) (leftLabelX + 220), startY, 300f, this.m_CaptionFont.SizeInPoints + 10f);
                 this.DrawText(ev, "话费结算单据", bounds, false, false, this.m_CaptionFont);
                 startY += this.m_CaptionFont.SizeInPoints + 10f;
-                bounds = new RectangleF((float) (num + 190), startY, 400f, this.m_Song9Font.SizeInPoints + 10f);
+                bounds = new RectangleF((float) (leftLabelX + 190), startY, 400f, this.m_Song9Font.SizeInPoints + 10f);
                 this.DrawText(ev, "打印时间: " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), bounds, false, false, this.m_Song9Font);
-                startY = ((startY + this.m_Song9Font.SizeInPoints) + 10f) + ((float) num7);
-                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                startY = ((startY + this.m_Song9Font.SizeInPoints) + 10f) + ((float) rowHeight);
+                bounds = new RectangleF((float) leftLabelX, startY, (float) labelWidth, (float) rowHeight);
                 this.DrawText(ev, "号码", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
+                bounds = new RectangleF((float) leftValueX, startY, (float) valueWidth, (float) rowHeight);
                 // tel2 is appended after a comma only when it is non-empty.
-                string cmdText = CDBService.ExecuteScalarStr(@"select tel1 from t_user where user_id = " + this.m_DataTable.Rows[i]["user_id"].ToString());
-                string str2 = CDBService.ExecuteScalarStr(@"select tel2 from t_user where user_id = " + this.m_DataTable.Rows[i]["user_id"].ToString());
-                if (str2 != "")
+                string tel = CDBService.ExecuteScalarStr(@"select tel1 from t_user where user_id = " + this.m_DataTable.Rows[i]["user_id"].ToString());
+                string tel2 = CDBService.ExecuteScalarStr(@"select tel2 from t_user where user_id = " + this.m_DataTable.Rows[i]["user_id"].ToString());
+                if (tel2 != "")
                 {
-                    cmdText = cmdText + "," + str2;
+                    tel = tel + "," + tel2;
                 }
-                this.DrawText(ev, cmdText, bounds, false, false, this.m_Song9Font);
+                this.DrawText(ev, tel, bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                bounds = new RectangleF((float) rightLabelX, startY, (float) labelWidth, (float) rowHeight);
                 this.DrawText(ev, "用户名称", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
+                bounds = new RectangleF((float) rightValueX, startY, (float) valueWidth, (float) rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["user_name"].ToString(), bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                startY += num7;
-                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                startY += rowHeight;
+                bounds = new RectangleF((float) leftLabelX, startY, (float) labelWidth, (float) rowHeight);
                 this.DrawText(ev, "市话费", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                double num9 = double.Parse(this.m_DataTable.Rows[i]["SH"].ToString());
-                num9 += double.Parse(this.m_DataTable.Rows[i]["BJ"].ToString());
-                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
+                double localFee = double.Parse(this.m_DataTable.Rows[i]["SH"].ToString());
+                localFee += double.Parse(this.m_DataTable.Rows[i]["BJ"].ToString());
+                bounds = new RectangleF((float) leftValueX, startY, (float) valueWidth, (float) rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["SH"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                bounds = new RectangleF((float) rightLabelX, startY, (float) labelWidth, (float) rowHeight);
                 this.DrawText(ev, "国内长途", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
+                bounds = new RectangleF((float) rightValueX, startY, (float) valueWidth, (float) rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["GN"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                startY += num7;
-                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                startY += rowHeight;
+                bounds = new RectangleF((float) leftLabelX, startY, (float) labelWidth, (float) rowHeight);
                 this.DrawText(ev, "郊话费", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
+                bounds = new RectangleF((float) leftValueX, startY, (float) valueWidth, (float) rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["JX"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                bounds = new RectangleF((float) rightLabelX, startY, (float) labelWidth, (float) rowHeight);
                 this.DrawText(ev, "国际长途", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
+                bounds = new RectangleF((float) rightValueX, startY, (float) valueWidth, (float) rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["GJ"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                startY += num7;
-                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                startY += rowHeight;
+                bounds = new RectangleF((float) leftLabelX, startY, (float) labelWidth, (float) rowHeight);
                 this.DrawText(ev, "信息台", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
+                bounds = new RectangleF((float) leftValueX, startY, (float) valueWidth, (float) rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["XX"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                bounds = new RectangleF((float) rightLabelX, startY, (float) labelWidth, (float) rowHeight);
                 this.DrawText(ev, "移动电话", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
+                bounds = new RectangleF((float) rightValueX, startY, (float) valueWidth, (float) rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["YD"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                startY += num7;
-                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                startY += rowHeight;
+                bounds = new RectangleF((float) leftLabelX, startY, (float) labelWidth, (float) rowHeight);
                 this.DrawText(ev, "IP话费", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
+                bounds = new RectangleF((float) leftValueX, startY, (float) valueWidth, (float) rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["IP"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                bounds = new RectangleF((float) rightLabelX, startY, (float) labelWidth, (float) rowHeight);
                 this.DrawText(ev, "港澳台", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
+                bounds = new RectangleF((float) rightValueX, startY, (float) valueWidth, (float) rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["GAT"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                startY += num7;
-                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                startY += rowHeight;
+                bounds = new RectangleF((float) leftLabelX, startY, (float) labelWidth, (float) rowHeight);
                 this.DrawText(ev, "本局", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
+                bounds = new RectangleF((float) leftValueX, startY, (float) valueWidth, (float) rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["BJ"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                bounds = new RectangleF((float) rightLabelX, startY, (float) labelWidth, (float) rowHeight);
                 this.DrawText(ev, "月租费", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
+                bounds = new RectangleF((float) rightValueX, startY, (float) valueWidth, (float) rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["rent"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                startY += num7;
-                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                startY += rowHeight;
+                bounds = new RectangleF((float) leftLabelX, startY, (float) labelWidth, (float) rowHeight);
                 this.DrawText(ev, "彩铃费", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
+                bounds = new RectangleF((float) leftValueX, startY, (float) valueWidth, (float) rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["new_rent"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                bounds = new RectangleF((float) rightLabelX, startY, (float) labelWidth, (float) rowHeight);
                 this.DrawText(ev, "来电显示费", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
+                bounds = new RectangleF((float) rightValueX, startY, (float) valueWidth, (float) rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["lx_rent"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                startY += num7;
-                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                startY += rowHeight;
+                bounds = new RectangleF((float) leftLabelX, startY, (float) labelWidth, (float) rowHeight);
                 this.DrawText(ev, "话单数", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
-                string str4 = "";
+                bounds = new RectangleF((float) leftValueX, startY, (float) valueWidth, (float) rowHeight);
+                string whereClause = "";
                 // Access date literals are delimited by #, while other databases take quoted
                 // strings.
                 if (CDBService.UseDBType == "access")
                 {
-                    str4 = " where (send_Date >= #" + this.m_DataTable.Rows[i]["start_date"].ToString() + "#  and ";
-                    str4 = str4 + "send_Date <=#" + this.m_DataTable.Rows[i]["end_date"].ToString() + "#)";
+                    whereClause = " where (send_Date >= #" + this.m_DataTable.Rows[i]["start_date"].ToString() + "#  and ";
+                    whereClause = whereClause + "send_Date <=#" + this.m_DataTable.Rows[i]["end_date"].ToString() + "#)";
                 }
                 else
                 {
-                    str4 = " where (send_Date >= '" + this.m_DataTable.Rows[i]["start_date"].ToString() + "'  and ";
-                    str4 = str4 + "send_Date <='" + this.m_DataTable.Rows[i]["end_date"].ToString() + "')";
+                    whereClause = " where (send_Date >= '" + this.m_DataTable.Rows[i]["start_date"].ToString() + "'  and ";
+                    whereClause = whereClause + "send_Date <='" + this.m_DataTable.Rows[i]["end_date"].ToString() + "')";
                 }
-                str4 = str4 + " and user_id = " + this.m_DataTable.Rows[i]["user_id"].ToString();
-                int num10 = CDBService.ExecuteScalarInt("select count(*) from t_bill " + str4);
-                this.DrawText(ev, num10.ToString(), bounds, false, false, this.m_Song9Font);
+                whereClause = whereClause + " and user_id = " + this.m_DataTable.Rows[i]["user_id"].ToString();
+                int billCount = CDBService.ExecuteScalarInt("select count(*) from t_bill " + whereClause);
+                this.DrawText(ev, billCount.ToString(), bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                bounds = new RectangleF((float) rightLabelX, startY, (float) labelWidth, (float) rowHeight);
                 this.DrawText(ev, "押金余额", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                decimal num11 = CDBService.ExecuteScalarDec("select deposit_amount from t_user where user_id = " + this.m_DataTable.Rows[i]["user_id"].ToString());
-                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
-                this.DrawText(ev, num11.ToString(), bounds, true, false, this.m_Song9Font);
+                decimal deposit = CDBService.ExecuteScalarDec("select deposit_amount from t_user where user_id = " + this.m_DataTable.Rows[i]["user_id"].ToString());
+                bounds = new RectangleF((float) rightValueX, startY, (float) valueWidth, (float) rowHeight);
+                this.DrawText(ev, deposit.ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                startY += num7;
-                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                startY += rowHeight;
+                bounds = new RectangleF((float) leftLabelX, startY, (float) labelWidth, (float) rowHeight);
                 this.DrawText(ev, "合计", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
                 // The total spans 190 + 120 + 190 = 500, covering the three cells from x 220 to
                 // 720.
-                bounds = new RectangleF((float) num2, startY, (float) ((num6 + num5) + num6), (float) num7);
+                bounds = new RectangleF((float) leftValueX, startY, (float) ((valueWidth + labelWidth) + valueWidth), (float) rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["total_fee"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                startY += num7;
-                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                startY += rowHeight;
+                bounds = new RectangleF((float) leftLabelX, startY, (float) labelWidth, (float) rowHeight);
                 this.DrawText(ev, "大写", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num2, startY, (float) ((num6 + num5) + num6), (float) num7);
+                bounds = new RectangleF((float) leftValueX, startY, (float) ((valueWidth + labelWidth) + valueWidth), (float) rowHeight);
                 double amount = double.Parse(this.m_DataTable.Rows[i]["total_fee"].ToString());
-                string str3 = this.GetDaXie(amount);
-                this.DrawText(ev, str3, bounds, false, false, this.m_Song9Font);
+                string amountInWords = this.GetDaXie(amount);
+                this.DrawText(ev, amountInWords, bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                startY += num7;
-                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                startY += rowHeight;
+                bounds = new RectangleF((float) leftLabelX, startY, (float) labelWidth, (float) rowHeight);
                 this.DrawText(ev, "结算时间", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num2, startY, (float) ((num6 + num5) + num6), (float) num7);
+                bounds = new RectangleF((float) leftValueX, startY, (float) ((valueWidth + labelWidth) + valueWidth), (float) rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["start_date"].ToString() + "--" + this.m_DataTable.Rows[i]["end_date"].ToString(), bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
                 // Two row heights plus 90 units of space separate consecutive slips.
-                startY = ((startY + num7) + num7) + 90f;
+                startY = ((startY + rowHeight) + rowHeight) + 90f;
                 // A new page starts only when another slip follows and the estimate for it would
                 // cross the bottom line. The estimate is 11 rows of 35, plus the caption and
                 // print-time lines, plus 20. The last slip never requests an extra page.
-                if ((i < (this.m_DataTable.Rows.Count - 1)) && ((((startY + (11 * num7)) + this.m_CaptionFont.SizeInPoints) + this.m_Song9Font.SizeInPoints) + 20f) > (this.m_PageHeight - 50))
+                if ((i < (this.m_DataTable.Rows.Count - 1)) && ((((startY + (11 * rowHeight)) + this.m_CaptionFont.SizeInPoints) + this.m_Song9Font.SizeInPoints) + 20f) > (this.m_PageHeight - 50))
                 {
                     ev.HasMorePages = true;
                     this.RowCount = i + 1;
