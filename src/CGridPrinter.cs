@@ -183,12 +183,12 @@ namespace CYBEMEX
         /// </summary>
         public decimal GetTotalFee(decimal tfee)
         {
-            int num = (int) tfee;
-            if (num < tfee)
+            int whole = (int) tfee;
+            if (whole < tfee)
             {
-                num++;
+                whole++;
             }
-            return num;
+            return whole;
         }
 
         private void DrawBillSendTable(PrintPageEventArgs ev, float startY)
@@ -684,16 +684,16 @@ namespace CYBEMEX
             bounds.Y += 5f;
             if (isNumber)
             {
-                double num;
+                double value;
                 if (printText == "")
                 {
-                    num = 0.0;
+                    value = 0.0;
                 }
                 else
                 {
-                    num = double.Parse(printText);
+                    value = double.Parse(printText);
                 }
-                printText = num.ToString("#####0.00");
+                printText = value.ToString("#####0.00");
                 StringFormat format = new StringFormat();
                 format.Trimming = StringTrimming.Word;
                 format.Alignment = StringAlignment.Far;
@@ -703,12 +703,12 @@ namespace CYBEMEX
             }
             else if (isRight)
             {
-                StringFormat format2 = new StringFormat();
-                format2.Trimming = StringTrimming.Word;
-                format2.Alignment = StringAlignment.Far;
-                format2.FormatFlags = StringFormatFlags.LineLimit | StringFormatFlags.NoWrap;
-                ev.Graphics.DrawString(printText, this.m_NormorFont, Brushes.Black, bounds, format2);
-                format2.Dispose();
+                StringFormat format = new StringFormat();
+                format.Trimming = StringTrimming.Word;
+                format.Alignment = StringAlignment.Far;
+                format.FormatFlags = StringFormatFlags.LineLimit | StringFormatFlags.NoWrap;
+                ev.Graphics.DrawString(printText, this.m_NormorFont, Brushes.Black, bounds, format);
+                format.Dispose();
             }
             else
             {
@@ -723,18 +723,18 @@ namespace CYBEMEX
             bounds.Y += (bounds.Height - printFont.SizeInPoints) / 2f;
             if (isNumber)
             {
-                double num;
+                double value;
                 if (printText == "")
                 {
-                    num = 0.0;
+                    value = 0.0;
                 }
                 else
                 {
-                    num = double.Parse(printText);
+                    value = double.Parse(printText);
                 }
                 // Numbers print with two decimals. An empty string prints 0.00, and a non-numeric
                 // one makes double.Parse throw.
-                printText = num.ToString("#####0.00");
+                printText = value.ToString("#####0.00");
                 StringFormat format = new StringFormat();
                 format.Trimming = StringTrimming.Word;
                 format.FormatFlags = StringFormatFlags.LineLimit | StringFormatFlags.NoWrap;
@@ -743,12 +743,12 @@ namespace CYBEMEX
             }
             else if (isRight)
             {
-                StringFormat format2 = new StringFormat();
-                format2.Trimming = StringTrimming.Word;
-                format2.Alignment = StringAlignment.Far;
-                format2.FormatFlags = StringFormatFlags.LineLimit | StringFormatFlags.NoWrap;
-                ev.Graphics.DrawString(printText, printFont, Brushes.Black, bounds, format2);
-                format2.Dispose();
+                StringFormat format = new StringFormat();
+                format.Trimming = StringTrimming.Word;
+                format.Alignment = StringAlignment.Far;
+                format.FormatFlags = StringFormatFlags.LineLimit | StringFormatFlags.NoWrap;
+                ev.Graphics.DrawString(printText, printFont, Brushes.Black, bounds, format);
+                format.Dispose();
             }
             else
             {
@@ -775,68 +775,68 @@ namespace CYBEMEX
             // integer part is everything before the separator, and the last two characters are 角
             // and 分.
             string s = amount.ToString("F");
-            string str2 = s.Substring(0, s.Length - 3);
-            string str3 = s.Substring(s.Length - 2, 2);
-            string simpleData = "";
-            string str5 = "";
-            for (int i = 0; i < str2.Length; i++)
+            string integerPart = s.Substring(0, s.Length - 3);
+            string decimalPart = s.Substring(s.Length - 2, 2);
+            string digit = "";
+            string result = "";
+            for (int i = 0; i < integerPart.Length; i++)
             {
-                simpleData = str2.Substring(i, 1);
-                if (simpleData == "0")
+                digit = integerPart.Substring(i, 1);
+                if (digit == "0")
                 {
                     // A zero that ends the 万 or 亿 group writes that unit when the group has a
                     // non-zero digit. Other zeros write one 零 for a run, only before a non-zero
                     // digit: 1001 gives 壹仟零壹, 20005 gives 贰万零伍, 100000000 gives 壹亿.
-                    int pos = (str2.Length - i) - 1;
+                    int pos = (integerPart.Length - i) - 1;
                     if ((pos % 4) != 0)
                     {
-                        if (str2.Substring(i + 1, 1) != "0")
+                        if (integerPart.Substring(i + 1, 1) != "0")
                         {
-                            str5 = str5 + "零";
+                            result = result + "零";
                         }
                     }
-                    else if ((pos > 0) && (str2.Substring(Math.Max(0, i - 3), Math.Min(i, 3)).Trim('0') != ""))
+                    else if ((pos > 0) && (integerPart.Substring(Math.Max(0, i - 3), Math.Min(i, 3)).Trim('0') != ""))
                     {
-                        str5 = str5 + this.GetUnit(pos);
+                        result = result + this.GetUnit(pos);
                     }
                     continue;
                 }
                 // A non-zero digit writes its capital numeral followed by the unit for its
                 // position.
-                str5 = str5 + this.GetSimpleData(int.Parse(simpleData));
-                str5 = str5 + this.GetUnit(((str2.Length - i) - 1));
+                result = result + this.GetSimpleData(int.Parse(digit));
+                result = result + this.GetUnit(((integerPart.Length - i) - 1));
             }
             // Under one yuan there is no 元 part: 0.5 gives 伍角整.
-            if (str5 != "")
+            if (result != "")
             {
-                str5 = str5 + "元";
+                result = result + "元";
             }
             // A zero 角 is left out, and 整 closes the string only when 分 is zero. For example,
             // 12.35 gives 壹拾贰元叁角伍分.
-            string str6 = str3.Substring(0, 1);
-            if (str6 != "0")
+            string jiao = decimalPart.Substring(0, 1);
+            if (jiao != "0")
             {
-                str5 = str5 + this.GetSimpleData(int.Parse(str6)) + "角";
+                result = result + this.GetSimpleData(int.Parse(jiao)) + "角";
             }
-            string str7 = str3.Substring(1, 1);
-            if (str7 == "0")
+            string fen = decimalPart.Substring(1, 1);
+            if (fen == "0")
             {
-                str5 = str5 + "整";
+                result = result + "整";
             }
             else
             {
-                str5 = str5 + this.GetSimpleData(int.Parse(str7)) + "分";
+                result = result + this.GetSimpleData(int.Parse(fen)) + "分";
             }
-            return str5;
+            return result;
         }
 
         /// <summary>
         /// Returns the capital numeral for a single digit; values outside 0–9 give an empty string.
         /// </summary>
-        public string GetSimpleData(int num)
+        public string GetSimpleData(int digit)
         {
             string str = "";
-            switch (num)
+            switch (digit)
             {
                 case 0:
                     str = "零";
