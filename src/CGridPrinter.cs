@@ -82,7 +82,7 @@ namespace CYBEMEX
         private void DrawBillSend(object sender, PrintPageEventArgs ev)
         {
             // Continuation pages start the table at y 50 with no title block.
-            float y = 50f;
+            float y = c_TopMargin;
             if (this.isNewPage)
             {
                 y = this.DrawReportHeader(ev, "话费清单", 300);
@@ -114,9 +114,9 @@ namespace CYBEMEX
             string[] captions = new string[] { "房间号", "主叫", "被叫", "开始时间", "时长(秒)", "话费" };
             string[] formats = new string[] { "", "", "", "yyyy-MM-dd HH:mm:ss", "n", "#####0.00" };
             string[] fields = new string[] { "user_name", "send_code", "recv_code", "send_date", "time_long", "total_fee" };
-            int[] widths = new int[] { 80, 70, 130, 160, 58, 0x41 };
+            int[] widths = new int[] { 80, 70, 130, 160, 58, 65 };
             int[] columnX = new int[6];
-            columnX[0] = 0x10;
+            columnX[0] = 16;
             // Column x positions are the running sum of widths starting at 16: here 16, 96, 166,
             // 296, 456 and 514, so the table ends at 579.
             for (int m = 1; m < columnX.Length; m++)
@@ -126,7 +126,7 @@ namespace CYBEMEX
             int rowHeight = 20;
             for (int n = 0; n < 6; n++)
             {
-                RectangleF bounds = new RectangleF((float) columnX[n], startY, (float) widths[n], (float) rowHeight);
+                RectangleF bounds = new RectangleF(columnX[n], startY, widths[n], rowHeight);
                 this.DrawText(ev, captions[n], bounds);
             }
             startY += rowHeight;
@@ -138,7 +138,7 @@ namespace CYBEMEX
             {
                 for (int j = 0; j < 6; j++)
                 {
-                    RectangleF bounds = new RectangleF((float) columnX[j], startY, (float) widths[j], (float) rowHeight);
+                    RectangleF bounds = new RectangleF(columnX[j], startY, widths[j], rowHeight);
                     this.DrawText(ev, this.c1FlexGrid[i, fields[j]], bounds, formats[j]);
                 }
                 // The fee cell is read again here for the sum. An empty or database-null cell counts
@@ -154,7 +154,7 @@ namespace CYBEMEX
                 // This is the 50-unit bottom margin; PaperSize heights are in hundredths of an
                 // inch, the printer's default drawing unit. The check runs after a row is drawn,
                 // so the last row may end up to 20 below the line.
-                if (startY > (this.m_PageHeight - 50))
+                if (startY > (this.m_PageHeight - c_BottomMargin))
                 {
                     // This page's subtotal is added before the page break; the total is rounded up
                     // once after the last page, so pages of 10.20 and 5.30 give 16.
@@ -169,9 +169,9 @@ namespace CYBEMEX
             }
             this.detotalfee = this.GetTotalFee(this.detotalfee + ((decimal) pageFee));
             startY += rowHeight;
-            RectangleF totalBounds = new RectangleF((float) columnX[0], startY, (float) widths[0], (float) rowHeight);
+            RectangleF totalBounds = new RectangleF(columnX[0], startY, widths[0], rowHeight);
             this.DrawText(ev, "合计:", totalBounds, "");
-            totalBounds = new RectangleF((float) columnX[1], startY, (float) widths[1], (float) rowHeight);
+            totalBounds = new RectangleF(columnX[1], startY, widths[1], rowHeight);
             this.DrawText(ev, "￥: " + this.detotalfee.ToString() + " 元", totalBounds, "");
             ev.HasMorePages = false;
         }
@@ -196,9 +196,9 @@ namespace CYBEMEX
             string[] captions = new string[] { "部门", "用户", "主叫", "被叫", "地名", "开始时间", "时长(秒)", "话费", "通话费", "手续费", "附加费" };
             string[] formats = new string[] { "", "", "", "", "", "yyyy-MM-dd HH:mm:ss", "n", "#####0.00", "#####0.00", "#####0.00", "#####0.00" };
             string[] fields = new string[] { "dept_name", "user_name", "send_code", "recv_code", "area_name", "send_date", "time_long", "total_fee", "tel_fee", "poundage_fee", "extra_fee" };
-            int[] widths = new int[] { 70, 70, 60, 120, 80, 120, 58, 0x37, 50, 0x2d, 0x2d };
+            int[] widths = new int[] { 70, 70, 60, 120, 80, 120, 58, 55, 50, 45, 45 };
             int[] columnX = new int[11];
-            columnX[0] = 0x10;
+            columnX[0] = 16;
             // The running sum puts the 11 columns at x 16 through 744, and the last one ends at
             // 789.
             for (int m = 1; m < columnX.Length; m++)
@@ -208,7 +208,7 @@ namespace CYBEMEX
             int rowHeight = 20;
             for (int n = 0; n < 11; n++)
             {
-                RectangleF bounds = new RectangleF((float) columnX[n], startY, (float) widths[n], (float) rowHeight);
+                RectangleF bounds = new RectangleF(columnX[n], startY, widths[n], rowHeight);
                 this.DrawText(ev, captions[n], bounds);
             }
             startY += rowHeight;
@@ -216,11 +216,11 @@ namespace CYBEMEX
             {
                 for (int j = 0; j < 11; j++)
                 {
-                    RectangleF bounds = new RectangleF((float) columnX[j], startY, (float) widths[j], (float) rowHeight);
+                    RectangleF bounds = new RectangleF(columnX[j], startY, widths[j], rowHeight);
                     this.DrawText(ev, this.c1FlexGrid[i, fields[j]], bounds, formats[j]);
                 }
                 startY += rowHeight;
-                if (startY > (this.m_PageHeight - 50))
+                if (startY > (this.m_PageHeight - c_BottomMargin))
                 {
                     ev.HasMorePages = true;
                     this.RowCount = i + 1;
@@ -240,7 +240,7 @@ namespace CYBEMEX
 
         private void DrawBillSum(object sender, PrintPageEventArgs ev)
         {
-            float y = 50f;
+            float y = c_TopMargin;
             if (this.isNewPage)
             {
                 y = this.DrawReportHeader(ev, "话费汇总", 300);
@@ -263,7 +263,7 @@ namespace CYBEMEX
             // value cell boxed.
             int[] widths = new int[] { 60, 60, 60, 60, 60, 60, 60, 60, 60, 60, 60 };
             int[] columnX = new int[11];
-            columnX[0] = 0x10;
+            columnX[0] = 16;
             for (int m = 1; m < columnX.Length; m++)
             {
                 columnX[m] = columnX[m - 1] + widths[m - 1];
@@ -271,7 +271,7 @@ namespace CYBEMEX
             int rowHeight = 20;
             for (int n = 0; n < 11; n++)
             {
-                RectangleF rectangle = new RectangleF((float) columnX[n], startY, (float) widths[n], (float) rowHeight);
+                RectangleF rectangle = new RectangleF(columnX[n], startY, widths[n], rowHeight);
                 this.DrawText(ev, captions[n], rectangle);
                 this.DrawRectangle(ev, rectangle);
             }
@@ -280,7 +280,7 @@ namespace CYBEMEX
             {
                 for (int j = 0; j < 11; j++)
                 {
-                    RectangleF rectangle = new RectangleF((float) columnX[j], startY, (float) widths[j], (float) rowHeight);
+                    RectangleF rectangle = new RectangleF(columnX[j], startY, widths[j], rowHeight);
                     this.DrawText(ev, this.m_DataTable.Rows[i][fields[j]], rectangle, formats[j]);
                     this.DrawRectangle(ev, rectangle);
                 }
@@ -299,7 +299,7 @@ namespace CYBEMEX
 
         private void DrawBillRecv(object sender, PrintPageEventArgs ev)
         {
-            float y = 50f;
+            float y = c_TopMargin;
             if (this.isNewPage)
             {
                 y = this.DrawReportHeader(ev, "呼入清单", 300);
@@ -320,9 +320,9 @@ namespace CYBEMEX
             string[] fields = new string[] { "dept_name", "user_name", "send_code", "recv_code", "area_name", "send_date", "time_long", "total_fee", "tel_fee", "poundage_fee", "extra_fee", "fwpj" };
             // Same layout as the outgoing list plus a 50-wide rating column, so the right edge is
             // at 839.
-            int[] widths = new int[] { 70, 70, 60, 120, 80, 120, 58, 0x37, 50, 0x2d, 0x2d, 50 };
+            int[] widths = new int[] { 70, 70, 60, 120, 80, 120, 58, 55, 50, 45, 45, 50 };
             int[] columnX = new int[12];
-            columnX[0] = 0x10;
+            columnX[0] = 16;
             for (int m = 1; m < columnX.Length; m++)
             {
                 columnX[m] = columnX[m - 1] + widths[m - 1];
@@ -330,7 +330,7 @@ namespace CYBEMEX
             int rowHeight = 20;
             for (int n = 0; n < 12; n++)
             {
-                RectangleF bounds = new RectangleF((float) columnX[n], startY, (float) widths[n], (float) rowHeight);
+                RectangleF bounds = new RectangleF(columnX[n], startY, widths[n], rowHeight);
                 this.DrawText(ev, captions[n], bounds);
             }
             startY += rowHeight;
@@ -338,11 +338,11 @@ namespace CYBEMEX
             {
                 for (int j = 0; j < 12; j++)
                 {
-                    RectangleF bounds = new RectangleF((float) columnX[j], startY, (float) widths[j], (float) rowHeight);
+                    RectangleF bounds = new RectangleF(columnX[j], startY, widths[j], rowHeight);
                     this.DrawText(ev, this.c1FlexGrid[i, fields[j]], bounds, formats[j]);
                 }
                 startY += rowHeight;
-                if (startY > (this.m_PageHeight - 50))
+                if (startY > (this.m_PageHeight - c_BottomMargin))
                 {
                     ev.HasMorePages = true;
                     this.RowCount = i + 1;
@@ -364,7 +364,7 @@ namespace CYBEMEX
         {
             // Each page starts its slips at y 50, and every slip carries its own title and print
             // time.
-            this.DrawBillSendStatTable(ev, 50f);
+            this.DrawBillSendStatTable(ev, c_TopMargin);
         }
 
         private void DrawBillSendStatTable(PrintPageEventArgs ev, float startY)
@@ -377,19 +377,19 @@ namespace CYBEMEX
             int rightValueX = 530;
             int labelWidth = 120;
             int valueWidth = 190;
-            int rowHeight = 0x23;
+            int rowHeight = 35;
             for (int i = this.RowCount; i < this.m_DataTable.Rows.Count; i++)
             {
-                RectangleF bounds = new RectangleF((float) (leftLabelX + 220), startY, 300f, this.m_CaptionFont.SizeInPoints + 10f);
+                RectangleF bounds = new RectangleF(leftLabelX + 220, startY, 300f, this.m_CaptionFont.SizeInPoints + 10f);
                 this.DrawText(ev, "话费结算单据", bounds, false, false, this.m_CaptionFont);
                 startY += this.m_CaptionFont.SizeInPoints + 10f;
-                bounds = new RectangleF((float) (leftLabelX + 190), startY, 400f, this.m_Song9Font.SizeInPoints + 10f);
+                bounds = new RectangleF(leftLabelX + 190, startY, 400f, this.m_Song9Font.SizeInPoints + 10f);
                 this.DrawText(ev, "打印时间: " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), bounds, false, false, this.m_Song9Font);
-                startY = ((startY + this.m_Song9Font.SizeInPoints) + 10f) + ((float) rowHeight);
-                bounds = new RectangleF((float) leftLabelX, startY, (float) labelWidth, (float) rowHeight);
+                startY = ((startY + this.m_Song9Font.SizeInPoints) + 10f) + rowHeight;
+                bounds = new RectangleF(leftLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "号码", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) leftValueX, startY, (float) valueWidth, (float) rowHeight);
+                bounds = new RectangleF(leftValueX, startY, valueWidth, rowHeight);
                 // tel2 is appended after a comma only when it is non-empty.
                 string tel = CDBService.ExecuteScalarStr(@"select tel1 from t_user where user_id = " + this.m_DataTable.Rows[i]["user_id"].ToString());
                 string tel2 = CDBService.ExecuteScalarStr(@"select tel2 from t_user where user_id = " + this.m_DataTable.Rows[i]["user_id"].ToString());
@@ -399,97 +399,97 @@ namespace CYBEMEX
                 }
                 this.DrawText(ev, tel, bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) rightLabelX, startY, (float) labelWidth, (float) rowHeight);
+                bounds = new RectangleF(rightLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "用户名称", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) rightValueX, startY, (float) valueWidth, (float) rowHeight);
+                bounds = new RectangleF(rightValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["user_name"].ToString(), bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
                 startY += rowHeight;
-                bounds = new RectangleF((float) leftLabelX, startY, (float) labelWidth, (float) rowHeight);
+                bounds = new RectangleF(leftLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "市话费", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
                 double localFee = double.Parse(this.m_DataTable.Rows[i]["SH"].ToString());
                 localFee += double.Parse(this.m_DataTable.Rows[i]["BJ"].ToString());
-                bounds = new RectangleF((float) leftValueX, startY, (float) valueWidth, (float) rowHeight);
+                bounds = new RectangleF(leftValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["SH"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) rightLabelX, startY, (float) labelWidth, (float) rowHeight);
+                bounds = new RectangleF(rightLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "国内长途", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) rightValueX, startY, (float) valueWidth, (float) rowHeight);
+                bounds = new RectangleF(rightValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["GN"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
                 startY += rowHeight;
-                bounds = new RectangleF((float) leftLabelX, startY, (float) labelWidth, (float) rowHeight);
+                bounds = new RectangleF(leftLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "郊话费", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) leftValueX, startY, (float) valueWidth, (float) rowHeight);
+                bounds = new RectangleF(leftValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["JX"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) rightLabelX, startY, (float) labelWidth, (float) rowHeight);
+                bounds = new RectangleF(rightLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "国际长途", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) rightValueX, startY, (float) valueWidth, (float) rowHeight);
+                bounds = new RectangleF(rightValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["GJ"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
                 startY += rowHeight;
-                bounds = new RectangleF((float) leftLabelX, startY, (float) labelWidth, (float) rowHeight);
+                bounds = new RectangleF(leftLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "信息台", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) leftValueX, startY, (float) valueWidth, (float) rowHeight);
+                bounds = new RectangleF(leftValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["XX"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) rightLabelX, startY, (float) labelWidth, (float) rowHeight);
+                bounds = new RectangleF(rightLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "移动电话", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) rightValueX, startY, (float) valueWidth, (float) rowHeight);
+                bounds = new RectangleF(rightValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["YD"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
                 startY += rowHeight;
-                bounds = new RectangleF((float) leftLabelX, startY, (float) labelWidth, (float) rowHeight);
+                bounds = new RectangleF(leftLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "IP话费", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) leftValueX, startY, (float) valueWidth, (float) rowHeight);
+                bounds = new RectangleF(leftValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["IP"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) rightLabelX, startY, (float) labelWidth, (float) rowHeight);
+                bounds = new RectangleF(rightLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "港澳台", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) rightValueX, startY, (float) valueWidth, (float) rowHeight);
+                bounds = new RectangleF(rightValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["GAT"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
                 startY += rowHeight;
-                bounds = new RectangleF((float) leftLabelX, startY, (float) labelWidth, (float) rowHeight);
+                bounds = new RectangleF(leftLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "本局", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) leftValueX, startY, (float) valueWidth, (float) rowHeight);
+                bounds = new RectangleF(leftValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["BJ"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) rightLabelX, startY, (float) labelWidth, (float) rowHeight);
+                bounds = new RectangleF(rightLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "月租费", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) rightValueX, startY, (float) valueWidth, (float) rowHeight);
+                bounds = new RectangleF(rightValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["rent"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
                 startY += rowHeight;
-                bounds = new RectangleF((float) leftLabelX, startY, (float) labelWidth, (float) rowHeight);
+                bounds = new RectangleF(leftLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "彩铃费", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) leftValueX, startY, (float) valueWidth, (float) rowHeight);
+                bounds = new RectangleF(leftValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["new_rent"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) rightLabelX, startY, (float) labelWidth, (float) rowHeight);
+                bounds = new RectangleF(rightLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "来电显示费", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) rightValueX, startY, (float) valueWidth, (float) rowHeight);
+                bounds = new RectangleF(rightValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["lx_rent"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
                 startY += rowHeight;
-                bounds = new RectangleF((float) leftLabelX, startY, (float) labelWidth, (float) rowHeight);
+                bounds = new RectangleF(leftLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "话单数", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) leftValueX, startY, (float) valueWidth, (float) rowHeight);
+                bounds = new RectangleF(leftValueX, startY, valueWidth, rowHeight);
                 string whereClause = "";
                 // Access date literals are delimited by #, while other databases take quoted
                 // strings.
@@ -507,36 +507,36 @@ namespace CYBEMEX
                 int billCount = CDBService.ExecuteScalarInt("select count(*) from t_bill " + whereClause);
                 this.DrawText(ev, billCount.ToString(), bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) rightLabelX, startY, (float) labelWidth, (float) rowHeight);
+                bounds = new RectangleF(rightLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "押金余额", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
                 decimal deposit = CDBService.ExecuteScalarDec("select deposit_amount from t_user where user_id = " + this.m_DataTable.Rows[i]["user_id"].ToString());
-                bounds = new RectangleF((float) rightValueX, startY, (float) valueWidth, (float) rowHeight);
+                bounds = new RectangleF(rightValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, deposit.ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
                 startY += rowHeight;
-                bounds = new RectangleF((float) leftLabelX, startY, (float) labelWidth, (float) rowHeight);
+                bounds = new RectangleF(leftLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "合计", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
                 // The total spans 190 + 120 + 190 = 500, covering the three cells from x 220 to
                 // 720.
-                bounds = new RectangleF((float) leftValueX, startY, (float) ((valueWidth + labelWidth) + valueWidth), (float) rowHeight);
+                bounds = new RectangleF(leftValueX, startY, (valueWidth + labelWidth) + valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["total_fee"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
                 startY += rowHeight;
-                bounds = new RectangleF((float) leftLabelX, startY, (float) labelWidth, (float) rowHeight);
+                bounds = new RectangleF(leftLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "大写", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) leftValueX, startY, (float) ((valueWidth + labelWidth) + valueWidth), (float) rowHeight);
+                bounds = new RectangleF(leftValueX, startY, (valueWidth + labelWidth) + valueWidth, rowHeight);
                 double amount = double.Parse(this.m_DataTable.Rows[i]["total_fee"].ToString());
                 string amountInWords = this.GetDaXie(amount);
                 this.DrawText(ev, amountInWords, bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
                 startY += rowHeight;
-                bounds = new RectangleF((float) leftLabelX, startY, (float) labelWidth, (float) rowHeight);
+                bounds = new RectangleF(leftLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "结算时间", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) leftValueX, startY, (float) ((valueWidth + labelWidth) + valueWidth), (float) rowHeight);
+                bounds = new RectangleF(leftValueX, startY, (valueWidth + labelWidth) + valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["start_date"].ToString() + "--" + this.m_DataTable.Rows[i]["end_date"].ToString(), bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
                 // Two row heights plus 90 units of space separate consecutive slips.
@@ -544,7 +544,7 @@ namespace CYBEMEX
                 // A new page starts only when another slip follows and the estimate for it would
                 // cross the bottom line. The estimate is 11 rows of 35, plus the caption and
                 // print-time lines, plus 20. The last slip never requests an extra page.
-                if ((i < (this.m_DataTable.Rows.Count - 1)) && ((((startY + (11 * rowHeight)) + this.m_CaptionFont.SizeInPoints) + this.m_Song9Font.SizeInPoints) + 20f) > (this.m_PageHeight - 50))
+                if ((i < (this.m_DataTable.Rows.Count - 1)) && ((((startY + (11 * rowHeight)) + this.m_CaptionFont.SizeInPoints) + this.m_Song9Font.SizeInPoints) + 20f) > (this.m_PageHeight - c_BottomMargin))
                 {
                     ev.HasMorePages = true;
                     this.RowCount = i + 1;
@@ -564,7 +564,7 @@ namespace CYBEMEX
 
         private void DrawBillStat(object sender, PrintPageEventArgs ev)
         {
-            float y = 50f;
+            float y = c_TopMargin;
             if (this.isNewPage)
             {
                 y = this.DrawReportHeader(ev, "结算单", 300);
@@ -580,12 +580,12 @@ namespace CYBEMEX
             string[] captions = new string[] { "用户名称", "起始日期", "终了日期", "总话费", "月租费", "市话", "郊县", "信息台", "移动", "国际", "国内", "港澳台", "IP", "被叫" };
             string[] formats = new string[] { "", "", "", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00" };
             string[] fields = new string[] { "user_name", "start_date", "end_date", "total_fee", "rent", "SH", "JX", "XX", "YD", "GJ", "GN", "GAT", "IP", "BJ" };
-            int[] widths = new int[] { 80, 120, 120, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d };
+            int[] widths = new int[] { 80, 120, 120, 45, 45, 45, 45, 45, 45, 45, 45, 45, 45, 45 };
             // The 14th column (BJ) prints only when containRecv is set. Thirteen columns end at
             // 786 and fourteen at 831.
             int columnCount = this.containRecv ? 14 : 13;
             int[] columnX = new int[columnCount];
-            columnX[0] = 0x10;
+            columnX[0] = 16;
             for (int m = 1; m < columnX.Length; m++)
             {
                 columnX[m] = columnX[m - 1] + widths[m - 1];
@@ -593,7 +593,7 @@ namespace CYBEMEX
             int rowHeight = 20;
             for (int n = 0; n < columnCount; n++)
             {
-                RectangleF bounds = new RectangleF((float) columnX[n], startY, (float) widths[n], (float) rowHeight);
+                RectangleF bounds = new RectangleF(columnX[n], startY, widths[n], rowHeight);
                 this.DrawText(ev, captions[n], bounds);
             }
             startY += rowHeight;
@@ -601,11 +601,11 @@ namespace CYBEMEX
             {
                 for (int j = 0; j < columnCount; j++)
                 {
-                    RectangleF bounds = new RectangleF((float) columnX[j], startY, (float) widths[j], (float) rowHeight);
+                    RectangleF bounds = new RectangleF(columnX[j], startY, widths[j], rowHeight);
                     this.DrawText(ev, this.m_DataTable.Rows[i][fields[j]], bounds, formats[j]);
                 }
                 startY += rowHeight;
-                if (startY > (this.m_PageHeight - 50))
+                if (startY > (this.m_PageHeight - c_BottomMargin))
                 {
                     ev.HasMorePages = true;
                     this.RowCount = i + 1;
@@ -615,7 +615,7 @@ namespace CYBEMEX
             }
             // If the final row crossed the bottom line, one more page is requested with RowCount
             // past the last row, so that page draws only the column headers.
-            if (startY > (this.m_PageHeight - 50))
+            if (startY > (this.m_PageHeight - c_BottomMargin))
             {
                 ev.HasMorePages = true;
                 this.RowCount = this.m_DataTable.Rows.Count + 1;
@@ -638,8 +638,8 @@ namespace CYBEMEX
         /// </summary>
         private float DrawReportHeader(PrintPageEventArgs ev, string header, int left)
         {
-            float titleBottom = 50f + (this.m_CaptionFont.SizeInPoints + 10f);
-            RectangleF layoutRectangle = new RectangleF((float) (50 + left), 50f, 200f, titleBottom);
+            float titleBottom = c_TopMargin + (this.m_CaptionFont.SizeInPoints + 10f);
+            RectangleF layoutRectangle = new RectangleF(c_LeftMargin + left, c_TopMargin, 200f, titleBottom);
             ev.Graphics.DrawString(header, this.m_CaptionFont, Brushes.Black, layoutRectangle);
             return titleBottom;
         }
