@@ -82,84 +82,83 @@ namespace CYBEMEX
         private void DrawBillSend(object sender, PrintPageEventArgs ev)
         {
             // Continuation pages start the table at y 50 with no title block.
-            float num = 50f;
+            float y = c_TopMargin;
             if (this.isNewPage)
             {
-                num = this.DrawReportHeader(ev, "话费清单", 300);
-                RectangleF bounds = new RectangleF(300f, num, 400f, this.m_NormorFont.SizeInPoints + 10f);
+                y = this.DrawReportHeader(ev, "话费清单", 300);
+                RectangleF bounds = new RectangleF(300f, y, 400f, this.m_NormorFont.SizeInPoints + 10f);
                 // The query-time line is drawn only when statTime is non-empty; the print-time
                 // line is always drawn.
                 if (this.m_StatTime != "")
                 {
                     this.DrawText(ev, "查询时间: " + this.m_StatTime, bounds);
                 }
-                num = (bounds.Y + bounds.Height) + 20f;
-                bounds = new RectangleF(500f, num, 200f, this.m_NormorFont.SizeInPoints + 10f);
+                y = (bounds.Y + bounds.Height) + 20f;
+                bounds = new RectangleF(500f, y, 200f, this.m_NormorFont.SizeInPoints + 10f);
                 this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), bounds);
-                num = (bounds.Y + bounds.Height) + 20f;
+                y = (bounds.Y + bounds.Height) + 20f;
             }
             // The hotel layout is chosen on every page, including continuation pages.
             if (CStaticManager.isHotel)
             {
-                this.DrawBillSendTableHotel(ev, num);
+                this.DrawBillSendTableHotel(ev, y);
             }
             else
             {
-                this.DrawBillSendTable(ev, num);
+                this.DrawBillSendTable(ev, y);
             }
         }
 
         private void DrawBillSendTableHotel(PrintPageEventArgs ev, float startY)
         {
-            string[] strArray = new string[] { "房间号", "主叫", "被叫", "开始时间", "时长(秒)", "话费" };
-            string[] strArray2 = new string[] { "", "", "", "yyyy-MM-dd HH:mm:ss", "n", "#####0.00" };
-            string[] strArray3 = new string[] { "user_name", "send_code", "recv_code", "send_date", "time_long", "total_fee" };
-            int[] numArray = new int[] { 80, 70, 130, 160, 58, 0x41 };
-            int num = 0x10;
-            int[] numArray2 = new int[6];
-            numArray2[0] = num;
+            string[] captions = new string[] { "房间号", "主叫", "被叫", "开始时间", "时长(秒)", "话费" };
+            string[] formats = new string[] { "", "", "", "yyyy-MM-dd HH:mm:ss", "n", "#####0.00" };
+            string[] fields = new string[] { "user_name", "send_code", "recv_code", "send_date", "time_long", "total_fee" };
+            int[] widths = new int[] { 80, 70, 130, 160, 58, 65 };
+            int[] columnX = new int[6];
+            columnX[0] = 16;
             // Column x positions are the running sum of widths starting at 16: here 16, 96, 166,
             // 296, 456 and 514, so the table ends at 579.
-            for (int m = 1; m < numArray2.Length; m++)
+            for (int m = 1; m < columnX.Length; m++)
             {
-                numArray2[m] = numArray2[m - 1] + numArray[m - 1];
+                columnX[m] = columnX[m - 1] + widths[m - 1];
             }
-            int num3 = 20;
+            int rowHeight = 20;
             for (int n = 0; n < 6; n++)
             {
-                RectangleF bounds = new RectangleF((float) numArray2[n], startY, (float) numArray[n], (float) num3);
-                this.DrawText(ev, strArray[n], bounds);
+                RectangleF bounds = new RectangleF(columnX[n], startY, widths[n], rowHeight);
+                this.DrawText(ev, captions[n], bounds);
             }
-            startY += num3;
+            startY += rowHeight;
             // Page subtotal; it starts at zero on every page.
-            double num5 = 0.0;
+            double pageFee = 0.0;
             // endRow is inclusive. startRow and endRow are grid row indexes that the caller sets
             // before printing.
             for (int i = this.RowCount; i <= this.endRow; i++)
             {
-                for (int num7 = 0; num7 < 6; num7++)
+                for (int j = 0; j < 6; j++)
                 {
-                    RectangleF bounds = new RectangleF((float) numArray2[num7], startY, (float) numArray[num7], (float) num3);
-                    this.DrawText(ev, this.c1FlexGrid[i, strArray3[num7]], bounds, strArray2[num7]);
+                    RectangleF bounds = new RectangleF(columnX[j], startY, widths[j], rowHeight);
+                    this.DrawText(ev, this.c1FlexGrid[i, fields[j]], bounds, formats[j]);
                 }
                 // The fee cell is read again here for the sum. An empty or database-null cell counts
                 // as 0, while a non-numeric one makes double.Parse throw.
-                object obj2 = this.c1FlexGrid[i, strArray3[5]];
-                string text = "0";
-                if ((obj2 != null) && !(obj2 is DBNull))
+                object feeCell = this.c1FlexGrid[i, fields[5]];
+                string feeText = "0";
+                if ((feeCell != null) && !(feeCell is DBNull))
                 {
-                    text = obj2.ToString();
+                    feeText = feeCell.ToString();
                 }
-                num5 += double.Parse(text);
-                startY += num3;
+                pageFee += double.Parse(feeText);
+                startY += rowHeight;
                 // This is the 50-unit bottom margin; PaperSize heights are in hundredths of an
                 // inch, the printer's default drawing unit. The check runs after a row is drawn,
                 // so the last row may end up to 20 below the line.
-                if (startY > (this.m_PageHeight - 50))
+                if (startY > (this.m_PageHeight - c_BottomMargin))
                 {
                     // This page's subtotal is added before the page break; the total is rounded up
                     // once after the last page, so pages of 10.20 and 5.30 give 16.
-                    this.detotalfee += (decimal) num5;
+                    this.detotalfee += (decimal) pageFee;
                     ev.HasMorePages = true;
                     // Sets the resume point for the next PrintPage call. Clearing isNewPage makes
                     // later pages skip the title block and start the column headers at y 50.
@@ -168,12 +167,12 @@ namespace CYBEMEX
                     return;
                 }
             }
-            this.detotalfee = this.GetTotalFee(this.detotalfee + ((decimal) num5));
-            startY += num3;
-            RectangleF tf2 = new RectangleF((float) numArray2[0], startY, (float) numArray[0], (float) num3);
-            this.DrawText(ev, "合计:", tf2, "");
-            tf2 = new RectangleF((float) numArray2[1], startY, (float) numArray[1], (float) num3);
-            this.DrawText(ev, "￥: " + this.detotalfee.ToString() + " 元", tf2, "");
+            this.detotalfee = this.GetTotalFee(this.detotalfee + ((decimal) pageFee));
+            startY += rowHeight;
+            RectangleF totalBounds = new RectangleF(columnX[0], startY, widths[0], rowHeight);
+            this.DrawText(ev, "合计:", totalBounds, "");
+            totalBounds = new RectangleF(columnX[1], startY, widths[1], rowHeight);
+            this.DrawText(ev, "￥: " + this.detotalfee.ToString() + " 元", totalBounds, "");
             ev.HasMorePages = false;
         }
 
@@ -184,45 +183,44 @@ namespace CYBEMEX
         /// </summary>
         public decimal GetTotalFee(decimal tfee)
         {
-            int num = (int) tfee;
-            if (num < tfee)
+            int whole = (int) tfee;
+            if (whole < tfee)
             {
-                num++;
+                whole++;
             }
-            return num;
+            return whole;
         }
 
         private void DrawBillSendTable(PrintPageEventArgs ev, float startY)
         {
-            string[] strArray = new string[] { "部门", "用户", "主叫", "被叫", "地名", "开始时间", "时长(秒)", "话费", "通话费", "手续费", "附加费" };
-            string[] strArray2 = new string[] { "", "", "", "", "", "yyyy-MM-dd HH:mm:ss", "n", "#####0.00", "#####0.00", "#####0.00", "#####0.00" };
-            string[] strArray3 = new string[] { "dept_name", "user_name", "send_code", "recv_code", "area_name", "send_date", "time_long", "total_fee", "tel_fee", "poundage_fee", "extra_fee" };
-            int[] numArray = new int[] { 70, 70, 60, 120, 80, 120, 58, 0x37, 50, 0x2d, 0x2d };
-            int num = 0x10;
-            int[] numArray2 = new int[11];
-            numArray2[0] = num;
+            string[] captions = new string[] { "部门", "用户", "主叫", "被叫", "地名", "开始时间", "时长(秒)", "话费", "通话费", "手续费", "附加费" };
+            string[] formats = new string[] { "", "", "", "", "", "yyyy-MM-dd HH:mm:ss", "n", "#####0.00", "#####0.00", "#####0.00", "#####0.00" };
+            string[] fields = new string[] { "dept_name", "user_name", "send_code", "recv_code", "area_name", "send_date", "time_long", "total_fee", "tel_fee", "poundage_fee", "extra_fee" };
+            int[] widths = new int[] { 70, 70, 60, 120, 80, 120, 58, 55, 50, 45, 45 };
+            int[] columnX = new int[11];
+            columnX[0] = 16;
             // The running sum puts the 11 columns at x 16 through 744, and the last one ends at
             // 789.
-            for (int m = 1; m < numArray2.Length; m++)
+            for (int m = 1; m < columnX.Length; m++)
             {
-                numArray2[m] = numArray2[m - 1] + numArray[m - 1];
+                columnX[m] = columnX[m - 1] + widths[m - 1];
             }
-            int num3 = 20;
+            int rowHeight = 20;
             for (int n = 0; n < 11; n++)
             {
-                RectangleF bounds = new RectangleF((float) numArray2[n], startY, (float) numArray[n], (float) num3);
-                this.DrawText(ev, strArray[n], bounds);
+                RectangleF bounds = new RectangleF(columnX[n], startY, widths[n], rowHeight);
+                this.DrawText(ev, captions[n], bounds);
             }
-            startY += num3;
+            startY += rowHeight;
             for (int i = this.RowCount; i <= this.endRow; i++)
             {
-                for (int num7 = 0; num7 < 11; num7++)
+                for (int j = 0; j < 11; j++)
                 {
-                    RectangleF bounds = new RectangleF((float) numArray2[num7], startY, (float) numArray[num7], (float) num3);
-                    this.DrawText(ev, this.c1FlexGrid[i, strArray3[num7]], bounds, strArray2[num7]);
+                    RectangleF bounds = new RectangleF(columnX[j], startY, widths[j], rowHeight);
+                    this.DrawText(ev, this.c1FlexGrid[i, fields[j]], bounds, formats[j]);
                 }
-                startY += num3;
-                if (startY > (this.m_PageHeight - 50))
+                startY += rowHeight;
+                if (startY > (this.m_PageHeight - c_BottomMargin))
                 {
                     ev.HasMorePages = true;
                     this.RowCount = i + 1;
@@ -242,52 +240,51 @@ namespace CYBEMEX
 
         private void DrawBillSum(object sender, PrintPageEventArgs ev)
         {
-            float num = 50f;
+            float y = c_TopMargin;
             if (this.isNewPage)
             {
-                num = this.DrawReportHeader(ev, "话费汇总", 300);
-                RectangleF bounds = new RectangleF(300f, num, 400f, this.m_NormorFont.SizeInPoints + 10f);
+                y = this.DrawReportHeader(ev, "话费汇总", 300);
+                RectangleF bounds = new RectangleF(300f, y, 400f, this.m_NormorFont.SizeInPoints + 10f);
                 this.DrawText(ev, "查询时间: " + this.m_StatTime, bounds);
-                num = (bounds.Y + bounds.Height) + 20f;
-                bounds = new RectangleF(500f, num, 200f, this.m_NormorFont.SizeInPoints + 10f);
+                y = (bounds.Y + bounds.Height) + 20f;
+                bounds = new RectangleF(500f, y, 200f, this.m_NormorFont.SizeInPoints + 10f);
                 this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), bounds);
-                num = (bounds.Y + bounds.Height) + 20f;
+                y = (bounds.Y + bounds.Height) + 20f;
             }
-            this.DrawBillSumTable(ev, num);
+            this.DrawBillSumTable(ev, y);
         }
 
         private void DrawBillSumTable(PrintPageEventArgs ev, float startY)
         {
-            string[] strArray = new string[] { "国际", "国内", "市话", "郊县", "信息台", "移动", "IP", "通话费", "手续费", "附加费", "合计" };
-            string[] strArray2 = new string[] { "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00" };
-            string[] strArray3 = new string[] { "GJ", "GN", "SH", "JX", "XX", "YD", "IP", "tel_fee", "poundage_fee", "extra_fee", "total_fee" };
+            string[] captions = new string[] { "国际", "国内", "市话", "郊县", "信息台", "移动", "IP", "通话费", "手续费", "附加费", "合计" };
+            string[] formats = new string[] { "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00" };
+            string[] fields = new string[] { "GJ", "GN", "SH", "JX", "XX", "YD", "IP", "tel_fee", "poundage_fee", "extra_fee", "total_fee" };
             // Eleven equal 60-wide columns start at x 16 and end at 676, with each header and
             // value cell boxed.
-            int[] numArray = new int[] { 60, 60, 60, 60, 60, 60, 60, 60, 60, 60, 60 };
-            int num = 0x10;
-            int[] numArray2 = new int[11];
-            numArray2[0] = num;
-            for (int m = 1; m < numArray2.Length; m++)
+            int[] widths = new int[] { 60, 60, 60, 60, 60, 60, 60, 60, 60, 60, 60 };
+            int[] columnX = new int[11];
+            columnX[0] = 16;
+            for (int m = 1; m < columnX.Length; m++)
             {
-                numArray2[m] = numArray2[m - 1] + numArray[m - 1];
+                columnX[m] = columnX[m - 1] + widths[m - 1];
             }
-            int num3 = 20;
+            int rowHeight = 20;
             for (int n = 0; n < 11; n++)
             {
-                RectangleF rectangle = new RectangleF((float) numArray2[n], startY, (float) numArray[n], (float) num3);
-                this.DrawText(ev, strArray[n], rectangle);
+                RectangleF rectangle = new RectangleF(columnX[n], startY, widths[n], rowHeight);
+                this.DrawText(ev, captions[n], rectangle);
                 this.DrawRectangle(ev, rectangle);
             }
-            startY += num3;
+            startY += rowHeight;
             for (int i = this.RowCount; i < this.m_DataTable.Rows.Count; i++)
             {
-                for (int num7 = 0; num7 < 11; num7++)
+                for (int j = 0; j < 11; j++)
                 {
-                    RectangleF rectangle = new RectangleF((float) numArray2[num7], startY, (float) numArray[num7], (float) num3);
-                    this.DrawText(ev, this.m_DataTable.Rows[i][strArray3[num7]], rectangle, strArray2[num7]);
+                    RectangleF rectangle = new RectangleF(columnX[j], startY, widths[j], rowHeight);
+                    this.DrawText(ev, this.m_DataTable.Rows[i][fields[j]], rectangle, formats[j]);
                     this.DrawRectangle(ev, rectangle);
                 }
-                startY += num3;
+                startY += rowHeight;
             }
             ev.HasMorePages = false;
         }
@@ -302,51 +299,50 @@ namespace CYBEMEX
 
         private void DrawBillRecv(object sender, PrintPageEventArgs ev)
         {
-            float num = 50f;
+            float y = c_TopMargin;
             if (this.isNewPage)
             {
-                num = this.DrawReportHeader(ev, "呼入清单", 300);
-                RectangleF bounds = new RectangleF(300f, num, 400f, this.m_NormorFont.SizeInPoints + 10f);
+                y = this.DrawReportHeader(ev, "呼入清单", 300);
+                RectangleF bounds = new RectangleF(300f, y, 400f, this.m_NormorFont.SizeInPoints + 10f);
                 this.DrawText(ev, "查询时间: " + this.m_StatTime, bounds);
-                num = (bounds.Y + bounds.Height) + 20f;
-                bounds = new RectangleF(500f, num, 200f, this.m_NormorFont.SizeInPoints + 10f);
+                y = (bounds.Y + bounds.Height) + 20f;
+                bounds = new RectangleF(500f, y, 200f, this.m_NormorFont.SizeInPoints + 10f);
                 this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), bounds);
-                num = (bounds.Y + bounds.Height) + 20f;
+                y = (bounds.Y + bounds.Height) + 20f;
             }
-            this.DrawBillRecvTable(ev, num);
+            this.DrawBillRecvTable(ev, y);
         }
 
         private void DrawBillRecvTable(PrintPageEventArgs ev, float startY)
         {
-            string[] strArray = new string[] { "部门", "用户", "来电号码", "被叫号码", "地名", "开始时间", "时长(秒)", "话费", "通话费", "手续费", "附加费", "服务评价" };
-            string[] strArray2 = new string[] { "", "", "", "", "", "yyyy-MM-dd HH:mm:ss", "n", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "" };
-            string[] strArray3 = new string[] { "dept_name", "user_name", "send_code", "recv_code", "area_name", "send_date", "time_long", "total_fee", "tel_fee", "poundage_fee", "extra_fee", "fwpj" };
+            string[] captions = new string[] { "部门", "用户", "来电号码", "被叫号码", "地名", "开始时间", "时长(秒)", "话费", "通话费", "手续费", "附加费", "服务评价" };
+            string[] formats = new string[] { "", "", "", "", "", "yyyy-MM-dd HH:mm:ss", "n", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "" };
+            string[] fields = new string[] { "dept_name", "user_name", "send_code", "recv_code", "area_name", "send_date", "time_long", "total_fee", "tel_fee", "poundage_fee", "extra_fee", "fwpj" };
             // Same layout as the outgoing list plus a 50-wide rating column, so the right edge is
             // at 839.
-            int[] numArray = new int[] { 70, 70, 60, 120, 80, 120, 58, 0x37, 50, 0x2d, 0x2d, 50 };
-            int num = 0x10;
-            int[] numArray2 = new int[12];
-            numArray2[0] = num;
-            for (int m = 1; m < numArray2.Length; m++)
+            int[] widths = new int[] { 70, 70, 60, 120, 80, 120, 58, 55, 50, 45, 45, 50 };
+            int[] columnX = new int[12];
+            columnX[0] = 16;
+            for (int m = 1; m < columnX.Length; m++)
             {
-                numArray2[m] = numArray2[m - 1] + numArray[m - 1];
+                columnX[m] = columnX[m - 1] + widths[m - 1];
             }
-            int num3 = 20;
+            int rowHeight = 20;
             for (int n = 0; n < 12; n++)
             {
-                RectangleF bounds = new RectangleF((float) numArray2[n], startY, (float) numArray[n], (float) num3);
-                this.DrawText(ev, strArray[n], bounds);
+                RectangleF bounds = new RectangleF(columnX[n], startY, widths[n], rowHeight);
+                this.DrawText(ev, captions[n], bounds);
             }
-            startY += num3;
+            startY += rowHeight;
             for (int i = this.RowCount; i <= this.endRow; i++)
             {
-                for (int num7 = 0; num7 < 12; num7++)
+                for (int j = 0; j < 12; j++)
                 {
-                    RectangleF bounds = new RectangleF((float) numArray2[num7], startY, (float) numArray[num7], (float) num3);
-                    this.DrawText(ev, this.c1FlexGrid[i, strArray3[num7]], bounds, strArray2[num7]);
+                    RectangleF bounds = new RectangleF(columnX[j], startY, widths[j], rowHeight);
+                    this.DrawText(ev, this.c1FlexGrid[i, fields[j]], bounds, formats[j]);
                 }
-                startY += num3;
-                if (startY > (this.m_PageHeight - 50))
+                startY += rowHeight;
+                if (startY > (this.m_PageHeight - c_BottomMargin))
                 {
                     ev.HasMorePages = true;
                     this.RowCount = i + 1;
@@ -368,187 +364,187 @@ namespace CYBEMEX
         {
             // Each page starts its slips at y 50, and every slip carries its own title and print
             // time.
-            this.DrawBillSendStatTable(ev, 50f);
+            this.DrawBillSendStatTable(ev, c_TopMargin);
         }
 
         private void DrawBillSendStatTable(PrintPageEventArgs ev, float startY)
         {
             // Slip grid: label columns at x 100 and 410 (120 wide), value columns at x 220 and 530
             // (190 wide), and rows 35 high.
-            int num = 100;
-            int num2 = 220;
-            int num3 = 410;
-            int num4 = 530;
-            int num5 = 120;
-            int num6 = 190;
-            int num7 = 0x23;
+            int leftLabelX = 100;
+            int leftValueX = 220;
+            int rightLabelX = 410;
+            int rightValueX = 530;
+            int labelWidth = 120;
+            int valueWidth = 190;
+            int rowHeight = 35;
             for (int i = this.RowCount; i < this.m_DataTable.Rows.Count; i++)
             {
-                RectangleF bounds = new RectangleF((float) (num + 220), startY, 300f, this.m_CaptionFont.SizeInPoints + 10f);
+                RectangleF bounds = new RectangleF(leftLabelX + 220, startY, 300f, this.m_CaptionFont.SizeInPoints + 10f);
                 this.DrawText(ev, "话费结算单据", bounds, false, false, this.m_CaptionFont);
                 startY += this.m_CaptionFont.SizeInPoints + 10f;
-                bounds = new RectangleF((float) (num + 190), startY, 400f, this.m_Song9Font.SizeInPoints + 10f);
+                bounds = new RectangleF(leftLabelX + 190, startY, 400f, this.m_Song9Font.SizeInPoints + 10f);
                 this.DrawText(ev, "打印时间: " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), bounds, false, false, this.m_Song9Font);
-                startY = ((startY + this.m_Song9Font.SizeInPoints) + 10f) + ((float) num7);
-                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                startY = ((startY + this.m_Song9Font.SizeInPoints) + 10f) + rowHeight;
+                bounds = new RectangleF(leftLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "号码", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
+                bounds = new RectangleF(leftValueX, startY, valueWidth, rowHeight);
                 // tel2 is appended after a comma only when it is non-empty.
-                string cmdText = CDBService.ExecuteScalarStr(@"select tel1 from t_user where user_id = " + this.m_DataTable.Rows[i]["user_id"].ToString());
-                string str2 = CDBService.ExecuteScalarStr(@"select tel2 from t_user where user_id = " + this.m_DataTable.Rows[i]["user_id"].ToString());
-                if (str2 != "")
+                string tel = CDBService.ExecuteScalarStr(@"select tel1 from t_user where user_id = " + this.m_DataTable.Rows[i]["user_id"].ToString());
+                string tel2 = CDBService.ExecuteScalarStr(@"select tel2 from t_user where user_id = " + this.m_DataTable.Rows[i]["user_id"].ToString());
+                if (tel2 != "")
                 {
-                    cmdText = cmdText + "," + str2;
+                    tel = tel + "," + tel2;
                 }
-                this.DrawText(ev, cmdText, bounds, false, false, this.m_Song9Font);
+                this.DrawText(ev, tel, bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                bounds = new RectangleF(rightLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "用户名称", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
+                bounds = new RectangleF(rightValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["user_name"].ToString(), bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                startY += num7;
-                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                startY += rowHeight;
+                bounds = new RectangleF(leftLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "市话费", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                double num9 = double.Parse(this.m_DataTable.Rows[i]["SH"].ToString());
-                num9 += double.Parse(this.m_DataTable.Rows[i]["BJ"].ToString());
-                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
+                double localFee = double.Parse(this.m_DataTable.Rows[i]["SH"].ToString());
+                localFee += double.Parse(this.m_DataTable.Rows[i]["BJ"].ToString());
+                bounds = new RectangleF(leftValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["SH"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                bounds = new RectangleF(rightLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "国内长途", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
+                bounds = new RectangleF(rightValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["GN"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                startY += num7;
-                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                startY += rowHeight;
+                bounds = new RectangleF(leftLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "郊话费", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
+                bounds = new RectangleF(leftValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["JX"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                bounds = new RectangleF(rightLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "国际长途", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
+                bounds = new RectangleF(rightValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["GJ"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                startY += num7;
-                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                startY += rowHeight;
+                bounds = new RectangleF(leftLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "信息台", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
+                bounds = new RectangleF(leftValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["XX"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                bounds = new RectangleF(rightLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "移动电话", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
+                bounds = new RectangleF(rightValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["YD"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                startY += num7;
-                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                startY += rowHeight;
+                bounds = new RectangleF(leftLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "IP话费", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
+                bounds = new RectangleF(leftValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["IP"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                bounds = new RectangleF(rightLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "港澳台", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
+                bounds = new RectangleF(rightValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["GAT"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                startY += num7;
-                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                startY += rowHeight;
+                bounds = new RectangleF(leftLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "本局", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
+                bounds = new RectangleF(leftValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["BJ"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                bounds = new RectangleF(rightLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "月租费", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
+                bounds = new RectangleF(rightValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["rent"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                startY += num7;
-                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                startY += rowHeight;
+                bounds = new RectangleF(leftLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "彩铃费", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
+                bounds = new RectangleF(leftValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["new_rent"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                bounds = new RectangleF(rightLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "来电显示费", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
+                bounds = new RectangleF(rightValueX, startY, valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["lx_rent"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                startY += num7;
-                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                startY += rowHeight;
+                bounds = new RectangleF(leftLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "话单数", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num2, startY, (float) num6, (float) num7);
-                string str4 = "";
+                bounds = new RectangleF(leftValueX, startY, valueWidth, rowHeight);
+                string whereClause = "";
                 // Access date literals are delimited by #, while other databases take quoted
                 // strings.
                 if (CDBService.UseDBType == "access")
                 {
-                    str4 = " where (send_Date >= #" + this.m_DataTable.Rows[i]["start_date"].ToString() + "#  and ";
-                    str4 = str4 + "send_Date <=#" + this.m_DataTable.Rows[i]["end_date"].ToString() + "#)";
+                    whereClause = " where (send_Date >= #" + this.m_DataTable.Rows[i]["start_date"].ToString() + "#  and ";
+                    whereClause = whereClause + "send_Date <=#" + this.m_DataTable.Rows[i]["end_date"].ToString() + "#)";
                 }
                 else
                 {
-                    str4 = " where (send_Date >= '" + this.m_DataTable.Rows[i]["start_date"].ToString() + "'  and ";
-                    str4 = str4 + "send_Date <='" + this.m_DataTable.Rows[i]["end_date"].ToString() + "')";
+                    whereClause = " where (send_Date >= '" + this.m_DataTable.Rows[i]["start_date"].ToString() + "'  and ";
+                    whereClause = whereClause + "send_Date <='" + this.m_DataTable.Rows[i]["end_date"].ToString() + "')";
                 }
-                str4 = str4 + " and user_id = " + this.m_DataTable.Rows[i]["user_id"].ToString();
-                int num10 = CDBService.ExecuteScalarInt("select count(*) from t_bill " + str4);
-                this.DrawText(ev, num10.ToString(), bounds, false, false, this.m_Song9Font);
+                whereClause = whereClause + " and user_id = " + this.m_DataTable.Rows[i]["user_id"].ToString();
+                int billCount = CDBService.ExecuteScalarInt("select count(*) from t_bill " + whereClause);
+                this.DrawText(ev, billCount.ToString(), bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num3, startY, (float) num5, (float) num7);
+                bounds = new RectangleF(rightLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "押金余额", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                decimal num11 = CDBService.ExecuteScalarDec("select deposit_amount from t_user where user_id = " + this.m_DataTable.Rows[i]["user_id"].ToString());
-                bounds = new RectangleF((float) num4, startY, (float) num6, (float) num7);
-                this.DrawText(ev, num11.ToString(), bounds, true, false, this.m_Song9Font);
+                decimal deposit = CDBService.ExecuteScalarDec("select deposit_amount from t_user where user_id = " + this.m_DataTable.Rows[i]["user_id"].ToString());
+                bounds = new RectangleF(rightValueX, startY, valueWidth, rowHeight);
+                this.DrawText(ev, deposit.ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                startY += num7;
-                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                startY += rowHeight;
+                bounds = new RectangleF(leftLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "合计", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
                 // The total spans 190 + 120 + 190 = 500, covering the three cells from x 220 to
                 // 720.
-                bounds = new RectangleF((float) num2, startY, (float) ((num6 + num5) + num6), (float) num7);
+                bounds = new RectangleF(leftValueX, startY, (valueWidth + labelWidth) + valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["total_fee"].ToString(), bounds, true, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                startY += num7;
-                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                startY += rowHeight;
+                bounds = new RectangleF(leftLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "大写", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num2, startY, (float) ((num6 + num5) + num6), (float) num7);
+                bounds = new RectangleF(leftValueX, startY, (valueWidth + labelWidth) + valueWidth, rowHeight);
                 double amount = double.Parse(this.m_DataTable.Rows[i]["total_fee"].ToString());
-                string str3 = this.GetDaXie(amount);
-                this.DrawText(ev, str3, bounds, false, false, this.m_Song9Font);
+                string amountInWords = this.GetDaXie(amount);
+                this.DrawText(ev, amountInWords, bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                startY += num7;
-                bounds = new RectangleF((float) num, startY, (float) num5, (float) num7);
+                startY += rowHeight;
+                bounds = new RectangleF(leftLabelX, startY, labelWidth, rowHeight);
                 this.DrawText(ev, "结算时间", bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
-                bounds = new RectangleF((float) num2, startY, (float) ((num6 + num5) + num6), (float) num7);
+                bounds = new RectangleF(leftValueX, startY, (valueWidth + labelWidth) + valueWidth, rowHeight);
                 this.DrawText(ev, this.m_DataTable.Rows[i]["start_date"].ToString() + "--" + this.m_DataTable.Rows[i]["end_date"].ToString(), bounds, false, false, this.m_Song9Font);
                 this.DrawRectangle(ev, bounds);
                 // Two row heights plus 90 units of space separate consecutive slips.
-                startY = ((startY + num7) + num7) + 90f;
+                startY = ((startY + rowHeight) + rowHeight) + 90f;
                 // A new page starts only when another slip follows and the estimate for it would
                 // cross the bottom line. The estimate is 11 rows of 35, plus the caption and
                 // print-time lines, plus 20. The last slip never requests an extra page.
-                if ((i < (this.m_DataTable.Rows.Count - 1)) && ((((startY + (11 * num7)) + this.m_CaptionFont.SizeInPoints) + this.m_Song9Font.SizeInPoints) + 20f) > (this.m_PageHeight - 50))
+                if ((i < (this.m_DataTable.Rows.Count - 1)) && ((((startY + (11 * rowHeight)) + this.m_CaptionFont.SizeInPoints) + this.m_Song9Font.SizeInPoints) + 20f) > (this.m_PageHeight - c_BottomMargin))
                 {
                     ev.HasMorePages = true;
                     this.RowCount = i + 1;
@@ -568,49 +564,48 @@ namespace CYBEMEX
 
         private void DrawBillStat(object sender, PrintPageEventArgs ev)
         {
-            float num = 50f;
+            float y = c_TopMargin;
             if (this.isNewPage)
             {
-                num = this.DrawReportHeader(ev, "结算单", 300);
-                RectangleF bounds = new RectangleF(500f, num, 200f, this.m_NormorFont.SizeInPoints + 10f);
+                y = this.DrawReportHeader(ev, "结算单", 300);
+                RectangleF bounds = new RectangleF(500f, y, 200f, this.m_NormorFont.SizeInPoints + 10f);
                 this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), bounds);
-                num = (bounds.Y + bounds.Height) + 20f;
+                y = (bounds.Y + bounds.Height) + 20f;
             }
-            this.DrawBillStatTable(ev, num);
+            this.DrawBillStatTable(ev, y);
         }
 
         private void DrawBillStatTable(PrintPageEventArgs ev, float startY)
         {
-            string[] strArray = new string[] { "用户名称", "起始日期", "终了日期", "总话费", "月租费", "市话", "郊县", "信息台", "移动", "国际", "国内", "港澳台", "IP", "被叫" };
-            string[] strArray2 = new string[] { "", "", "", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00" };
-            string[] strArray3 = new string[] { "user_name", "start_date", "end_date", "total_fee", "rent", "SH", "JX", "XX", "YD", "GJ", "GN", "GAT", "IP", "BJ" };
-            int[] numArray = new int[] { 80, 120, 120, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d, 0x2d };
-            int num = 0x10;
+            string[] captions = new string[] { "用户名称", "起始日期", "终了日期", "总话费", "月租费", "市话", "郊县", "信息台", "移动", "国际", "国内", "港澳台", "IP", "被叫" };
+            string[] formats = new string[] { "", "", "", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00", "#####0.00" };
+            string[] fields = new string[] { "user_name", "start_date", "end_date", "total_fee", "rent", "SH", "JX", "XX", "YD", "GJ", "GN", "GAT", "IP", "BJ" };
+            int[] widths = new int[] { 80, 120, 120, 45, 45, 45, 45, 45, 45, 45, 45, 45, 45, 45 };
             // The 14th column (BJ) prints only when containRecv is set. Thirteen columns end at
             // 786 and fourteen at 831.
-            int num2 = this.containRecv ? 14 : 13;
-            int[] numArray2 = new int[num2];
-            numArray2[0] = num;
-            for (int m = 1; m < numArray2.Length; m++)
+            int columnCount = this.containRecv ? 14 : 13;
+            int[] columnX = new int[columnCount];
+            columnX[0] = 16;
+            for (int m = 1; m < columnX.Length; m++)
             {
-                numArray2[m] = numArray2[m - 1] + numArray[m - 1];
+                columnX[m] = columnX[m - 1] + widths[m - 1];
             }
-            int num3 = 20;
-            for (int n = 0; n < num2; n++)
+            int rowHeight = 20;
+            for (int n = 0; n < columnCount; n++)
             {
-                RectangleF bounds = new RectangleF((float) numArray2[n], startY, (float) numArray[n], (float) num3);
-                this.DrawText(ev, strArray[n], bounds);
+                RectangleF bounds = new RectangleF(columnX[n], startY, widths[n], rowHeight);
+                this.DrawText(ev, captions[n], bounds);
             }
-            startY += num3;
+            startY += rowHeight;
             for (int i = this.RowCount; i < this.m_DataTable.Rows.Count; i++)
             {
-                for (int num7 = 0; num7 < num2; num7++)
+                for (int j = 0; j < columnCount; j++)
                 {
-                    RectangleF bounds = new RectangleF((float) numArray2[num7], startY, (float) numArray[num7], (float) num3);
-                    this.DrawText(ev, this.m_DataTable.Rows[i][strArray3[num7]], bounds, strArray2[num7]);
+                    RectangleF bounds = new RectangleF(columnX[j], startY, widths[j], rowHeight);
+                    this.DrawText(ev, this.m_DataTable.Rows[i][fields[j]], bounds, formats[j]);
                 }
-                startY += num3;
-                if (startY > (this.m_PageHeight - 50))
+                startY += rowHeight;
+                if (startY > (this.m_PageHeight - c_BottomMargin))
                 {
                     ev.HasMorePages = true;
                     this.RowCount = i + 1;
@@ -620,7 +615,7 @@ namespace CYBEMEX
             }
             // If the final row crossed the bottom line, one more page is requested with RowCount
             // past the last row, so that page draws only the column headers.
-            if (startY > (this.m_PageHeight - 50))
+            if (startY > (this.m_PageHeight - c_BottomMargin))
             {
                 ev.HasMorePages = true;
                 this.RowCount = this.m_DataTable.Rows.Count + 1;
@@ -643,10 +638,10 @@ namespace CYBEMEX
         /// </summary>
         private float DrawReportHeader(PrintPageEventArgs ev, string header, int left)
         {
-            float num = 50f + (this.m_CaptionFont.SizeInPoints + 10f);
-            RectangleF layoutRectangle = new RectangleF((float) (50 + left), 50f, 200f, num);
+            float titleBottom = c_TopMargin + (this.m_CaptionFont.SizeInPoints + 10f);
+            RectangleF layoutRectangle = new RectangleF(c_LeftMargin + left, c_TopMargin, 200f, titleBottom);
             ev.Graphics.DrawString(header, this.m_CaptionFont, Brushes.Black, layoutRectangle);
-            return num;
+            return titleBottom;
         }
 
         private void DrawText(PrintPageEventArgs ev, object printText, RectangleF bounds, string strFormat)
@@ -689,16 +684,16 @@ namespace CYBEMEX
             bounds.Y += 5f;
             if (isNumber)
             {
-                double num;
+                double value;
                 if (printText == "")
                 {
-                    num = 0.0;
+                    value = 0.0;
                 }
                 else
                 {
-                    num = double.Parse(printText);
+                    value = double.Parse(printText);
                 }
-                printText = num.ToString("#####0.00");
+                printText = value.ToString("#####0.00");
                 StringFormat format = new StringFormat();
                 format.Trimming = StringTrimming.Word;
                 format.Alignment = StringAlignment.Far;
@@ -708,12 +703,12 @@ namespace CYBEMEX
             }
             else if (isRight)
             {
-                StringFormat format2 = new StringFormat();
-                format2.Trimming = StringTrimming.Word;
-                format2.Alignment = StringAlignment.Far;
-                format2.FormatFlags = StringFormatFlags.LineLimit | StringFormatFlags.NoWrap;
-                ev.Graphics.DrawString(printText, this.m_NormorFont, Brushes.Black, bounds, format2);
-                format2.Dispose();
+                StringFormat format = new StringFormat();
+                format.Trimming = StringTrimming.Word;
+                format.Alignment = StringAlignment.Far;
+                format.FormatFlags = StringFormatFlags.LineLimit | StringFormatFlags.NoWrap;
+                ev.Graphics.DrawString(printText, this.m_NormorFont, Brushes.Black, bounds, format);
+                format.Dispose();
             }
             else
             {
@@ -728,18 +723,18 @@ namespace CYBEMEX
             bounds.Y += (bounds.Height - printFont.SizeInPoints) / 2f;
             if (isNumber)
             {
-                double num;
+                double value;
                 if (printText == "")
                 {
-                    num = 0.0;
+                    value = 0.0;
                 }
                 else
                 {
-                    num = double.Parse(printText);
+                    value = double.Parse(printText);
                 }
                 // Numbers print with two decimals. An empty string prints 0.00, and a non-numeric
                 // one makes double.Parse throw.
-                printText = num.ToString("#####0.00");
+                printText = value.ToString("#####0.00");
                 StringFormat format = new StringFormat();
                 format.Trimming = StringTrimming.Word;
                 format.FormatFlags = StringFormatFlags.LineLimit | StringFormatFlags.NoWrap;
@@ -748,12 +743,12 @@ namespace CYBEMEX
             }
             else if (isRight)
             {
-                StringFormat format2 = new StringFormat();
-                format2.Trimming = StringTrimming.Word;
-                format2.Alignment = StringAlignment.Far;
-                format2.FormatFlags = StringFormatFlags.LineLimit | StringFormatFlags.NoWrap;
-                ev.Graphics.DrawString(printText, printFont, Brushes.Black, bounds, format2);
-                format2.Dispose();
+                StringFormat format = new StringFormat();
+                format.Trimming = StringTrimming.Word;
+                format.Alignment = StringAlignment.Far;
+                format.FormatFlags = StringFormatFlags.LineLimit | StringFormatFlags.NoWrap;
+                ev.Graphics.DrawString(printText, printFont, Brushes.Black, bounds, format);
+                format.Dispose();
             }
             else
             {
@@ -780,68 +775,68 @@ namespace CYBEMEX
             // integer part is everything before the separator, and the last two characters are 角
             // and 分.
             string s = amount.ToString("F");
-            string str2 = s.Substring(0, s.Length - 3);
-            string str3 = s.Substring(s.Length - 2, 2);
-            string simpleData = "";
-            string str5 = "";
-            for (int i = 0; i < str2.Length; i++)
+            string integerPart = s.Substring(0, s.Length - 3);
+            string decimalPart = s.Substring(s.Length - 2, 2);
+            string digit = "";
+            string result = "";
+            for (int i = 0; i < integerPart.Length; i++)
             {
-                simpleData = str2.Substring(i, 1);
-                if (simpleData == "0")
+                digit = integerPart.Substring(i, 1);
+                if (digit == "0")
                 {
                     // A zero that ends the 万 or 亿 group writes that unit when the group has a
                     // non-zero digit. Other zeros write one 零 for a run, only before a non-zero
                     // digit: 1001 gives 壹仟零壹, 20005 gives 贰万零伍, 100000000 gives 壹亿.
-                    int pos = (str2.Length - i) - 1;
+                    int pos = (integerPart.Length - i) - 1;
                     if ((pos % 4) != 0)
                     {
-                        if (str2.Substring(i + 1, 1) != "0")
+                        if (integerPart.Substring(i + 1, 1) != "0")
                         {
-                            str5 = str5 + "零";
+                            result = result + "零";
                         }
                     }
-                    else if ((pos > 0) && (str2.Substring(Math.Max(0, i - 3), Math.Min(i, 3)).Trim('0') != ""))
+                    else if ((pos > 0) && (integerPart.Substring(Math.Max(0, i - 3), Math.Min(i, 3)).Trim('0') != ""))
                     {
-                        str5 = str5 + this.GetUnit(pos);
+                        result = result + this.GetUnit(pos);
                     }
                     continue;
                 }
                 // A non-zero digit writes its capital numeral followed by the unit for its
                 // position.
-                str5 = str5 + this.GetSimpleData(int.Parse(simpleData));
-                str5 = str5 + this.GetUnit(((str2.Length - i) - 1));
+                result = result + this.GetSimpleData(int.Parse(digit));
+                result = result + this.GetUnit(((integerPart.Length - i) - 1));
             }
             // Under one yuan there is no 元 part: 0.5 gives 伍角整.
-            if (str5 != "")
+            if (result != "")
             {
-                str5 = str5 + "元";
+                result = result + "元";
             }
             // A zero 角 is left out, and 整 closes the string only when 分 is zero. For example,
             // 12.35 gives 壹拾贰元叁角伍分.
-            string str6 = str3.Substring(0, 1);
-            if (str6 != "0")
+            string jiao = decimalPart.Substring(0, 1);
+            if (jiao != "0")
             {
-                str5 = str5 + this.GetSimpleData(int.Parse(str6)) + "角";
+                result = result + this.GetSimpleData(int.Parse(jiao)) + "角";
             }
-            string str7 = str3.Substring(1, 1);
-            if (str7 == "0")
+            string fen = decimalPart.Substring(1, 1);
+            if (fen == "0")
             {
-                str5 = str5 + "整";
+                result = result + "整";
             }
             else
             {
-                str5 = str5 + this.GetSimpleData(int.Parse(str7)) + "分";
+                result = result + this.GetSimpleData(int.Parse(fen)) + "分";
             }
-            return str5;
+            return result;
         }
 
         /// <summary>
         /// Returns the capital numeral for a single digit; values outside 0–9 give an empty string.
         /// </summary>
-        public string GetSimpleData(int num)
+        public string GetSimpleData(int digit)
         {
             string str = "";
-            switch (num)
+            switch (digit)
             {
                 case 0:
                     str = "零";
