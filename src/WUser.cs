@@ -457,14 +457,14 @@ namespace CYBEMEX
 			int parentDeptId = Int32.Parse(treeNode.Tag.ToString());
 
 			// This value becomes both the new dept_id and the new node's Tag.
-			int maxValue = CSystemOptionManager.GetMaxValue("t_dept", "dept_id");
+			int newDeptId = CSystemOptionManager.GetMaxValue("t_dept", "dept_id");
 
-			WAddDept from = new WAddDept();
-			DialogResult dialogResult = from.ShowDialog(this);
+			WAddDept dialog = new WAddDept();
+			DialogResult dialogResult = dialog.ShowDialog(this);
 			if(dialogResult != DialogResult.OK)
 				return;
 
-			int insertCount = CDBService.ExecuteNonQuery("insert into t_dept values (" + maxValue  + ", '" + SqlText(from.deptName) + "', " + parentDeptId + " , '')");
+			int insertCount = CDBService.ExecuteNonQuery("insert into t_dept values (" + newDeptId  + ", '" + SqlText(dialog.deptName) + "', " + parentDeptId + " , '')");
 
 			// A negative count means the insert failed, and the tree is left unchanged.
 			if(insertCount < 0)
@@ -472,8 +472,8 @@ namespace CYBEMEX
 
 			TreeNode newNode;
 			newNode = new TreeNode();
-			newNode.Tag = maxValue;
-			newNode.Text = from.deptName;
+			newNode.Tag = newDeptId;
+			newNode.Text = dialog.deptName;
 			treeNode.Nodes.Add(newNode);
 			treeNode.Expand();
 
@@ -625,12 +625,12 @@ namespace CYBEMEX
 		private void btnAdd_Click(object sender, System.EventArgs e)
 		{
 			if(treeView.SelectedNode == null) return;
-			WAddUser from = new WAddUser();
+			WAddUser dialog = new WAddUser();
 			DataRow dataRow = dsUser.t_user.NewRow();
 			dataRow["dept_id"] = Int32.Parse(treeView.SelectedNode.Tag.ToString());
-			from.Init(dataRow, true);
+			dialog.Init(dataRow, true);
 
-			DialogResult dialogResult = from.ShowDialog(this);
+			DialogResult dialogResult = dialog.ShowDialog(this);
 			if(dialogResult == DialogResult.Cancel)
 				return;
 			// The row is added only after the dialog is confirmed. Cancelling leaves the table
@@ -689,22 +689,22 @@ namespace CYBEMEX
 			int row = uGridUser.fgGrid.Row - 1;
 			if(row < 0) return;
 
-			WAddUser from = new WAddUser();
+			WAddUser dialog = new WAddUser();
 			DataRow dataRow = dsUser.t_user.Rows[row];
 			// The dialog writes into dataRow, so the old value must be read before it opens, or
 			// the change could not be detected.
 			string old_is_free = dataRow["is_free"].ToString();
-			from.Init(dataRow, false);
+			dialog.Init(dataRow, false);
 
-			DialogResult dialogResult = from.ShowDialog(this);
+			DialogResult dialogResult = dialog.ShowDialog(this);
 			if(dialogResult == DialogResult.Cancel) return;
  
 			if(dataRow["is_free"].ToString() != old_is_free)
 			{
 				string log = "用户:" + dataRow["user_id"].ToString() + "(" + dataRow["user_name"].ToString() + ") 的用户类型由 " + old_is_free + " 改成了 " + dataRow["is_free"].ToString();
-				string slq_str = "INSERT INTO t_userlog (operid, opername,user_id, opertime, operremark) VALUES ('"
+				string logSql = "INSERT INTO t_userlog (operid, opername,user_id, opertime, operremark) VALUES ('"
 					+ SqlText(CDBService.userId) + "', '" + SqlText(CDBService.userName) + "','"+ SqlText(dataRow["user_id"].ToString()) + "', '" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "', '" + SqlText(log) + "')";
-				CDBService.ExecuteNonQuery(slq_str);
+				CDBService.ExecuteNonQuery(logSql);
 			}
 			// These are read before Retrieve reloads the table, after which dataRow may no longer
 			// belong to it.
@@ -743,15 +743,15 @@ namespace CYBEMEX
 
 		private void btnFind_Click(object sender, System.EventArgs e)
 		{
-			WFindUser from = new WFindUser();
-			DialogResult dialogResult = from.ShowDialog(this);
+			WFindUser dialog = new WFindUser();
+			DialogResult dialogResult = dialog.ShowDialog(this);
 			if(dialogResult == DialogResult.Cancel) return;
-			string findName = from.findName;
+			string findName = dialog.findName;
 
 			int dept_id = -1;
 			int user_id = -1;
 			string sql = "";
-			if(from.isUser)
+			if(dialog.isUser)
 			{
 				sql = "select dept_id, user_id from t_user where user_name = '" + SqlText(findName) + "'";	
 			}
@@ -811,21 +811,21 @@ namespace CYBEMEX
 				MessageBox.Show("请选择用户!");
 				return;
 			}
-			WAddDeposit from = new WAddDeposit();
-			from.Init();
+			WAddDeposit dialog = new WAddDeposit();
+			dialog.Init();
 			if(rowBegin == rowEnd)
-				from.Text = "为：" + uGridUser.fgGrid[rowBegin + 1, "user_name"].ToString() + " 缴纳押金";
+				dialog.Text = "为：" + uGridUser.fgGrid[rowBegin + 1, "user_name"].ToString() + " 缴纳押金";
 			else
 			{
-				int num = rowEnd - rowBegin + 1;
-				from.Text = "为：" + uGridUser.fgGrid[rowBegin + 1, "user_name"].ToString() + " 等" + num + "人缴纳押金";
+				int userCount = rowEnd - rowBegin + 1;
+				dialog.Text = "为：" + uGridUser.fgGrid[rowBegin + 1, "user_name"].ToString() + " 等" + userCount + "人缴纳押金";
 			}
 
-			DialogResult dialogResult = from.ShowDialog(this);
+			DialogResult dialogResult = dialog.ShowDialog(this);
 			if(dialogResult == DialogResult.Cancel) return;
 
-			Decimal addAmount = from.addAmount;
-			bool isAddPay = from.isAddPay;
+			Decimal addAmount = dialog.addAmount;
+			bool isAddPay = dialog.isAddPay;
 			for(int i = rowBegin; i <= rowEnd; i ++)
 			{
 				int userId = Int32.Parse(uGridUser.fgGrid[i + 1, 1].ToString());
@@ -837,10 +837,10 @@ namespace CYBEMEX
 				Decimal orgAmount = 0;
 				// The balance comes from the database, not the grid, so the new amount builds on
 				// the stored value. An empty value counts as 0.
-				object obj = CDBService.ExecuteScalar("select deposit_amount from t_user where user_id = " + userId);
-				if(obj.ToString() != "")
+				object storedAmount = CDBService.ExecuteScalar("select deposit_amount from t_user where user_id = " + userId);
+				if(storedAmount.ToString() != "")
 				{
-					orgAmount = Decimal.Parse(obj.ToString());
+					orgAmount = Decimal.Parse(storedAmount.ToString());
 				}
 
 				int level = Int32.Parse(normalId);
@@ -886,17 +886,17 @@ namespace CYBEMEX
 			int deptId = Int32.Parse(treeNode.Tag.ToString());
 			string deptName = treeNode.Text;
 
-			WAddDept from = new WAddDept();
-			from.deptName = deptName;
-			DialogResult dialogResult = from.ShowDialog(this);
+			WAddDept dialog = new WAddDept();
+			dialog.deptName = deptName;
+			DialogResult dialogResult = dialog.ShowDialog(this);
 			if(dialogResult != DialogResult.OK)
 				return;
 
-			int insertCount = CDBService.ExecuteNonQuery("update t_dept set dept_name = '" + SqlText(from.deptName) + "' where dept_id = " + deptId);
-			if(insertCount < 1)
+			int updateCount = CDBService.ExecuteNonQuery("update t_dept set dept_name = '" + SqlText(dialog.deptName) + "' where dept_id = " + deptId);
+			if(updateCount < 1)
 				return;
 
-			treeNode.Text = from.deptName;
+			treeNode.Text = dialog.deptName;
 		}
 
 		private void btnDownLoad_Click(object sender, System.EventArgs e)
@@ -978,10 +978,10 @@ namespace CYBEMEX
 
 		private void btnYJQuery_Click(object sender, System.EventArgs e)
 		{
-			WYJQuery from = new WYJQuery();
-			from.ShowDialog(this);
+			WYJQuery dialog = new WYJQuery();
+			dialog.ShowDialog(this);
 			// A form shown with ShowDialog is not disposed when it closes, so it is disposed here.
-			from.Dispose();
+			dialog.Dispose();
 		}
 
 		private void tabControl1_DrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e)
