@@ -581,21 +581,21 @@ namespace CYBEMEX
 			this.cboDeptName.DataSource = table;
 			this.cboDeptName.DisplayMember = "dept_name";
 			this.cboDeptName.ValueMember = "dept_id";
-			int i = 0;
+			int deptIndex = 0;
 			for(int j=0; j<table.Rows.Count; j++)
 			{
 				// The values are compared as strings, so the row's dept_id column type need not
 				// match the Int32 lookup column.
 				if(table.Rows[j][0].ToString() == dataRow["dept_id"].ToString())
 				{
-					i = j;
+					deptIndex = j;
 					break;
 				}
 			}
 			// If no department matches, such as for a new row with an empty dept_id, the first
 			// department is selected. At least one department row must exist, or setting index 0
 			// throws.
-			cboDeptName.SelectedIndex = i;
+			cboDeptName.SelectedIndex = deptIndex;
 
 			sql = "select right_id, right_name from t_right";
 			table = new DataTable();
@@ -727,10 +727,10 @@ namespace CYBEMEX
 				}
 				// ExecuteScalar gives the first matching user_name; null or empty means no other
 				// customer uses the number.
-				object obj = CDBService.ExecuteScalar(strSql);
-				if(obj != null && obj.ToString() != "")
+				object usedBy = CDBService.ExecuteScalar(strSql);
+				if(usedBy != null && usedBy.ToString() != "")
 				{
-					MessageBox.Show("终端号码一已被用户" + obj.ToString() + "使用");
+					MessageBox.Show("终端号码一已被用户" + usedBy.ToString() + "使用");
 					return;
 				}
 			}
@@ -745,10 +745,10 @@ namespace CYBEMEX
 				{
 					strSql = "select user_name from t_user where (tel1 = '" + tel +  "' or tel2 = '" + tel +  "' or tel3 = '" + tel +  "' or tel4 = '" + tel +  "') and user_id <> " + userId;
 				}
-				object obj = CDBService.ExecuteScalar(strSql);
-				if(obj != null && obj.ToString() != "")
+				object usedBy = CDBService.ExecuteScalar(strSql);
+				if(usedBy != null && usedBy.ToString() != "")
 				{
-					MessageBox.Show("终端号码二已被用户" + obj.ToString() + "使用");
+					MessageBox.Show("终端号码二已被用户" + usedBy.ToString() + "使用");
 					return;
 				}
 			}
