@@ -229,12 +229,12 @@ namespace CYBEMEX
 			filedlg.SelectedPath = Application.StartupPath; 
 			if(filedlg.ShowDialog(this) == DialogResult.OK)
 			{
-				string str = filedlg.SelectedPath;
+				string folder = filedlg.SelectedPath;
 				// The folder is accepted only if it already holds jfbak.mdb. The trailing
 				// backslash is kept because RestoreData appends the file name directly.
-				if(System.IO.File.Exists(str + "\\jfbak.mdb"))
+				if(System.IO.File.Exists(folder + "\\jfbak.mdb"))
 				{
-					this.txtRestoreFileName.Text = str+ "\\";
+					this.txtRestoreFileName.Text = folder+ "\\";
 				}
 				else
 				{
@@ -250,14 +250,14 @@ namespace CYBEMEX
 			// The suggested folder is "bak" plus the date as yyyyMMdd under the start-up folder,
 			// so each day gets its own backup folder. It is created first so the dialog can open
 			// on it.
-			string str = Application.StartupPath + "\\bak"+ DateTime.Now.ToString("yyyyMMdd") + "\\";
-			if(!Directory.Exists(str))
+			string folder = Application.StartupPath + "\\bak"+ DateTime.Now.ToString("yyyyMMdd") + "\\";
+			if(!Directory.Exists(folder))
 			{
-				Directory.CreateDirectory (str);
+				Directory.CreateDirectory (folder);
 			}
 			filedlg.RootFolder = Environment.SpecialFolder.MyComputer;
 			filedlg.ShowNewFolderButton = true;
-			filedlg.SelectedPath = str; 
+			filedlg.SelectedPath = folder; 
 			if(filedlg.ShowDialog(this) == DialogResult.OK)
 			{
 				// The path is trimmed, then one backslash is added, so it ends in exactly one
@@ -274,21 +274,21 @@ namespace CYBEMEX
 
 		public void BackupData()
 		{
-			string str = this.txtBackFileName.Text;
-			if(!Directory.Exists(str))
+			string folder = this.txtBackFileName.Text;
+			if(!Directory.Exists(folder))
 			{
-				Directory.CreateDirectory (str);
+				Directory.CreateDirectory (folder);
 			}
 			// With overwrite set, a second backup on the same day replaces the earlier copy in
 			// that folder.
-			System.IO.File.Copy(CDBService.paraFile,str + "jfbak.mdb" ,true);
+			System.IO.File.Copy(CDBService.paraFile,folder + "jfbak.mdb" ,true);
 			MessageBox.Show("备份结束！");
 		}
 
 		public void RestoreData()
 		{
-			string str = this.txtRestoreFileName.Text;
-			if(System.IO.File.Exists(str + "jfbak.mdb"))
+			string folder = this.txtRestoreFileName.Text;
+			if(System.IO.File.Exists(folder + "jfbak.mdb"))
 			{
 				DialogResult res = MessageBox.Show("恢复操作会造成 从备份日至今天之间的话单丢失，继续吗？","重要提示",MessageBoxButtons.YesNo);
 				if(res == DialogResult.No)
@@ -304,7 +304,7 @@ namespace CYBEMEX
 				System.Threading.Thread.Sleep(300);
 				try
 				{
-					System.IO.File.Copy(str + "jfbak.mdb",CDBService.paraFile ,true);
+					System.IO.File.Copy(folder + "jfbak.mdb",CDBService.paraFile ,true);
 				}
 				finally
 				{
@@ -315,7 +315,7 @@ namespace CYBEMEX
 					cUdp.Start(false);
 					cFrameManager.Connect(0);
 				}
-				string opermark  = "本数据库恢复自：" + str + "jfbak.mdb";
+				string opermark  = "本数据库恢复自：" + folder + "jfbak.mdb";
 				// The log row is written after reopening, so it lands in the restored database.
 				// Quotes are doubled to keep the literals intact.
 				string strSql = "INSERT INTO t_userlog (operid, opername,user_id, opertime, operremark) VALUES ('"+ CDBService.userId.Replace("'", "''")+"', '"+ CDBService.userName.Replace("'", "''")+"','restore', '" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")+ "', '"+ opermark.Replace("'", "''") + "')";
@@ -330,9 +330,7 @@ namespace CYBEMEX
 
 		private void WBackup_Load(object sender, System.EventArgs e)
 		{
-			string strFileName;
-			strFileName = Application.StartupPath + "\\bak"+ DateTime.Now.ToString("yyyyMMdd") + "\\";
-			this.txtBackFileName.Text = strFileName;
+			this.txtBackFileName.Text = Application.StartupPath + "\\bak"+ DateTime.Now.ToString("yyyyMMdd") + "\\";
 		}
 
 		private void btnBackup_Click(object sender, System.EventArgs e)
