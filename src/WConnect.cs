@@ -171,12 +171,12 @@ namespace CYBEMEX
 
 		private void btnOk_Click(object sender, System.EventArgs e)
 		{
-			RegistryKey l = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\MWJF");
-			l.SetValue("Server", txtServer.Text);
-			l.SetValue("DataBase", txtDB.Text);
-			l.SetValue("User", txtUser.Text);
-			l.SetValue("Pass", txtPass.Text);
-			l.Flush();
+			RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\MWJF");
+			key.SetValue("Server", txtServer.Text);
+			key.SetValue("DataBase", txtDB.Text);
+			key.SetValue("User", txtUser.Text);
+			key.SetValue("Pass", txtPass.Text);
+			key.Flush();
 			CDBService.GetConnectString();
 		}
 	}
