@@ -205,7 +205,7 @@ namespace CYBEMEX
 			this.btnCancel.Name = "btnCancel";
 			this.btnCancel.TabIndex = 13;
 			this.btnCancel.Text = "取消";
-			this.btnCancel.Click += new System.EventHandler(this.button2_Click);
+			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
 			// 
 			// btnOk
 			// 
@@ -214,7 +214,7 @@ namespace CYBEMEX
 			this.btnOk.Name = "btnOk";
 			this.btnOk.TabIndex = 12;
 			this.btnOk.Text = "确定";
-			this.btnOk.Click += new System.EventHandler(this.button1_Click);
+			this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
 			// 
 			// WParaModify
 			// 
@@ -248,7 +248,7 @@ namespace CYBEMEX
 		/// btnOk has DialogResult OK, so the dialog closes after this handler and the caller reads
 		/// rtnObj.
 		/// </summary>
-		private void button1_Click(object sender, System.EventArgs e)
+		private void btnOk_Click(object sender, System.EventArgs e)
 		{
 			if(eColDataType == EColDataType.Text || eColDataType == EColDataType.Password)
 			{
@@ -304,7 +304,7 @@ namespace CYBEMEX
 			}
 		}
 
-		private void button2_Click(object sender, System.EventArgs e)
+		private void btnCancel_Click(object sender, System.EventArgs e)
 		{
 			// Cancel clears rtnObj, so the caller sees null.
 			rtnObj = null;

@@ -138,7 +138,7 @@ namespace CYBEMEX.Tests
 		{
 			WParaModify f = new WParaModify(new CDGColStyle { strColHeader = "密码", eColDataType = EColDataType.Password });
 			((TextBox)TestDb.Get(f, "txtData")).Text = "1234";
-			TestDb.Call(f, "button1_Click");
+			TestDb.Call(f, "btnOk_Click");
 			Assert.Equal("1234", f.rtnObj);
 			f.Dispose();
 		}
