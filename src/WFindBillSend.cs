@@ -763,19 +763,19 @@ namespace CYBEMEX
                     }
                     else
                     {
-                        string user_Array = "";
+                        string userFilter = "";
                         for (int i = 2; i < listView.Items.Count; i++)
                         {
                             if (listView.Items[i].Checked)
                             {
-                                user_Array = user_Array + " user_id =" + listView.Items[i].Tag + " or ";
+                                userFilter = userFilter + " user_id =" + listView.Items[i].Tag + " or ";
                             }
                         }
                         // Drops the "or " after the last term, e.g. " user_id =5 or  user_id =7 or
                         // " becomes " user_id =5 or  user_id =7 ". At least one term exists here
                         // because the first checked item is at index 2 or later.
-                        user_Array = user_Array.Substring(0, user_Array.Length - 3);
-                        whereSql = whereSql + " and ( " + user_Array + " ) ";
+                        userFilter = userFilter.Substring(0, userFilter.Length - 3);
+                        whereSql = whereSql + " and ( " + userFilter + " ) ";
                     }
                 }
             }
@@ -859,14 +859,14 @@ namespace CYBEMEX
             // and "未设置部门" (-1) at index 1. btnOk_Click and listView_ItemCheck rely on these
             // positions. Because dept_id is the primary key, a real department with id -1 or -2
             // makes InsertAt throw.
-            DataRow dw1 = dtDept.NewRow();
-            dw1[0] = -1;
-            dw1[1] = "未设置部门";
-            dtDept.Rows.InsertAt(dw1, 0);
-            dw1 = dtDept.NewRow();
-            dw1[0] = -2;
-            dw1[1] = "全部部门";
-            dtDept.Rows.InsertAt(dw1, 0);
+            DataRow extraRow = dtDept.NewRow();
+            extraRow[0] = -1;
+            extraRow[1] = "未设置部门";
+            dtDept.Rows.InsertAt(extraRow, 0);
+            extraRow = dtDept.NewRow();
+            extraRow[0] = -2;
+            extraRow[1] = "全部部门";
+            dtDept.Rows.InsertAt(extraRow, 0);
             for (int i = 0; i < dtDept.Rows.Count; i++)
             {
                 ListViewItem lvi = new ListViewItem();
@@ -904,14 +904,14 @@ namespace CYBEMEX
                 usr.Fill(dtUser);
             }
             // Same layout as the department list: "全部用户" at index 0 and "未设置用户" at index 1.
-            DataRow dw1 = dtUser.NewRow();
-            dw1[0] = -1;
-            dw1[1] = "未设置用户";
-            dtUser.Rows.InsertAt(dw1, 0);
-            dw1 = dtUser.NewRow();
-            dw1[0] = -2;
-            dw1[1] = "全部用户";
-            dtUser.Rows.InsertAt(dw1, 0);
+            DataRow extraRow = dtUser.NewRow();
+            extraRow[0] = -1;
+            extraRow[1] = "未设置用户";
+            dtUser.Rows.InsertAt(extraRow, 0);
+            extraRow = dtUser.NewRow();
+            extraRow[0] = -2;
+            extraRow[1] = "全部用户";
+            dtUser.Rows.InsertAt(extraRow, 0);
 
             for(int i=0; i<dtUser.Rows.Count; i++)
             {
@@ -960,12 +960,12 @@ namespace CYBEMEX
         /// </summary>
         private void listView_ItemCheck(object sender, System.Windows.Forms.ItemCheckEventArgs e)
         {
-            bool isOk = false;
+            bool exclusive = false;
             if (this.radUser.Checked)
             {
                 if(e.Index == 0 || e.Index == 1)
                 {
-                    isOk = true;
+                    exclusive = true;
                 }
                 else
                 {
@@ -974,8 +974,8 @@ namespace CYBEMEX
                 } 
             }
             else
-                isOk = true;
-            if(isOk)
+                exclusive = true;
+            if(exclusive)
             {
                 for( int i = 0; i < this.listView.Items.Count; i++ )
                 {
