@@ -395,7 +395,7 @@ namespace CYBEMEX
 
 				if(CStaticManager.MyBillSign[modNum] == -1)
 				{
-					CDBService.WirteLog(CStaticManager.strIP[modNum]+"GetNewSign = "+newSign.ToString());
+					CDBService.WriteLog(CStaticManager.strIP[modNum]+"GetNewSign = "+newSign.ToString());
 					CStaticManager.MyBillSign[modNum] = newSign;
 
 					//修改注册表

@@ -534,7 +534,7 @@ namespace CYBEMEX
             return null;
         }
 
-        public static void WirteLog(string logstr)
+        public static void WriteLog(string logstr)
         {
             string path = Application.StartupPath + @"\JFLog.txt";
             using (StreamWriter writer = new StreamWriter(path, true))

@@ -21,7 +21,7 @@ namespace CYBEMEX
         /// </summary>
         public int DedustUserLevel(string tel, int rightId, int deviceID)
         {
-            byte[] packet = GetDudustByte(tel, rightId);
+            byte[] packet = GetDedustByte(tel, rightId);
             if (packet == null)
             {
                 return -2;
@@ -34,7 +34,7 @@ namespace CYBEMEX
         /// bytes, and bytes 11-42 hold the 32-byte rights block (2 + 9 + 32 = 43). Returns null
         /// when no row is found.
         /// </summary>
-        public static byte[] GetDudustByte(string tel, int rightId)
+        public static byte[] GetDedustByte(string tel, int rightId)
         {
             byte[] telBcd = CFrameManager.StrToBcd(tel, 9);
             CBindTableManager bindTableManager = new CBindTableManager();

@@ -8,18 +8,18 @@ namespace CYBEMEX
 
     /// <summary>
     /// Prints the billing reports. Each Print* method attaches a PrintPage handler and prints, and
-    /// multi-page reports keep their position in RowCount and isNewPage between PrintPage calls.
+    /// multi-page reports keep their position in nextRow and isNewPage between PrintPage calls.
     /// </summary>
     public class CGridPrinter
     {
-        private Font m_NormorFont = new Font("宋体", 7.5f);
+        private Font m_NormalFont = new Font("宋体", 7.5f);
         private int m_PageHeight;
         private Font m_CaptionFont;
         private DataTable m_DataTable;
         private C1FlexGrid c1FlexGrid;
         private PrintDocument pd;
         private Pen m_BlackPen = new Pen(Color.Black, 1f);
-        private int RowCount = 0;
+        private int nextRow = 0;
         private string m_StatTime;
         private bool isNewPage = true;
         public bool containRecv = false;
@@ -27,7 +27,7 @@ namespace CYBEMEX
         public int endRow = -2;
         private Font m_Song9Font = new Font("宋体", 9.5f);
         private const int c_TopMargin = 50;
-        private decimal detotalfee = 0;
+        private decimal totalFee = 0;
         private const int c_BottomMargin = 50;
         private const int c_LeftMargin = 50;
         private const int c_RightMargin = 50;
@@ -40,7 +40,7 @@ namespace CYBEMEX
         {
             this.m_CaptionFont = new Font("宋体", 14f);
             // Replaces the 7.5-point size set in the field initializer.
-            this.m_NormorFont = new Font("宋体", 8f);
+            this.m_NormalFont = new Font("宋体", 8f);
             this.m_DataTable = dt;
             this.m_StatTime = statTime;
             this.pd = new PrintDocument();
@@ -60,7 +60,7 @@ namespace CYBEMEX
         public CGridPrinter(C1FlexGrid c1FlexGrid1, string statTime)
         {
             this.m_CaptionFont = new Font("宋体", 14f);
-            this.m_NormorFont = new Font("宋体", 8f);
+            this.m_NormalFont = new Font("宋体", 8f);
             this.c1FlexGrid = c1FlexGrid1;
             this.m_StatTime = statTime;
             this.pd = new PrintDocument();
@@ -71,9 +71,9 @@ namespace CYBEMEX
 
         public void PrintBillSend()
         {
-            // Printing starts at startRow, and RowCount then carries the next row across PrintPage
+            // Printing starts at startRow, and nextRow then carries the next row across PrintPage
             // calls.
-            this.RowCount = this.startRow;
+            this.nextRow = this.startRow;
             this.pd.PrintPage += new PrintPageEventHandler(this.DrawBillSend);
             this.isNewPage = true;
             this.pd.Print();
@@ -86,7 +86,7 @@ namespace CYBEMEX
             if (this.isNewPage)
             {
                 y = this.DrawReportHeader(ev, "话费清单", 300);
-                RectangleF bounds = new RectangleF(300f, y, 400f, this.m_NormorFont.SizeInPoints + 10f);
+                RectangleF bounds = new RectangleF(300f, y, 400f, this.m_NormalFont.SizeInPoints + 10f);
                 // The query-time line is drawn only when statTime is non-empty; the print-time
                 // line is always drawn.
                 if (this.m_StatTime != "")
@@ -94,7 +94,7 @@ namespace CYBEMEX
                     this.DrawText(ev, "查询时间: " + this.m_StatTime, bounds);
                 }
                 y = (bounds.Y + bounds.Height) + 20f;
-                bounds = new RectangleF(500f, y, 200f, this.m_NormorFont.SizeInPoints + 10f);
+                bounds = new RectangleF(500f, y, 200f, this.m_NormalFont.SizeInPoints + 10f);
                 this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), bounds);
                 y = (bounds.Y + bounds.Height) + 20f;
             }
@@ -134,7 +134,7 @@ namespace CYBEMEX
             double pageFee = 0.0;
             // endRow is inclusive. startRow and endRow are grid row indexes that the caller sets
             // before printing.
-            for (int i = this.RowCount; i <= this.endRow; i++)
+            for (int i = this.nextRow; i <= this.endRow; i++)
             {
                 for (int j = 0; j < 6; j++)
                 {
@@ -158,21 +158,21 @@ namespace CYBEMEX
                 {
                     // This page's subtotal is added before the page break; the total is rounded up
                     // once after the last page, so pages of 10.20 and 5.30 give 16.
-                    this.detotalfee += (decimal) pageFee;
+                    this.totalFee += (decimal) pageFee;
                     ev.HasMorePages = true;
                     // Sets the resume point for the next PrintPage call. Clearing isNewPage makes
                     // later pages skip the title block and start the column headers at y 50.
-                    this.RowCount = i + 1;
+                    this.nextRow = i + 1;
                     this.isNewPage = false;
                     return;
                 }
             }
-            this.detotalfee = this.GetTotalFee(this.detotalfee + ((decimal) pageFee));
+            this.totalFee = this.GetTotalFee(this.totalFee + ((decimal) pageFee));
             startY += rowHeight;
             RectangleF totalBounds = new RectangleF(columnX[0], startY, widths[0], rowHeight);
             this.DrawText(ev, "合计:", totalBounds, "");
             totalBounds = new RectangleF(columnX[1], startY, widths[1], rowHeight);
-            this.DrawText(ev, "￥: " + this.detotalfee.ToString() + " 元", totalBounds, "");
+            this.DrawText(ev, "￥: " + this.totalFee.ToString() + " 元", totalBounds, "");
             ev.HasMorePages = false;
         }
 
@@ -212,7 +212,7 @@ namespace CYBEMEX
                 this.DrawText(ev, captions[n], bounds);
             }
             startY += rowHeight;
-            for (int i = this.RowCount; i <= this.endRow; i++)
+            for (int i = this.nextRow; i <= this.endRow; i++)
             {
                 for (int j = 0; j < 11; j++)
                 {
@@ -223,7 +223,7 @@ namespace CYBEMEX
                 if (startY > (this.m_PageHeight - c_BottomMargin))
                 {
                     ev.HasMorePages = true;
-                    this.RowCount = i + 1;
+                    this.nextRow = i + 1;
                     this.isNewPage = false;
                     return;
                 }
@@ -244,10 +244,10 @@ namespace CYBEMEX
             if (this.isNewPage)
             {
                 y = this.DrawReportHeader(ev, "话费汇总", 300);
-                RectangleF bounds = new RectangleF(300f, y, 400f, this.m_NormorFont.SizeInPoints + 10f);
+                RectangleF bounds = new RectangleF(300f, y, 400f, this.m_NormalFont.SizeInPoints + 10f);
                 this.DrawText(ev, "查询时间: " + this.m_StatTime, bounds);
                 y = (bounds.Y + bounds.Height) + 20f;
-                bounds = new RectangleF(500f, y, 200f, this.m_NormorFont.SizeInPoints + 10f);
+                bounds = new RectangleF(500f, y, 200f, this.m_NormalFont.SizeInPoints + 10f);
                 this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), bounds);
                 y = (bounds.Y + bounds.Height) + 20f;
             }
@@ -276,7 +276,7 @@ namespace CYBEMEX
                 this.DrawRectangle(ev, rectangle);
             }
             startY += rowHeight;
-            for (int i = this.RowCount; i < this.m_DataTable.Rows.Count; i++)
+            for (int i = this.nextRow; i < this.m_DataTable.Rows.Count; i++)
             {
                 for (int j = 0; j < 11; j++)
                 {
@@ -291,7 +291,7 @@ namespace CYBEMEX
 
         public void PrintBillRecv()
         {
-            this.RowCount = this.startRow;
+            this.nextRow = this.startRow;
             this.pd.PrintPage += new PrintPageEventHandler(this.DrawBillRecv);
             this.isNewPage = true;
             this.pd.Print();
@@ -303,10 +303,10 @@ namespace CYBEMEX
             if (this.isNewPage)
             {
                 y = this.DrawReportHeader(ev, "呼入清单", 300);
-                RectangleF bounds = new RectangleF(300f, y, 400f, this.m_NormorFont.SizeInPoints + 10f);
+                RectangleF bounds = new RectangleF(300f, y, 400f, this.m_NormalFont.SizeInPoints + 10f);
                 this.DrawText(ev, "查询时间: " + this.m_StatTime, bounds);
                 y = (bounds.Y + bounds.Height) + 20f;
-                bounds = new RectangleF(500f, y, 200f, this.m_NormorFont.SizeInPoints + 10f);
+                bounds = new RectangleF(500f, y, 200f, this.m_NormalFont.SizeInPoints + 10f);
                 this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), bounds);
                 y = (bounds.Y + bounds.Height) + 20f;
             }
@@ -334,7 +334,7 @@ namespace CYBEMEX
                 this.DrawText(ev, captions[n], bounds);
             }
             startY += rowHeight;
-            for (int i = this.RowCount; i <= this.endRow; i++)
+            for (int i = this.nextRow; i <= this.endRow; i++)
             {
                 for (int j = 0; j < 12; j++)
                 {
@@ -345,7 +345,7 @@ namespace CYBEMEX
                 if (startY > (this.m_PageHeight - c_BottomMargin))
                 {
                     ev.HasMorePages = true;
-                    this.RowCount = i + 1;
+                    this.nextRow = i + 1;
                     this.isNewPage = false;
                     return;
                 }
@@ -378,7 +378,7 @@ namespace CYBEMEX
             int labelWidth = 120;
             int valueWidth = 190;
             int rowHeight = 35;
-            for (int i = this.RowCount; i < this.m_DataTable.Rows.Count; i++)
+            for (int i = this.nextRow; i < this.m_DataTable.Rows.Count; i++)
             {
                 RectangleF bounds = new RectangleF(leftLabelX + 220, startY, 300f, this.m_CaptionFont.SizeInPoints + 10f);
                 this.DrawText(ev, "话费结算单据", bounds, false, false, this.m_CaptionFont);
@@ -547,7 +547,7 @@ namespace CYBEMEX
                 if ((i < (this.m_DataTable.Rows.Count - 1)) && ((((startY + (11 * rowHeight)) + this.m_CaptionFont.SizeInPoints) + this.m_Song9Font.SizeInPoints) + 20f) > (this.m_PageHeight - c_BottomMargin))
                 {
                     ev.HasMorePages = true;
-                    this.RowCount = i + 1;
+                    this.nextRow = i + 1;
                     this.isNewPage = false;
                     return;
                 }
@@ -568,7 +568,7 @@ namespace CYBEMEX
             if (this.isNewPage)
             {
                 y = this.DrawReportHeader(ev, "结算单", 300);
-                RectangleF bounds = new RectangleF(500f, y, 200f, this.m_NormorFont.SizeInPoints + 10f);
+                RectangleF bounds = new RectangleF(500f, y, 200f, this.m_NormalFont.SizeInPoints + 10f);
                 this.DrawText(ev, "打印时间:  " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), bounds);
                 y = (bounds.Y + bounds.Height) + 20f;
             }
@@ -597,7 +597,7 @@ namespace CYBEMEX
                 this.DrawText(ev, captions[n], bounds);
             }
             startY += rowHeight;
-            for (int i = this.RowCount; i < this.m_DataTable.Rows.Count; i++)
+            for (int i = this.nextRow; i < this.m_DataTable.Rows.Count; i++)
             {
                 for (int j = 0; j < columnCount; j++)
                 {
@@ -608,17 +608,17 @@ namespace CYBEMEX
                 if (startY > (this.m_PageHeight - c_BottomMargin))
                 {
                     ev.HasMorePages = true;
-                    this.RowCount = i + 1;
+                    this.nextRow = i + 1;
                     this.isNewPage = false;
                     return;
                 }
             }
-            // If the final row crossed the bottom line, one more page is requested with RowCount
+            // If the final row crossed the bottom line, one more page is requested with nextRow
             // past the last row, so that page draws only the column headers.
             if (startY > (this.m_PageHeight - c_BottomMargin))
             {
                 ev.HasMorePages = true;
-                this.RowCount = this.m_DataTable.Rows.Count + 1;
+                this.nextRow = this.m_DataTable.Rows.Count + 1;
                 this.isNewPage = false;
             }
             else
@@ -698,7 +698,7 @@ namespace CYBEMEX
                 format.Trimming = StringTrimming.Word;
                 format.Alignment = StringAlignment.Far;
                 format.FormatFlags = StringFormatFlags.LineLimit | StringFormatFlags.NoWrap;
-                ev.Graphics.DrawString(printText, this.m_NormorFont, Brushes.Black, bounds, format);
+                ev.Graphics.DrawString(printText, this.m_NormalFont, Brushes.Black, bounds, format);
                 format.Dispose();
             }
             else if (isRight)
@@ -707,12 +707,12 @@ namespace CYBEMEX
                 format.Trimming = StringTrimming.Word;
                 format.Alignment = StringAlignment.Far;
                 format.FormatFlags = StringFormatFlags.LineLimit | StringFormatFlags.NoWrap;
-                ev.Graphics.DrawString(printText, this.m_NormorFont, Brushes.Black, bounds, format);
+                ev.Graphics.DrawString(printText, this.m_NormalFont, Brushes.Black, bounds, format);
                 format.Dispose();
             }
             else
             {
-                ev.Graphics.DrawString(printText, this.m_NormorFont, Brushes.Black, bounds);
+                ev.Graphics.DrawString(printText, this.m_NormalFont, Brushes.Black, bounds);
             }
         }
 

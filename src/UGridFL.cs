@@ -20,7 +20,7 @@ namespace CYBEMEX
 	{
 		public OleDbDataAdapter		odbcDataAdapter = null;
 		public SqlDataAdapter       odbcDataAdapterSQL = null;
-		public string				strOrignalSql;
+		public string				strOriginalSql;
 		public string strOrderBy;
 		public DataSet				dsDataSet = null;
 		public DataTable			dtDataTable = null;
@@ -50,7 +50,7 @@ namespace CYBEMEX
 		}
 
 		public C1FlexGrid fgGrid;
-		public bool isiImmediaSave = true;
+		public bool isImmediateSave = true;
 		public int					MaxRowCount = 0;
 		
 		public UGridFL()
@@ -215,7 +215,7 @@ namespace CYBEMEX
 			// InitControl is meant to run once while the form is being built. The dataSet must
 			// already hold a table named strTableName. After the SQL is stored here,
 			// Retrieve(strWhere) rebuilds the query from it.
-			strOrignalSql = strSql;
+			strOriginalSql = strSql;
 			this.strOrderBy = strOrderBy;
 			if(CDBService.UseDBType == "access")
 			{
@@ -505,13 +505,13 @@ namespace CYBEMEX
 					// The three parts are joined with no separator, so strWhere must bring its own
 					// leading space and keyword. The new text stays on the SelectCommand, so a
 					// later Retrieve() repeats this filter.
-					odbcDataAdapter.SelectCommand.CommandText = strOrignalSql + strWhere + strOrderBy;
+					odbcDataAdapter.SelectCommand.CommandText = strOriginalSql + strWhere + strOrderBy;
 					dtDataTable.Clear();
 					odbcDataAdapter.Fill(dsDataSet,dtDataTable.TableName);
 				} 
 				else 
 				{
-					odbcDataAdapterSQL.SelectCommand.CommandText = strOrignalSql + strWhere + strOrderBy;
+					odbcDataAdapterSQL.SelectCommand.CommandText = strOriginalSql + strWhere + strOrderBy;
 					dtDataTable.Clear();
 					odbcDataAdapterSQL.Fill(dsDataSet,dtDataTable.TableName);
 				}
@@ -837,7 +837,7 @@ namespace CYBEMEX
                     {
                         dtDataTable.Rows[row - 1][cDGColStyle.strColName] = cDGColStyle.dtTable.Rows[0]["name"];
                     }
-                    if (isiImmediaSave) Save();
+                    if (isImmediateSave) Save();
                     return;
                 }
 
@@ -1027,7 +1027,7 @@ namespace CYBEMEX
             PostModifyRow(cLastCell.row-1, cDGColStyle.strColName);
 
 			this.txtText.Visible = false;
-			if (isiImmediaSave) Save();
+			if (isImmediateSave) Save();
 
 		}
 		private void txtText_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
@@ -1122,7 +1122,7 @@ namespace CYBEMEX
 
             cboList.Visible = false;
             PostModifyRow(cLastCell.row - 1, cDGColStyle.strColName);
-            if (isiImmediaSave) Save();
+            if (isImmediateSave) Save();
         }
 
 
@@ -1145,7 +1145,7 @@ namespace CYBEMEX
 
 
             txtHMTime.Visible = false;
-            if (isiImmediaSave) Save();
+            if (isImmediateSave) Save();
         }
 
         private void txtHMTime_Enter(object sender, EventArgs e)
@@ -1217,7 +1217,7 @@ namespace CYBEMEX
             PostModifyRow(cLastCell.row - 1, cDGColStyle.strColName);
 
 			this.numText.Visible = false;
-			if (isiImmediaSave) Save();
+			if (isImmediateSave) Save();
 
 		}
 
@@ -1275,7 +1275,7 @@ namespace CYBEMEX
                 }
                 PostModifyRow(i, cDGColStyle.strColName);
             }
-            if (isiImmediaSave) Save();
+            if (isImmediateSave) Save();
 
         }
 

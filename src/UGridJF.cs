@@ -13,7 +13,7 @@ namespace CYBEMEX
 		public int  MaxRowCount=0;
 		public OleDbDataAdapter odbcDataAdapter;
 		public System.Data.SqlClient.SqlDataAdapter odbcDataAdapterSQL;
-		public string strOrignalSql;
+		public string strOriginalSql;
 		public string strOrderBy;
 		public DataSet dsDataSet;
 		public DataTable dtDataTable;
@@ -194,7 +194,7 @@ namespace CYBEMEX
 
 		public virtual void InitControl(string strSql,string strOrderBy,DataSet dataSet,string strTableName)
 		{
-			strOrignalSql			=strSql;
+			strOriginalSql			=strSql;
 			this.strOrderBy			=strOrderBy;
 			// "access" selects OleDb. Any other value selects SQL Server. Save, Retrieve and
 			// DeleteRow branch the same way.
@@ -232,7 +232,7 @@ namespace CYBEMEX
 		/// </summary>
 		public virtual void InitControl(string strSql,DataSet dataSet,string strTableName)
 		{
-			strOrignalSql			=strSql;
+			strOriginalSql			=strSql;
 			if (CDBService.UseDBType == "access")
 			{
 				odbcDataAdapter			= new OleDbDataAdapter(strSql ,CDBService.oleDbConnectionPara);
@@ -447,13 +447,13 @@ namespace CYBEMEX
 					// The query is the original SQL, then strWhere, then strOrderBy, joined with
 					// nothing between them. strWhere must bring its own leading space and keyword.
 					// The new text stays on the adapter, so a later Retrieve() reuses this filter.
-					odbcDataAdapter.SelectCommand.CommandText=strOrignalSql+strWhere+strOrderBy;
+					odbcDataAdapter.SelectCommand.CommandText=strOriginalSql+strWhere+strOrderBy;
 					dtDataTable.Clear();
 					odbcDataAdapter.Fill(dsDataSet,dtDataTable.TableName);
 				}
 				else
 				{
-					odbcDataAdapterSQL.SelectCommand.CommandText=strOrignalSql+strWhere+strOrderBy;
+					odbcDataAdapterSQL.SelectCommand.CommandText=strOriginalSql+strWhere+strOrderBy;
 					dtDataTable.Clear();
 					odbcDataAdapterSQL.Fill(dsDataSet,dtDataTable.TableName);
 				}

@@ -330,14 +330,14 @@ namespace CYBEMEX.UDP
             // the result of DownloadPara.
             if (tel == "")
                 return 0;
-            byte[] dudData = GetDudustByte(tel, rightId);
+            byte[] dudData = GetDedustByte(tel, rightId);
             if (dudData == null)
                 return -2;
             else
                 return DownloadPara(dudData, deviceID);
             
         }
-        public byte[] GetDudustByte(string tel,int rightId)
+        public byte[] GetDedustByte(string tel,int rightId)
         {
             // The number becomes 9 BCD bytes, so at most 18 characters are kept.
             byte[] dudData = StrToBcd(tel, 9);

@@ -422,7 +422,7 @@ namespace CYBEMEX.Tests
 			TestDb.Sql("update t_right set right71 = null where right_id = 2");
 			Assert.ThrowsAny<Exception>(() => w.cFrameManager.DedustUserLevel("8003", 2, 0));
 			TestDb.Sql("update t_user set deposit_amount = 1 where user_id = 3");
-			Assert.ThrowsAny<Exception>(() => CDedustManager.GetDudustByte("8003", 2));
+			Assert.ThrowsAny<Exception>(() => CDedustManager.GetDedustByte("8003", 2));
 			TestDb.Sql("update t_user set deposit_amount = 2 where user_id = 3");
 		}
 	}

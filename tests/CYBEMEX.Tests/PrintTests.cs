@@ -18,7 +18,7 @@ namespace CYBEMEX.Tests
 		{
 			CGridPrinter p = Printer(new DSQuery().t_billsum);
 			Font caption = (Font)typeof(CGridPrinter).GetField("m_CaptionFont", Any).GetValue(p);
-			Font normal = (Font)typeof(CGridPrinter).GetField("m_NormorFont", Any).GetValue(p);
+			Font normal = (Font)typeof(CGridPrinter).GetField("m_NormalFont", Any).GetValue(p);
 			RectangleF time = new RectangleF(500f, 50f + caption.SizeInPoints + 10f + normal.SizeInPoints + 10f + 20f, 200f, normal.SizeInPoints + 10f);
 			for (int tries = 0; ; tries++)
 			{
@@ -61,7 +61,7 @@ namespace CYBEMEX.Tests
 			try { typeof(CGridPrinter).GetConstructor(new[] { g.GetType(), typeof(string) }).Invoke(p, new object[] { g, "" }); }
 			catch (TargetInvocationException) { }
 			typeof(CGridPrinter).GetField("m_PageHeight", Any).SetValue(p, 70);
-			typeof(CGridPrinter).GetField("RowCount", Any).SetValue(p, 1);
+			typeof(CGridPrinter).GetField("nextRow", Any).SetValue(p, 1);
 			p.endRow = 3;
 			using (Bitmap b = new Bitmap(800, 300))
 			using (Graphics gr = Graphics.FromImage(b))
@@ -70,7 +70,7 @@ namespace CYBEMEX.Tests
 				do typeof(CGridPrinter).GetMethod("DrawBillSendTableHotel", Any).Invoke(p, new object[] { ev, 0f });
 				while (ev.HasMorePages);
 			}
-			Assert.Equal(16m, typeof(CGridPrinter).GetField("detotalfee", Any).GetValue(p));
+			Assert.Equal(16m, typeof(CGridPrinter).GetField("totalFee", Any).GetValue(p));
 			g.Dispose();
 		}
 

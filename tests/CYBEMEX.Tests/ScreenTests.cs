@@ -9,7 +9,7 @@ using Xunit;
 namespace CYBEMEX.Tests
 {
 	/// <summary>Faults in the screens and their helpers, each through the screen or the code that runs the job.</summary>
-	public class SlipTests
+	public class ScreenTests
 	{
 		static readonly string Today = DateTime.Today.ToString("yyyy-MM-dd ");
 		const string FeeSql = "SELECT ID, fee_code, fee_type, area_code, area_name, first_price, first_time, price, time_long, poundage, extra_fee, extra_time, discount_mode FROM t_fee";
@@ -225,7 +225,7 @@ namespace CYBEMEX.Tests
 		{
 			TestDb.Open();
 			TestDb.Sql("insert into t_user (user_id, user_name, dept_id, pay_type, normal_id, delete_id) values (1, '张三', 0, '', 0, 0)");
-			UGridFLFee fl = Host(new UGridFLFee { isiImmediaSave = false });
+			UGridFLFee fl = Host(new UGridFLFee { isImmediateSave = false });
 			fl.InitControl(FeeSql, " order by area_code", new DSFee(), "t_fee");
 			fl.Retrieve(" where fee_code = 0 and fee_type = 0");
 			DataRow added = fl.dtDataTable.NewRow();
