@@ -1408,7 +1408,7 @@ namespace CYBEMEX
 		/// <summary>
 		/// Rounds half up at 1 or 2 decimals: 1.25 with length 1 gives 12.5, then 13, then 1.3.
 		/// </summary>
-		private decimal GetRountFee(decimal fee,int length)
+		private decimal GetRoundFee(decimal fee,int length)
 		{
 			int value;
 			decimal scaled;
@@ -1443,17 +1443,17 @@ namespace CYBEMEX
 			CFee cFee = CFeeManager.GetFee(feeCode);
 			if(cFee.isRoundFen ==true)
 			{
-				cBillFee.poundageFee = GetRountFee(cBillFee.poundageFee,2);
-				cBillFee.extraFee1 = GetRountFee(cBillFee.extraFee1,2);
-				cBillFee.extraFee2 = GetRountFee(cBillFee.extraFee2,2);
-				cBillFee.telFee = GetRountFee(cBillFee.telFee,2);
+				cBillFee.poundageFee = GetRoundFee(cBillFee.poundageFee,2);
+				cBillFee.extraFee1 = GetRoundFee(cBillFee.extraFee1,2);
+				cBillFee.extraFee2 = GetRoundFee(cBillFee.extraFee2,2);
+				cBillFee.telFee = GetRoundFee(cBillFee.telFee,2);
 			}
 			else
 			{
-				cBillFee.poundageFee = GetRountFee(cBillFee.poundageFee,1);
-				cBillFee.extraFee1 = GetRountFee(cBillFee.extraFee1,1);
-				cBillFee.extraFee2 = GetRountFee(cBillFee.extraFee2,1);
-				cBillFee.telFee = GetRountFee(cBillFee.telFee,1);
+				cBillFee.poundageFee = GetRoundFee(cBillFee.poundageFee,1);
+				cBillFee.extraFee1 = GetRoundFee(cBillFee.extraFee1,1);
+				cBillFee.extraFee2 = GetRoundFee(cBillFee.extraFee2,1);
+				cBillFee.telFee = GetRoundFee(cBillFee.telFee,1);
 			}
 			cBillFee.totalFee = cBillFee.poundageFee + cBillFee.extraFee1 + cBillFee.extraFee2 + cBillFee.telFee;
 		}

@@ -71,52 +71,52 @@ namespace CYBEMEX.Utility
 		/// </summary>
 		public static void GetSystemOption()
 		{
-			string strID;
+			string strValue;
 
-			strID = CSystemOptionManager.GetValue("ip0");
+			strValue = CSystemOptionManager.GetValue("ip0");
 			// strIP must hold at least eight slots, filled from ip0 through ip7.
-			CStaticManager.strIP[0] = strID;
+			CStaticManager.strIP[0] = strValue;
 
-			strID = CSystemOptionManager.GetValue("ip1");
-			CStaticManager.strIP[1] = strID;
+			strValue = CSystemOptionManager.GetValue("ip1");
+			CStaticManager.strIP[1] = strValue;
 
-			strID = CSystemOptionManager.GetValue("ip2");
-			CStaticManager.strIP[2] = strID;
+			strValue = CSystemOptionManager.GetValue("ip2");
+			CStaticManager.strIP[2] = strValue;
 
-			strID = CSystemOptionManager.GetValue("ip3");
-			CStaticManager.strIP[3] = strID;
+			strValue = CSystemOptionManager.GetValue("ip3");
+			CStaticManager.strIP[3] = strValue;
 
-			strID = CSystemOptionManager.GetValue("ip4");
-			CStaticManager.strIP[4] = strID;
+			strValue = CSystemOptionManager.GetValue("ip4");
+			CStaticManager.strIP[4] = strValue;
 
-			strID = CSystemOptionManager.GetValue("ip5");
-			CStaticManager.strIP[5] = strID;
+			strValue = CSystemOptionManager.GetValue("ip5");
+			CStaticManager.strIP[5] = strValue;
 
-			strID = CSystemOptionManager.GetValue("ip6");
-			CStaticManager.strIP[6] = strID;
+			strValue = CSystemOptionManager.GetValue("ip6");
+			CStaticManager.strIP[6] = strValue;
 
-			strID = CSystemOptionManager.GetValue("ip7");
-			CStaticManager.strIP[7] = strID;
+			strValue = CSystemOptionManager.GetValue("ip7");
+			CStaticManager.strIP[7] = strValue;
 
-			strID = CSystemOptionManager.GetValue("serverport");
+			strValue = CSystemOptionManager.GetValue("serverport");
 			// Ports keep their current values when the setting is absent.
-			if (strID != "")
+			if (strValue != "")
 			{
-				CStaticManager.serverPort = int.Parse(strID);
+				CStaticManager.serverPort = int.Parse(strValue);
 			}
 	
-			strID = CSystemOptionManager.GetValue("clientport");
-			if (strID != "")
+			strValue = CSystemOptionManager.GetValue("clientport");
+			if (strValue != "")
 			{
-				CStaticManager.clientPort = int.Parse(strID);
+				CStaticManager.clientPort = int.Parse(strValue);
 			}
 
 			// No empty check here. SaveBillTime must be stored and numeric, or int.Parse throws.
 			CStaticManager.SaveBillTime = int.Parse(CSystemOptionManager.GetValue("SaveBillTime"));
 
-			strID = CSystemOptionManager.GetValue("SaveBillTimeDate");
+			strValue = CSystemOptionManager.GetValue("SaveBillTimeDate");
 			// The stored day becomes its last second, so the whole day falls before the cutoff.
-			CStaticManager.SaveBillTimeDate = DateTime.Parse(strID + " 23:59:59");
+			CStaticManager.SaveBillTimeDate = DateTime.Parse(strValue + " 23:59:59");
 
 			CStaticManager.UserAutoDownDate =CSystemOptionManager.GetValue("UserAutoDownDate");
 			// Missing defaults are written back, so later reads find them stored.
